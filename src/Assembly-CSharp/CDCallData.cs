@@ -1,0 +1,8 @@
+public class CDCallData
+{
+	public EGameOptCmd type;
+
+	public string content;
+
+	public int duration;
+}

@@ -1,0 +1,4 @@
+public class CDChatLocalData
+{
+	public string[] data;
+}

@@ -1,0 +1,10 @@
+public class CDLinkEvt
+{
+	public string uuid;
+
+	public string msgid;
+
+	public string idx;
+
+	public string ext;
+}

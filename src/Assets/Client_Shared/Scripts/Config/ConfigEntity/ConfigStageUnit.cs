@@ -1,0 +1,4 @@
+public enum EnumPanelRequestType
+{
+	factory = 1,
+}

@@ -1,0 +1,27 @@
+public enum EResType
+{
+	None,
+	Model,
+	UIEffect,
+	AnimatorController,
+	Animation,
+	Audio,
+    Atlas,
+    UI,
+    RenderTexture,
+	Texture,
+    Text,
+    Scene,
+    Config,
+    Font,
+    Material,
+    Shader,
+    Battle,
+    UIModel
+}
+
+public enum ELoadMode
+{
+	Resources,
+	AssetBundle
+}

@@ -1,0 +1,4 @@
+public interface IEpt
+{
+    long GetLong();
+}

@@ -1,0 +1,4 @@
+public interface IDataRender
+{
+    void OnSetData(object data);
+}

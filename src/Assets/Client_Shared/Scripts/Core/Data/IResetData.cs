@@ -1,0 +1,4 @@
+public interface IResetData
+{
+    void ResetData ();
+}

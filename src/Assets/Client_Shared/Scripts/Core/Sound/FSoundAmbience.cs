@@ -1,0 +1,5 @@
+public enum FSoundType
+{
+    Sound,
+    DontPlay
+}

@@ -1,0 +1,12 @@
+public enum EnumPanelTweenType
+{
+    None,
+    ScaleTween
+}
+
+public enum UIEffectShowType
+{
+    Parent,
+    SiblingBefore,
+    SiblingAfter
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+
+class GuideWait : BaseGuide
+{
+    protected override void DoGuide()
+    {
+    }
+
+    protected override void EndGuide()
+    {
+    }
+
+    protected override void Update()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class ItemMallPrice
+{
+    public float time;
+    public int price;
+    public EnumMoneyType type;
+}

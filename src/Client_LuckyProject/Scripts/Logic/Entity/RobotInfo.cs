@@ -1,0 +1,5 @@
+public class RobotInfo
+{
+    public string lvl;
+    public int num;
+}

@@ -1,0 +1,23 @@
+using System;
+using ProtoBuf;
+
+namespace protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"rec_create_team")]
+    public class rec_create_team : global::ProtoBuf.IExtensible
+    {
+        public rec_create_team() {}
+        
+        private int _nCode;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"nCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int nCode
+        {
+            get { return _nCode; }
+            set { _nCode = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+          { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ConfigLocalPush : ConfigBase<ConfigLocalPushLine>
+{
+	public ConfigLocalPush() : base( "ID" )
+	{
+		
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ConfigReward : ConfigBase<ConfigRewardLine>
+{
+	private ConfigReward() : base( "ID" )
+	{
+		
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ConfigRuleIntro : ConfigBase<ConfigRuleIntroLine>
+{
+	private ConfigRuleIntro() : base( "RuleTarget" )
+	{
+		
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ConfigRuleTips : ConfigBase<ConfigRuleTipeLine>
+{
+	public ConfigRuleTips() : base( "ruleName" )
+	{
+		
+	}
+}
