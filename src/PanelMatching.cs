@@ -1,5 +1,4 @@
 using UnityEngine;
-using ccU3DEngine;
 using UnityEngine.UI;
 using protobuf;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using TableConfig;
 using protobuf;
 using DG.Tweening;
 using LitJson;

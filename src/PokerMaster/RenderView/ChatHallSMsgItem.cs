@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Text;
-using Logic;
 using DG.Tweening;
 
 /// <summary>

@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using protobuf;
 using UnityEngine.EventSystems;
-using Module.UnityToolbag;
-using Module.Log;
 
 
 public class PanelStageReach : BasePanel

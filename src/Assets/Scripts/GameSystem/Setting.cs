@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Reflection;
-using MyTool;
 
 public class GlobalConfig
 {

@@ -1,4 +1,3 @@
-using com.w.data;
 using protobuf;
 using System;
 using UnityEngine;

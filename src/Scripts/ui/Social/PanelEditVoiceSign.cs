@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using com.talnotia.gf;
 
 /// <summary>
 /// 编辑语音签名

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using com.talnotia.gf;
-using UnityEngine.Video;
 using protobuf;
 
 /// <summary>

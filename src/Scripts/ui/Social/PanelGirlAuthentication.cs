@@ -2,9 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System;
-using com.talnotia.gf;
 using System.Collections.Generic;
-using UnityEngine.Video;
 using protobuf;
 
 /// <summary>

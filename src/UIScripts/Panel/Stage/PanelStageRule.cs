@@ -4,8 +4,6 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Module.UnityToolbag;
-using Module.Log;
 
 
 public class PanelStageRule : BasePanel

@@ -6,13 +6,8 @@ using System.Net;
 using System.Net.Sockets;
 using ProtoBuf;
 using System.IO;
-using Common.EntityModel;
 using System.Text;
 using UnityEngine;
-using Wanderer.GameClient.Asset;
-using Wanderer.GameClient.UI;
-using Wanderer.GameClient.GMSystem;
-using Common;
 
 
 

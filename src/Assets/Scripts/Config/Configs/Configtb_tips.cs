@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LitJson;
-using MyUtility;
 
 public class Configtb_tips : ConfigBase<Configtb_tipsLine>
 {

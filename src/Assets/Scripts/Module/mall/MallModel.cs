@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.CodeDom;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Security.Cryptography;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.CodeDom;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -1,6 +1,4 @@
 using DG.Tweening;
-using mj.bets;
-using net.landarix.framework.net;
 using protobuf;
 using System.Collections.Generic;
 using System.Linq;

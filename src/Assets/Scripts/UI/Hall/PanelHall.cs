@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.bellanex.fzero;
 using DG.Tweening;
 using protobuf;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Net.Share;
 using protobuf;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Module.UnityToolbag;
-using Module.Log;
 using protobuf;
 
 

@@ -3,7 +3,6 @@ using System;
 using UnityEngine.UI;
 using DG.Tweening;
 using DG.Tweening.Core.Easing;
-using ccU3DEngine;
 using protobuf;
 
 public class PanelHallBattle : BasePanel {

@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using BestHTTP.JSON;
 
 public class PanelGetItemTips : BasePanel
 {

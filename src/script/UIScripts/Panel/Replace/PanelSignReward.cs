@@ -8,8 +8,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using protobuf;
 using UnityEngine.EventSystems;
-using Module.UnityToolbag;
-using Module.Log;
 
 public class PanelSignReward : BasePanel
 {

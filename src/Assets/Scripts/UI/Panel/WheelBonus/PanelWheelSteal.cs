@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Protocol;
-using Protocol.Message;
 using protobuf;
 using System;
 

@@ -1,11 +1,8 @@
-using Client;
-using ExitGames.Client.Photon;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using protobuf;
-using InitData = protobuf.Protocol.InitData;
 
 public class PanelLogin : BasePanel
 {

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using protobuf;
-using lang;
 using UnityEngine.UI;
 
 

@@ -1,4 +1,3 @@
-using Engine.Utility;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;

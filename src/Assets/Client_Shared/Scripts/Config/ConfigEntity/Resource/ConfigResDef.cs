@@ -20,8 +20,3 @@ public enum EResType
     UIModel
 }
 
-public enum ELoadMode
-{
-	Resources,
-	AssetBundle
-}

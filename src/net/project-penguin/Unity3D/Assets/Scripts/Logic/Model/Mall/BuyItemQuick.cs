@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using com.lanraria.daldanex.tools;
 using protobuf;
 
 public class PanelBuyItemQuick : BasePanel

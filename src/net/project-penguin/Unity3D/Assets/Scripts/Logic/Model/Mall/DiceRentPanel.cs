@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using com.lanraria.daldanex.tools;
-using com.game.utils;
 using protobuf;
 
 public class PanelDiceRent : BasePanel

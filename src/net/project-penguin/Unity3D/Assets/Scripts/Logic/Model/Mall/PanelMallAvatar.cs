@@ -1,18 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using com.game.manager;
-using com.game.utils;
-using com.game.module.core;
-using com.game.module.test;
-using com.game;
-using com.game.sound;
-using com.game.exception;
-using com.game.Public.Message;
-using com.game.module.hall;
-using com.net;
-using com.game.module.userinfo;
-using System.Net.Configuration;
 using protobuf;
 public class PanelMallAvatar : BasePanel
 {
