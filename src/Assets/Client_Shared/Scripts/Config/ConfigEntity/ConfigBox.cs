@@ -17,7 +17,8 @@ public enum EBoxType
 public enum EBoxState{
     ACTIVE        = 0,
     REWARD        = 1,
-    NONE          = 2
+    NONE          = 2,
+    EWaiting = ACTIVE, UNREWARDED = REWARD,
 }
 public enum BoxType
 {

@@ -6,6 +6,7 @@ public enum EChatChannel{
     WORLD   = 3,
     PRIVATE = 4,
     CLUB    = 5,
+    BATTLE  = ROOM,
     VOICE_SIGN = 999
 }
 

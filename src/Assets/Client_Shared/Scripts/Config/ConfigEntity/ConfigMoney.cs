@@ -15,6 +15,7 @@ public enum EnumMoney
     clubFund    = 12,
     charm       = 13,
     stagePoint  = 101,
+    DIE = dirty, FLOWER = flower,
 }
 
 public enum EnumMoneyType
@@ -23,6 +24,7 @@ public enum EnumMoneyType
     ALL     = 1,
     DIAMOND = 2,
     COIN    = 3,
+    None = NONE,
 }
 
 public enum EnumResType

@@ -46,4 +46,5 @@ public enum EEventName
     UNDEFINE      = 0,
     MYSTERYSHOP   = 1,
     FIRSTRECHARGE = 2,
+    None = UNDEFINE,
 }

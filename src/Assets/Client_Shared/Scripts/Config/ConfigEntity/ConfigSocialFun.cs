@@ -49,6 +49,8 @@ public enum EPhotoOpt {
    LIKE        = 2,
    REVIEW      = 3,
    DELETE      = 4,
+   Cancel_Like = 5,  // 取消点赞
+   SEE = WATCH, Like = LIKE, Delete = DELETE, ADD = UNDEFINE,
 }
 
 public enum EOtherSubType{

@@ -1,4 +1,5 @@
 public enum EnumPanelRequestType
 {
 	factory = 1,
+	pet = 2,
 }

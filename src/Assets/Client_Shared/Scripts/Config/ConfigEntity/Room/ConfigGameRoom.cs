@@ -10,6 +10,7 @@ public enum EnumTeamType
 	none = 0,
 	red  = 1,
 	blue = 2,
+	NO = none,
 }
 
 public enum EnumPayChipEndType
@@ -17,6 +18,7 @@ public enum EnumPayChipEndType
 	normal = 0,
 	payPot = 1,
 	payLeapard = 2,
+	payPlayer = 3,
 }
 
 public enum EnumTvType
@@ -31,5 +33,6 @@ public enum EnumGameMode
 	single  = 1,
 	free    = 2,
 	team    = 3,
-	stage   = 4
+	stage   = 4,
+	relax   = free,
 }

@@ -20,5 +20,6 @@ public enum EnumPlayerStatus
     showing  = 3,
     watching = 4,
     forbid   = 5,
-    outing   = 6
+    outing   = 6,
+    normal = waiting, free = waiting,
 }

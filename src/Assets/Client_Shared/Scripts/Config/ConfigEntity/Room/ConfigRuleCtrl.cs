@@ -67,6 +67,7 @@ public enum EnumGameStatus
 	guessing = 4,
 	end = 5,
 	allowQuit = 6,
+	started = ready,
 }
 
 public enum EGameOptCmd
@@ -82,6 +83,8 @@ public enum EnumChipUpdateType
 	none = 0,
 	potCost = 1,
 	updateChip = 2,
+	payChip = 3,
+	neighborUpdateChip = 4,
 }
 
 public enum EnumBattleAutoType
@@ -105,4 +108,6 @@ public enum EnumFaceType
 	openDanger = 11,
 	endVictor = 12,
 	killOut = 13,
+	sendMoney = poor, keepWin3 = winThree, keepWin6 = winSix, keepWin10 = winTen,
+	beKickOut = roll, outing = cry,
 }
