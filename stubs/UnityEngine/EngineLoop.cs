@@ -16,6 +16,8 @@ namespace UnityEngine
 
 		/// Seconds of game time that one Tick advances.
 		public static float FrameTime = 1f / 30f;
+		/// Raised once a frame after the behaviours' Update (the DOTween stand-in advances its tweens here).
+		public static event Action AfterUpdate;
 
 		internal static void Register(Behaviour b) { if (!s_behaviours.Contains(b)) s_behaviours.Add(b); }
 
@@ -51,6 +53,7 @@ namespace UnityEngine
 				if (b.isActiveAndEnabled && !b.m_destroyed && !b.m_started) b.RunStart();
 			foreach (Behaviour b in s_behaviours.ToArray())
 				if (b.isActiveAndEnabled && !b.m_destroyed && b.m_started) Call(b, "Update");
+			AfterUpdate?.Invoke();
 			foreach (Behaviour b in s_behaviours.ToArray())
 			{
 				if (!(b is MonoBehaviour mb) || !b.isActiveAndEnabled || b.m_destroyed) continue;
