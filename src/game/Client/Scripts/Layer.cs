@@ -846,7 +846,7 @@ static class NetLayer
     /// </summary>
     public static void AddHandler(object obj)
     {
-        AddHandler(obj.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public), obj);
+        AddHandler(obj.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), obj);
     }
 
     /**
@@ -910,7 +910,7 @@ static class NetLayer
     /// </summary>
     public static void RemoveHandler(object obj)
     {
-        foreach (MethodInfo method in obj.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
+        foreach (MethodInfo method in obj.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
             string name = "protobuf." + method.Name.ToLower();
             if (msProtoHandler.ContainsKey(name))
