@@ -356,7 +356,7 @@ public static class ProtoBufUtil
     /// <param name="ncode">协议错误编码</param>
     /// <param name="isShowTips">是否在错误时显示Tips</param>
     /// <returns>协议返回错误编码是否成功</returns>
-    public static bool CheckNcode(int ncode, bool isShowTips = true)
+    public static bool CheckNcode(this int ncode, bool isShowTips = true)
     {
         return CheckNcode((uint)ncode, isShowTips);
     }
@@ -367,7 +367,7 @@ public static class ProtoBufUtil
     /// <param name="ncode">协议错误编码</param>
     /// <param name="isShowTips">是否在错误时显示Tips</param>
     /// <returns>协议返回错误编码是否成功</returns>
-    public static bool CheckNcode(uint ncode, bool isShowTips = true)
+    public static bool CheckNcode(this uint ncode, bool isShowTips = true)
     {
         if (ncode == 0)
         {

@@ -214,6 +214,7 @@ namespace UnityEngine
 		public float duration { get; set; } = 1f;
 		public bool isPlaying { get { return m_start >= 0f && (loop || Time.time - m_start < duration); } }
 		public void Play() { m_start = Time.time; }
+		public void Play(bool withChildren) { foreach (ParticleSystem p in withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }) p.Play(); }
 		public void Stop() { m_start = -1f; }
 	}
 

@@ -40,7 +40,7 @@ namespace UnityEngine
 		public static void DestroyObject(Object o) { Destroy(o); }
 		public static void DontDestroyOnLoad(Object o) { }
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, (Transform)null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original); }

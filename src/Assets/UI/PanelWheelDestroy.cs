@@ -169,7 +169,7 @@ public class PanelWheelDestroy : BasePanel
 
 	private void Rec_destory_factory(rec_destory_factory data)
 	{
-		if (ProtoBufUtil.CheckNcode(data.nCode, isShowMessageTips: false))
+		if (ProtoBufUtil.CheckNcode(data.nCode, false))
 		{
 			Driver.SendLogServer(3106, "转盘打砸次数");
 			if (data.nFail == 1)

@@ -235,7 +235,7 @@ public static class UIManager {
 		}
 	}
 
-	public static T ShowPanel<T>(object[] @params = null) where T : BasePanel , new()
+	public static T ShowPanel<T>(params object[] @params) where T : BasePanel , new()
 	{
 		InvalidMask ();	
 		int judgeType = TypeFilter (typeof(T));

@@ -149,17 +149,17 @@ public static class MyUtil
         return output;
     }
 
-    public static string FomatStringNum(int num)
+    public static string FomatStringNum(this int num)
     {
         return FomatStringNum((long)num);
     }
 
-    public static string FomatStringNum(ulong num)
+    public static string FomatStringNum(this ulong num)
     {
         return FomatStringNum((long)num);
     }
 
-    public static string FomatStringNum(long num)
+    public static string FomatStringNum(this long num)
     {
         return FomatStringNumWithLength(num);
     }
@@ -191,7 +191,7 @@ public static class MyUtil
     }
 
     // 格式化为颜色
-    public static string FomatStringColor(string str, string color= "#ee5c63")
+    public static string FomatStringColor(this string str, string color= "#ee5c63")
     {
         return string.Format("<color={0}>{1}</color>", color, str);
     }
@@ -352,7 +352,7 @@ public static class MyUtil
 		}
 	}
 
-	public static void SetGoIsRaycastTarget(GameObject go, bool isCatch = true)
+	public static void SetGoIsRaycastTarget(this GameObject go, bool isCatch = true)
 	{
 		if (go == null)
 		{
@@ -369,7 +369,7 @@ public static class MyUtil
     #endregion
     #region 字符串操作
 
-    public static object[] SplitStringToObjectArray(string str)
+    public static object[] SplitStringToObjectArray(this string str)
     {
         if (string.IsNullOrEmpty(str))
             return new object[0];
@@ -388,7 +388,7 @@ public static class MyUtil
     // max 裁剪的最大长度
     // isChnDouble 中文是否要翻倍
     // suffix 字符串末尾要替换的字符
-    public static string CutString(string str, int max = 10, bool isChnDouble = true, string suffix = "…")
+    public static string CutString(this string str, int max = 10, bool isChnDouble = true, string suffix = "…")
     {
         string result = "";
         int count = 0;
@@ -508,7 +508,7 @@ public static class MyUtil
     #endregion
     #region 贴图操作
 
-	public static void SetGoGrayShader(GameObject go, bool isGray = true)
+	public static void SetGoGrayShader(this GameObject go, bool isGray = true)
 	{
 		if (go == null)
 		{
@@ -529,7 +529,7 @@ public static class MyUtil
 		}
 	}
 
-    public static void SetGrayShader(Component graphic, bool includeChildren = true)
+    public static void SetGrayShader(this Component graphic, bool includeChildren = true)
     {
         Material grayMat_normal = ResourceManager.LoadMaterial("mat_Gray");
         Material grayMat_font = ResourceManager.LoadMaterial("mat_GrayFont");
@@ -603,7 +603,7 @@ public static class MyUtil
         return result;
     }
 
-    public static void SetNormalShader(Component graphic, bool includeChildren = true)
+    public static void SetNormalShader(this Component graphic, bool includeChildren = true)
     {
         Graphic[] graphics = null;
         if (includeChildren)

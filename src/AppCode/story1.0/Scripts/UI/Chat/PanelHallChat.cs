@@ -108,19 +108,19 @@ public class PanelHallChat : BasePanel
 		_world_list = multiple_frame.Find("world_list").GetComponent<RectTransform>();
 		_world_dg = multiple_frame.Find("world_list/content").gameObject.AddComponent<ChatView>();
 		GameObject gameObject = multiple_frame.Find("world_list/content/Render").gameObject;
-		gameObject.TrySetActive(value: false);
+		gameObject.TrySetActive(false);
 		_world_dg.SetItemRender(gameObject, typeof(ChatHallSMsgItem));
 		_club_list = multiple_frame.Find("club_list").GetComponent<RectTransform>();
 		_club_line_img = multiple_frame.Find("club_line_img").GetComponent<RectTransform>();
 		_club_dg = multiple_frame.Find("club_list/content").gameObject.AddComponent<ChatView>();
 		gameObject = multiple_frame.Find("club_list/content/Render").gameObject;
 
-		gameObject.TrySetActive(value: false);
+		gameObject.TrySetActive(false);
 		_club_dg.SetItemRender(gameObject, typeof(ChatHallSMsgItem));
 		_club_dg.SetItemShowParameter(0.8f);
 		_private_dg = multiple_frame.Find("private_list/content").gameObject.AddComponent<ChatView>();
 		gameObject = multiple_frame.Find("private_list/content/Render").gameObject;
-		gameObject.TrySetActive(value: false);
+		gameObject.TrySetActive(false);
 		_private_dg.SetItemRender(gameObject, typeof(ChatHallSMsgItem));
 		_channel_btn = multiple_frame.Find("channel_btn").GetComponent<Dropdown>();
 		_channel_btn.options = _m_channel_data;
@@ -133,7 +133,7 @@ public class PanelHallChat : BasePanel
 		_w_title_txt = full_frame.Find("title_txt").GetComponent<Text>();
 		_w_chat_dg = full_frame.Find("chat_list/content").gameObject.AddComponent<ChatView>();
 		gameObject = full_frame.Find("chat_list/content/Render").gameObject;
-		gameObject.TrySetActive(value: false);
+		gameObject.TrySetActive(false);
 		_w_chat_dg.SetItemRender(gameObject, typeof(ChatHallMsgItem));
 		_w_switch_btn = full_frame.Find("Toggle").GetComponent<Toggle>();
 		_w_emo_btn = full_frame.Find("emo_btn").GetComponent<Button>();
@@ -145,8 +145,8 @@ public class PanelHallChat : BasePanel
 		_w_play_audio_tog = full_frame.Find("play_audio_tog").GetComponent<Toggle>();
 		_w_back_btn = full_frame.Find("back_btn").GetComponent<Button>();
 
-		_multiple_frame.gameObject.TrySetActive(value: false);
-		_full_frame.gameObject.TrySetActive(value: false);
+		_multiple_frame.gameObject.TrySetActive(false);
+		_full_frame.gameObject.TrySetActive(false);
 	}
 
 	public override void InitEvent()
@@ -251,7 +251,7 @@ public class PanelHallChat : BasePanel
 			_club_list.sizeDelta = new Vector2(425f, 150f);
 			_club_line_img.anchoredPosition = new Vector2(223.2234f, 415f);
 			_up_down_btn_rect.anchoredPosition = new Vector2(_up_down_btn_rect.anchoredPosition.x, 415f);
-			_up_down_btn_rect.gameObject.TrySetActive(value: true);
+			_up_down_btn_rect.gameObject.TrySetActive(true);
 		}
 		else
 		{
@@ -260,7 +260,7 @@ public class PanelHallChat : BasePanel
 			_club_list.sizeDelta = new Vector2(425f, 59f);
 			_club_line_img.anchoredPosition = new Vector2(223.2234f, 325f);
 			_up_down_btn_rect.anchoredPosition = new Vector2(_up_down_btn_rect.anchoredPosition.x, 312f);
-			_up_down_btn_rect.gameObject.TrySetActive(value: false);
+			_up_down_btn_rect.gameObject.TrySetActive(false);
 		}
 	}
 
@@ -464,14 +464,14 @@ public class PanelHallChat : BasePanel
 		{
 			if (current_frame == _full_frame)
 			{
-				_multiple_frame.gameObject.TrySetActive(value: false);
+				_multiple_frame.gameObject.TrySetActive(false);
 			}
 			if (current_frame2 != _full_frame || current_frame != _multiple_frame)
 			{
-				current_frame.gameObject.TrySetActive(value: false);
+				current_frame.gameObject.TrySetActive(false);
 			}
 		}
-		current_frame2.gameObject.TrySetActive(value: true);
+		current_frame2.gameObject.TrySetActive(true);
 		OnResetFrame(current_frame2);
 	}
 
@@ -482,14 +482,14 @@ public class PanelHallChat : BasePanel
 			if (frame == _full_frame)
 			{
 				PanelCornerBox.ClearBox();
-				_multiple_bg.gameObject.TrySetActive(value: true);
+				_multiple_bg.gameObject.TrySetActive(true);
 				int channelIndex = GetChannelIndex(_current_channel);
 				if (_channel_btn.value != channelIndex)
 				{
 					_ingore_channel_changed = true;
 					_channel_btn.value = channelIndex;
 				}
-				_w_play_audio_tog.gameObject.TrySetActive(value: true);
+				_w_play_audio_tog.gameObject.TrySetActive(true);
 				if (_current_channel == EChatChannel.CLUB)
 				{
 					_w_title_txt.text = "俱乐部聊天频道";
@@ -502,8 +502,8 @@ public class PanelHallChat : BasePanel
 					_w_play_audio_tog.transform.Find("Label").GetComponent<Text>().text = "自动播放世界频道语音";
 					_w_play_audio_tog.isOn = ChatModel.Instance.autoplay_world_audio;
 				}
-				_audio_btn.gameObject.TrySetActive(value: false);
-				_audio_btn1.gameObject.TrySetActive(value: false);
+				_audio_btn.gameObject.TrySetActive(false);
+				_audio_btn1.gameObject.TrySetActive(false);
 				_w_chat_txt.text = "";
 				_w_switch_btn.isOn = false;
 				OnSwitchInputModeHandler(_w_switch_btn.gameObject);
@@ -512,14 +512,14 @@ public class PanelHallChat : BasePanel
 			}
 			else
 			{
-				_multiple_bg.gameObject.TrySetActive(value: false);
+				_multiple_bg.gameObject.TrySetActive(false);
 				int channelIndex2 = GetChannelIndex(EChatChannel.ALL);
 				if (_channel_btn.value != channelIndex2)
 				{
 					_ingore_channel_changed = true;
 					_channel_btn.value = channelIndex2;
 				}
-				_audio_btn.gameObject.TrySetActive(value: true);
+				_audio_btn.gameObject.TrySetActive(true);
 				_audio_btn1.gameObject.TrySetActive(ClubModel.ClubId != 0);
 				_world_dg.ReShowAllItems(ChatModel.Instance.GetMsgData(EChatChannel.WORLD));
 				_world_dg.ResetToTop();
