@@ -36,6 +36,7 @@ namespace UnityEngine
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		/// A blank picture: the bytes are a header of the size, so that LoadImage gives the same size back.
 		public byte[] EncodeToJPG(int quality = 75) { return System.Text.Encoding.ASCII.GetBytes("IMG " + width + " " + height); }
+		public byte[] EncodeToPNG() { return EncodeToJPG(); }
 		public bool LoadImage(byte[] data)
 		{
 			string[] s = System.Text.Encoding.ASCII.GetString(data ?? new byte[0]).Split(' ');
@@ -94,6 +95,7 @@ namespace UnityEngine
 		public TextAsset(string text) { this.text = text; }
 		public string text { get; private set; }
 		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
+		public override string ToString() { return text; }
 	}
 
 	public class ScriptableObject : Object
