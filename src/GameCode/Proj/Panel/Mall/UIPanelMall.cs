@@ -555,7 +555,7 @@ public class PanelMall : BasePanel
 
 	private CDShopItem[] _data;
 
-	public class BaseMallItem : ItemRender
+	public abstract class BaseMallItem : ItemRender
 	{
 		public static Vector3 ButtonPos1 = new Vector3(0f, -100f, 0f);
 
