@@ -88,7 +88,11 @@ namespace UnityEngine
 	}
 
 	public sealed class Font : Object { }
-	public sealed class Mesh : Object { }
+	public sealed class Mesh : Object
+	{
+		public int subMeshCount { get; private set; }
+		public void CombineMeshes(CombineInstance[] combine) { subMeshCount = combine.Length; }
+	}
 
 	public class TextAsset : Object
 	{
@@ -161,6 +165,7 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public string name;
 		public float time;
+		public float normalizedTime;
 	}
 
 	/// Legacy animation: clips are played over game time, nothing moves.
@@ -228,6 +233,7 @@ namespace UnityEngine
 	{
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; }
+		public Vector3 velocity { get; set; }
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
 	}
 
@@ -262,9 +268,19 @@ namespace UnityEngine
 		public int fontSize { get; set; }
 		public TextAnchor alignment { get; set; }
 		public bool wordWrap { get; set; }
+		public float fixedWidth { get; set; }
+		public float fixedHeight { get; set; }
 		public FontStyle fontStyle { get; set; }
 	}
-	public sealed class GUISkin { public GUIStyle label = new GUIStyle(), button = new GUIStyle(), textField = new GUIStyle(), box = new GUIStyle(); }
+	public sealed class GUISkin
+	{
+		public GUIStyle label = new GUIStyle(), button = new GUIStyle(), textField = new GUIStyle(), box = new GUIStyle();
+		public GUIStyle verticalScrollbar = new GUIStyle(), verticalScrollbarThumb = new GUIStyle(), horizontalSlider = new GUIStyle(), horizontalSliderThumb = new GUIStyle();
+		public GUIStyle GetStyle(string name)
+		{
+			switch (name.ToLowerInvariant()) { case "button": return button; case "textfield": return textField; case "box": return box; default: return label; }
+		}
+	}
 	public sealed class GUILayoutOption { }
 	public static class GUI
 	{
