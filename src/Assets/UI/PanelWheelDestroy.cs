@@ -253,10 +253,10 @@ public class PanelWheelDestroy : BasePanel
 		m_imgResult.SetNativeSize();
 		m_txtBean.text = $"<color='#FFEC17'>{data.nBeans}金豆</color>";
 		m_txtCoin.text = $"<color='#FFEC17'>{data.nGold}点券</color>";
-		UISystem.UpdateResViewByHand(bShow: true, EnumMoney.bean, data.nBeans);
+		UISystem.UpdateResViewByHand(isEffect: true, EnumMoney.bean, data.nBeans);
 		if (data.nGold != 0)
 		{
-			UISystem.UpdateResViewByHand(bShow: true, EnumMoney.coin, data.nGold);
+			UISystem.UpdateResViewByHand(isEffect: true, EnumMoney.coin, data.nGold);
 		}
 	}
 

@@ -61,7 +61,7 @@ public class PanelWheelExchange : BasePanel
 		{
 			TipsManager.Instance.showTips($"获得{m_get}点券");
 			HidePanel();
-			UISystem.UpdateResViewByHand(bShow: true, EnumMoney.coin, m_get);
+			UISystem.UpdateResViewByHand(isEffect: true, EnumMoney.coin, m_get);
 		}
 	}
 

@@ -127,6 +127,14 @@ public class BasePanel
 		return m_isOpen;
 	}
 
+	/// <summary>
+	/// 逻辑上已打开：已显示或正在加载待显示(ShowPanel之后、HidePanel之前)
+	/// </summary>
+	public bool IsLogicOpen()
+	{
+		return m_wantShow;
+	}
+
 	public bool IsInited()
 	{
 		return m_isInited;

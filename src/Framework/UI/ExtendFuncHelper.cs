@@ -33,6 +33,18 @@ public static class ExtendFuncHelper
         return comp;
     }
 
+    /// <summary>
+    /// 销毁组件，对象为空或没有该组件时忽略
+    /// </summary>
+    public static void DestroyComponent<T>(this GameObject go) where T : Component
+    {
+        T comp = go != null ? go.GetComponent<T>() : null;
+        if (comp != null)
+        {
+            UnityEngine.Object.Destroy(comp);
+        }
+    }
+
     public static RectTransform GetRectTransform(this GameObject go)
     {
         return go.transform as RectTransform;
@@ -134,6 +146,14 @@ public static class ExtendFuncHelper
             len += str[i] > 127 ? 2 : 1;
         }
         return len;
+    }
+
+    /// <summary>
+    /// 集合元素以分隔符连接成字符串
+    /// </summary>
+    public static string ToStr<T>(this IEnumerable<T> list, string separator)
+    {
+        return string.Join(separator, list);
     }
 
     /// <summary>

@@ -10,7 +10,7 @@ public class ModelReqManager : Singleton<ModelReqManager> {
 	Dictionary<ModelType, bool> m_controlDic = new Dictionary<ModelType, bool>();
 
 
-	public void Notify(ModelType modelType, bool needReq)
+	public void Notify(ModelType modelType, bool needReq = true)
 	{
 		if(!m_controlDic.ContainsKey(modelType)){
 			m_controlDic.Add(modelType, needReq);

@@ -330,6 +330,21 @@ public static class AudioManager
         PlayUISound(soundName, false);
     }
 
+    //随机播放一条该语言(type)的快捷聊天语音
+    public static void RandomQuickVoie(EnumSex sex, bool stopFirst, int type = 0)
+    {
+        List<TDChat> list = new List<TDChat>();
+        foreach (TDChat line in ConfigManager.GetConfig<Configtb_chat>().m_dataArr)
+        {
+            if (line.language == type && !string.IsNullOrEmpty(line.audio))
+                list.Add(line);
+        }
+        if (list.Count == 0)
+            return;
+        string soundName = list[UnityEngine.Random.Range(0, list.Count)].audio;
+        PlayUISound((sex == EnumSex.boy ? "boy/" : "girl/") + type + "/" + soundName, stopFirst);
+    }
+
     public static void PlayUISoundLoop(string clipName)
     {
         if (m_listener == null)

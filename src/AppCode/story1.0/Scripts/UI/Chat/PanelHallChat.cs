@@ -389,7 +389,7 @@ public class PanelHallChat : BasePanel
 				target.transform.position,
 				Vector2.zero,
 				Vector2.right
-			}, panelSwitchOff: false, this, LayerType.POP, 0.75f).MotionSelected = OnSelectedMotion;
+			}, addMask: false, this, LayerType.POP, 0.75f).MotionSelected = OnSelectedMotion;
 		}
 	}
 

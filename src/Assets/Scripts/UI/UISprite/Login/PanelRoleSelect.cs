@@ -152,6 +152,12 @@ public partial class PanelRoleSelect : BasePanel
         }
     }
 
+    //随机播放所选性别的快捷语音
+    private void randomVoie(EnumSex sex, bool stopFirst)
+    {
+        AudioManager.RandomQuickVoie(sex, stopFirst);
+    }
+
     /// <summary>
     /// 进入游戏
     /// </summary>

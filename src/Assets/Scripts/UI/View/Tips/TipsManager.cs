@@ -16,6 +16,27 @@ class TweenParams
     public Action<TipsTweener> onComplete;              //播放完成时调用
 }
 
+//缓动计算：t当前时间，d持续时间，c变化量，b起始值(t超出[0,d]时取端点值)
+class EaseMethod
+{
+    //先加速后减速
+    public static float UpdateByEase(float t, float d, float c, float b)
+    {
+        t = Mathf.Clamp(t, 0, d) / (d / 2);
+        if (t < 1)
+            return c / 2 * t * t + b;
+        t -= 1;
+        return -c / 2 * (t * (t - 2) - 1) + b;
+    }
+
+    //减速结束并带回弹，s为回弹幅度
+    public static float UpdateByEaseOut(float t, float d, float c, float b, float s)
+    {
+        t = Mathf.Clamp(t, 0, d) / d - 1;
+        return c * (t * t * ((s + 1) * t + s) + 1) + b;
+    }
+}
+
 class PosAndScale
 {
     public Vector4 pos;   //位置

@@ -281,6 +281,15 @@ public partial class PanelClubDevelop : BasePanel
             }
         }
     }
+    //升级所选部门，已有部门升级中时不可升级
+    private void onClickBtnLevelUpHandler(GameObject target, PointerEventData eventData)
+    {
+        if (m_selectVo == null || m_data == null || m_data.nLvlupTime > 0)
+        {
+            return;
+        }
+        requestLevelUp();
+    }
     private void requestLevelUp()
     {
         Singleton<ClubModel>.Instance.ReqGangLvlUp((int)m_selectVo.type);

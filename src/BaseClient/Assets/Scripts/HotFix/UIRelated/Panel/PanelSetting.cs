@@ -102,7 +102,7 @@ public class PanelSetting : BasePanel
     private void OnClearCacheBtnClick(GameObject target, PointerEventData eventData)
     {
         UIManager.ShowTipPanel("该操作将会删除私聊记录和缓存的头像，\n确定要这样做吗？", OnConfirmClearCache,
-            isBlack: true, isShowClose: true, confirmTxt: "我要清理", cancelTxt: "我再想想");
+            showCloseBtn: true, showCancel: true, okLabel: "我要清理", cancelLabel: "我再想想");
     }
 
         void OnConfirmClearCache()

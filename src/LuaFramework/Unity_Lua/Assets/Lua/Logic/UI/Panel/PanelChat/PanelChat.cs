@@ -261,7 +261,7 @@ public class PanelChat : BasePanel
 			if (_s_channel_btn.isOn && inf.nTeamID != MainPlayer.singleton.TeamId)
 				continue;
 			var item = new ItemDropInfo();
-			item.type = (int)inf.nUID;
+			item.type = inf.nUID;
 			item.label = inf.nName;
 
 			if (inf.nTeamID != 0 && inf.nTeamID == MainPlayer.singleton.TeamId)
@@ -275,7 +275,7 @@ public class PanelChat : BasePanel
 			sources.Add(item);
 		}
 		this.AddEventListener<ItemDropInfo, int>("droplist_opt_fire", OnToItemOptHandler);
-		UIManager.ShowDropList(sources.ToArray(), OnToChatHandler, this.transform, _s_to_btn.transform);
+		UIManager.ShowDropList(sources.ToArray(), OnToChatHandler, this.transform, _s_to_btn.gameObject);
 	}
 
 	private void OnToItemOptHandler(ItemDropInfo value, int opt)

@@ -100,7 +100,7 @@ public class PanelEditTextSign : BasePanel
 
         //修改签名
         TipsManager.Instance.showTips("保存成功！");
-        SocialModel.Instance.ReqEditInfo(EEditOpt.TEXT_SIGN, content:txt);
+        SocialModel.Instance.ReqEditInfo(EEditOpt.TEXT_SIGN, ex:txt);
         HidePanel(false);
     }
 }
