@@ -315,6 +315,7 @@ namespace UnityEngine
 		public static string TextField(string text, params GUILayoutOption[] o) { return text; }
 		public static string TextArea(string text, params GUILayoutOption[] o) { return text; }
 		public static float HorizontalSlider(float value, float left, float right, params GUILayoutOption[] o) { return value; }
+		public static float HorizontalSlider(float value, float left, float right, GUIStyle slider, GUIStyle thumb, params GUILayoutOption[] o) { return value; }
 	}
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 }

@@ -14,4 +14,5 @@ public class VoGetItem {
 	public EnumMoney moneyType;
 	public EnumAmountType aountType;
 	public Vector3 fromPos;
+	public Vector3 toPos;
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using protobuf;
 public class CDMatchLog
 {
@@ -23,6 +24,42 @@ public class MallModel : Singleton<MallModel>
     }
 
     #endregion ---sevice load---
+
+    /// <summary>
+    /// 按售卖分类取商城配置(按order排序)
+    /// </summary>
+    public List<Configtb_mallLine> GetMallConfigBySaleType(EMallSaleCategory saleType)
+    {
+        return GetMallConfig(line => line.saleType == (int)saleType);
+    }
+
+    /// <summary>
+    /// 按道具类型取商城配置(按order排序)
+    /// </summary>
+    public List<Configtb_mallLine> GetMallCofigByItemType(EnumItemType itemType)
+    {
+        var itemConfig = ConfigManager.GetConfig<Configtb_item>();
+        return GetMallConfig(line =>
+        {
+            Configtb_itemLine item = itemConfig.GetLine(line.itemId);
+            return item != null && item.Type == (int)itemType;
+        });
+    }
+
+    private List<Configtb_mallLine> GetMallConfig(Predicate<Configtb_mallLine> match)
+    {
+        var list = new List<Configtb_mallLine>();
+        Configtb_mallLine[] lines = ConfigManager.GetConfig<Configtb_mall>().m_dataArr;
+        if (lines == null)
+            return list;
+        for (int i = 0; i < lines.Length; i++)
+        {
+            if (match(lines[i]))
+                list.Add(lines[i]);
+        }
+        list.Sort((a, b) => a.order.CompareTo(b.order));
+        return list;
+    }
 
     #region ---service back---
     static void Rec_buy_tool(rec_buy_tool data)

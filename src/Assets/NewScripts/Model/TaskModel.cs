@@ -7,6 +7,12 @@ public class TaskModel : Singleton<TaskModel>
 {
     private Dictionary<int, CDTask> _task_map;
     public CSignInfo sign_data;
+    /// <summary>check_mask 的位</summary>
+    public enum CheckType : uint
+    {
+        sign = 2,   // 签到数据返回后首页是否弹出签到奖励
+    }
+
     public uint check_mask;
     public int opt_cache;
 

@@ -115,6 +115,12 @@ public class SocialModel : Singleton<SocialModel>
 
 	public int voice_uploading = 0;	// 0:未上传，1：上传中，2：上传完成,3:语音上传失败			
 
+	/// <summary>opt_mask 的位</summary>
+	public enum OperationType : uint
+	{
+		suggest_friend = 1,	// 有待弹出的好友推荐
+	}
+
 	public uint opt_mask = 0;
 	public rec_push_friends_list suggest_cache = null;
 	public CModifyOpt cache_edit = null;

@@ -111,7 +111,7 @@ public class MainPlayer : BasePlayer
         set
         {
             m_playerDicePoint = value;
-            ExtendFuncHelper.SetSprite(m_btnPointIcon, ResourceManager.LoadSprite(AtlasName.Icon, "point_s_" + m_playerDicePoint));
+            ExtendFuncHelper.SetSprite(m_btnPointIcon, ResourceManager.LoadSprite(AtlasName.ICON, "point_s_" + m_playerDicePoint));
         }
     }
 
@@ -1093,12 +1093,12 @@ public class MainPlayer : BasePlayer
 
                 if (m_imgPressAdd.sprite.name != "point_s_" + addNum)
                 {
-                    ExtendFuncHelper.SetSprite(m_imgPressAdd, ResourceManager.LoadSprite(AtlasName.Icon, "point_s_" + addNum));
+                    ExtendFuncHelper.SetSprite(m_imgPressAdd, ResourceManager.LoadSprite(AtlasName.ICON, "point_s_" + addNum));
                 }
 
                 if (m_imgPressSub.sprite.name != "point_s_" + subNum)
                 {
-                    ExtendFuncHelper.SetSprite(m_imgPressSub, ResourceManager.LoadSprite(AtlasName.Icon, "point_s_" + subNum));
+                    ExtendFuncHelper.SetSprite(m_imgPressSub, ResourceManager.LoadSprite(AtlasName.ICON, "point_s_" + subNum));
                 }
 
                 m_txtPressAdd.text = "";
@@ -1985,7 +1985,7 @@ public class MainPlayer : BasePlayer
     public override void ActionUpdateStage()
     {
         int point = (int)m_playerData.nCurChips;
-        int stageNum = StageModel.GetStageIdByStagePoint(point);
+        int stageNum = ConfigManager.GetConfig<Configtb_rank>().GetStageIdByStagePoint(point);
         if (m_playerData.nStage != stageNum)
         {
             m_playerData.nStage = stageNum;

@@ -64,7 +64,7 @@ public class PanelRequest : BasePanel {
                 m_uid = itemData.nUID;
                 m_txtName.text = itemData.nName;
                 m_txtDec.text = "LV." + itemData.nLevel;
-                ExtendFuncHelper.SetSprite(m_imgRoleIcon, ResourceManager.LoadRoleIcon(itemData.nIcon, itemData.nSex), "");
+                ExtendFuncHelper.SetSprite(m_imgRoleIcon, ResourceManager.LoadRoleIcon((ulong)itemData.nIcon, itemData.nSex), "");
                 m_imgRoleIcon.SetNativeSize();
                 ExtendFuncHelper.SetSprite(m_imgSex, ResourceManager.LoadSexIcon(itemData.nSex, itemData.nGirlPrivil), "");
             }

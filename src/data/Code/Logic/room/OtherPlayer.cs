@@ -240,7 +240,7 @@ public class OtherPlayer : BasePlayer
                 m_bgLight.GetComponent<Image>().SetSprite(ResourceManager.LoadSprite("Common", "delect_List_n"));
             }
 
-            m_roleHead.data = new CDRoleHead((int)m_playerData.nIcon, (int)m_playerData.nSex, m_playerData.nStage);
+            m_roleHead.data = new CDRoleHead((ulong)m_playerData.nIcon, (int)m_playerData.nSex, m_playerData.nStage);
 
 			if (m_playerData.nTeamID == 0)
 			{
@@ -329,7 +329,7 @@ public class OtherPlayer : BasePlayer
 			if (tr != null)
 			{
 				image = tr.GetComponent<Image>();
-                image.SetSprite(ResourceManager.LoadPointIcon((int)m_pDiceInfo[i], m_playerData.nDiceTool));
+                image.SetSprite(ResourceManager.LoadPointIcon((uint)m_pDiceInfo[i], m_playerData.nDiceTool));
                 image.SetNativeSize();
 
 				if (isResult)
@@ -728,7 +728,7 @@ public class OtherPlayer : BasePlayer
     public override void ActionUpdateStage()
 	{
 		int points = (int)m_playerData.nCurChips;
-		int stageId = StageModel.GetStageIdByStagePoint(points);
+		int stageId = ConfigManager.GetConfig<Configtb_rank>().GetStageIdByStagePoint(points);
 
 		if (m_playerData.nStage != stageId)
 		{

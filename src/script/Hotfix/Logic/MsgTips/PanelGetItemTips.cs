@@ -356,7 +356,7 @@ public class PanelGetItemTips : BasePanel
 
 
         Image iconImg = icon.GetComponent<Image>();
-		if(voGet.moneyType != EnumMoneyType.None)
+		if(voGet.moneyType != EnumMoney.none)
 		{
 			iconImg.SetSprite(ResourceManager.LoadMoneyIcon(voGet.moneyType));
 		}

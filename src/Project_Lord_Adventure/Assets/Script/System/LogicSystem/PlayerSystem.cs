@@ -345,13 +345,13 @@ static class PlayerSystem
     {
         if (create_role)
         {
-            SdkManager.LogCreateRole(((ulong)playerData.nPlayerID).ToString(), playerData.nNick);
+            SdkManager.LogCreateRole(playerData.nPlayerID, playerData.nNick);
         }
 
         if (enter_game)
         {
             SdkManager.LogSelectServer(((uint)playerData.nLevel).ToString(), playerData.nAccount);
-            SdkManager.LogEnterGame(((ulong)playerData.nPlayerID).ToString(), playerData.nNick, playerData.nLevel.ToString());
+            SdkManager.LogEnterGame(playerData.nPlayerID, playerData.nNick, playerData.nLevel.ToString());
         }
     }
 
@@ -386,7 +386,7 @@ static class PlayerSystem
                 case EnumResType.exp: playerData.nExp = (uint)updateInf.nValue; break;
                 case EnumResType.coin: playerData.nGold = (uint)updateInf.nValue; break;
                 case EnumResType.level:
-                    if (updateInf.nValue > (ulong)playerData.nLevel)
+                    if (updateInf.nValue > (long)playerData.nLevel)
                     {
                         SdkManager.LogRoleLevel(updateInf.nValue.ToString());
                     }

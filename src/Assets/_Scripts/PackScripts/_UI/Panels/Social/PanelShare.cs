@@ -125,7 +125,7 @@ public class PanelShare : BasePanel
     {
         var data = Singleton<BoxModel>.Instance.GetDataByType(EBoxType.FLOWER);
         if (data == null) return;
-        if (data.data.nSta == EBoxState.UNREWARDED)
+        if (data.data.nSta == (int)EBoxState.UNREWARDED)
         {
             Singleton<BoxModel>.Instance.ReqFetchBox(EBoxOpt.PICKUP, data.data.nType);
         }

@@ -363,11 +363,11 @@ public class PanelPersonalCenter : BasePanel
 		}
 		if (this._selected_photo.nMyLike)
 		{
-			Singleton<SocialModel>.Instance.ReqPhotoOpt(EPhotoOpt.Cancel_Like, this._selected_photo.nURL, this._data.nPlayerID);
+			Singleton<SocialModel>.Instance.ReqPhotoOpt((int)EPhotoOpt.Cancel_Like, this._selected_photo.nURL, this._data.nPlayerID);
 		}
 		else
 		{
-			Singleton<SocialModel>.Instance.ReqPhotoOpt(EPhotoOpt.Like, this._selected_photo.nURL, this._data.nPlayerID);
+			Singleton<SocialModel>.Instance.ReqPhotoOpt((int)EPhotoOpt.Like, this._selected_photo.nURL, this._data.nPlayerID);
 		}
 	}
 
@@ -384,7 +384,7 @@ public class PanelPersonalCenter : BasePanel
 		}
 		UIManager.ShowTipPanel("确定要删除这张照片吗？", delegate()
 		{
-			Singleton<SocialModel>.Instance.ReqPhotoOpt(EPhotoOpt.Delete, this._selected_photo.nURL, 0uL);
+			Singleton<SocialModel>.Instance.ReqPhotoOpt((int)EPhotoOpt.Delete, this._selected_photo.nURL, 0uL);
 		}, null, true, true, null, null, 0f, false);
 	}
 
@@ -448,7 +448,7 @@ public class PanelPersonalCenter : BasePanel
 		this.UpdateCurrentPhoto(this._selected_photo);
 		if (this._selected_photo != null && this._data != null && this._data.nPlayerID != PlayerSystem.PlayerID)
 		{
-			Singleton<SocialModel>.Instance.ReqPhotoOpt(EPhotoOpt.SEE, this._selected_photo.nURL, this._data.nPlayerID);
+			Singleton<SocialModel>.Instance.ReqPhotoOpt((int)EPhotoOpt.SEE, this._selected_photo.nURL, this._data.nPlayerID);
 		}
 	}
 
