@@ -67,6 +67,9 @@ namespace UnityEngine
 			s_behaviours.RemoveAll(b => b.m_destroyed);
 		}
 
+		/// The objects at the top of the hierarchy (what a host looks at).
+		public static GameObject[] Roots() { return GameObject.s_all.Where(g => g.transform.m_parent == null && !g.m_asset).ToArray(); }
+
 		internal static void Later(float delay, Action a) { s_later.Add(new KeyValuePair<float, Action>(Time.time + delay, a)); }
 		internal static void DestroyAtEndOfFrame(Object o) { if (!s_toDestroy.Contains(o)) s_toDestroy.Add(o); }
 
