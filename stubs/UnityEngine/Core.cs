@@ -368,7 +368,6 @@ namespace UnityEngine
 		public void CancelInvoke() { foreach (var p in m_invokes) StopCoroutine(p.Value); m_invokes.Clear(); }
 		public void CancelInvoke(string method) { foreach (var p in m_invokes.Where(p => p.Key == method).ToArray()) { StopCoroutine(p.Value); m_invokes.Remove(p); } }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { internal virtual bool KeepWaiting { get { return false; } } }

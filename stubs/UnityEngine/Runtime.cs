@@ -64,7 +64,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string unityVersion { get { return "5.6.0f3"; } }
 		public static int targetFrameRate { get; set; } = 30;
-		public static bool runInBackground { get; set; }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
 		/// The project's streaming assets (src/Assets/StreamingAssets), or UNITY_STREAMING_ASSETS.
@@ -95,7 +94,6 @@ namespace UnityEngine
 				return p;
 			}
 		}
-		public static string temporaryCachePath { get { return persistentDataPath; } }
 
 		public static bool isQuitting { get; private set; }
 		public static void Quit() { isQuitting = true; }
@@ -157,10 +155,8 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; set; }
 		public static Vector3 acceleration { get { return Vector3.zero; } }
 		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Portrait; } }
-		public static int touchCount { get { return 0; } }
 		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }

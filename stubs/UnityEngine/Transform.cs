@@ -53,7 +53,6 @@ namespace UnityEngine
 		}
 		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void DetachChildren() { foreach (Transform c in m_children.ToArray()) c.SetParent(null); }
 
 		public Transform Find(string path)
 		{
@@ -69,7 +68,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
 
 		public new T GetComponentInChildren<T>(bool includeInactive = false) { T[] all = GetComponentsInChildren<T>(includeInactive); return all.Length > 0 ? all[0] : default(T); }
 		public new T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -137,16 +135,11 @@ namespace UnityEngine
 			else rotation = Quaternion.Euler(euler) * rotation;
 		}
 		public void Rotate(float x, float y, float z, Space space = Space.Self) { Rotate(new Vector3(x, y, z), space); }
-		public void Translate(Vector3 d) { position += d; }
-		public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
-		public Vector3 up { get { return rotation * new Vector3(0, 1, 0); } }
-		public Vector3 right { get { return rotation * new Vector3(1, 0, 0); } }
 	}
 
 	public sealed class RectTransform : Transform
 	{
 		public enum Axis { Horizontal, Vertical }
-		public enum Edge { Left, Right, Top, Bottom }
 		Vector2 m_anchorMin = new Vector2(0.5f, 0.5f), m_anchorMax = new Vector2(0.5f, 0.5f), m_pivot = new Vector2(0.5f, 0.5f), m_sizeDelta = new Vector2(100, 100);
 
 		internal override void CopyFrom(Transform o)
@@ -172,6 +165,12 @@ namespace UnityEngine
 				return new Rect(-m_pivot.x * size.x, -m_pivot.y * size.y, size.x, size.y);
 			}
 		}
+		public void SetSizeWithCurrentAnchors(Axis axis, float size)
+		{
+			Vector2 ps = ParentSize;
+			if (axis == Axis.Horizontal) m_sizeDelta.x = size - ps.x * (m_anchorMax.x - m_anchorMin.x);
+			else m_sizeDelta.y = size - ps.y * (m_anchorMax.y - m_anchorMin.y);
+		}
 		public Vector2 offsetMin
 		{
 			get { return anchoredPosition - Vector2.Scale(m_sizeDelta, m_pivot); }
@@ -181,20 +180,6 @@ namespace UnityEngine
 		{
 			get { return anchoredPosition + Vector2.Scale(m_sizeDelta, Vector2.one - m_pivot); }
 			set { Vector2 d = value - offsetMax; m_sizeDelta += d; anchoredPosition += Vector2.Scale(d, m_pivot); }
-		}
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			Vector2 ps = ParentSize;
-			if (axis == Axis.Horizontal) m_sizeDelta.x = size - ps.x * (m_anchorMax.x - m_anchorMin.x);
-			else m_sizeDelta.y = size - ps.y * (m_anchorMax.y - m_anchorMin.y);
-		}
-		public void GetWorldCorners(Vector3[] corners)
-		{
-			Rect r = rect;
-			corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin));
-			corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-			corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
-			corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
 		}
 	}
 }

@@ -117,8 +117,6 @@ namespace UnityEngine.UI
 		public virtual Texture mainTexture { get { return null; } }
 		internal override void OnAdded() { if (!(transform is RectTransform)) gameObject.AddComponent<RectTransform>(); }
 		public virtual void SetNativeSize() { }
-		public virtual void SetAllDirty() { }
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { Color c = color; c.a = alpha; color = c; }
 	}
 
 	public class MaskableGraphic : Graphic
@@ -226,7 +224,6 @@ namespace UnityEngine.UI
 		public bool allowSwitchOff { get; set; }
 		internal void NotifyOn(Toggle on) { foreach (Toggle t in m_toggles.ToArray()) if (t != on && t.isOn) { bool a = allowSwitchOff; allowSwitchOff = true; t.isOn = false; allowSwitchOff = a; } }
 		public IEnumerable<Toggle> ActiveToggles() { return m_toggles.Where(t => t.isOn); }
-		public bool AnyTogglesOn() { return m_toggles.Any(t => t.isOn); }
 		public void SetAllTogglesOff() { bool a = allowSwitchOff; allowSwitchOff = true; foreach (Toggle t in m_toggles.ToArray()) t.isOn = false; allowSwitchOff = a; }
 	}
 
@@ -295,9 +292,6 @@ namespace UnityEngine.UI
 			}
 		}
 		public void RefreshShownValue() { if (captionText != null && m_value < options.Count) captionText.text = options[m_value].text; }
-		public void AddOptions(List<OptionData> list) { options.AddRange(list); }
-		public void AddOptions(List<string> list) { options.AddRange(list.Select(s => new OptionData(s))); }
-		public void ClearOptions() { options.Clear(); m_value = 0; }
 	}
 
 	public class Scrollbar : Selectable
