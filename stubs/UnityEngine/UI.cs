@@ -15,6 +15,7 @@ namespace UnityEngine
 	public enum VerticalWrapMode { Truncate, Overflow }
 	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
 
+	[RequireComponent(typeof(RectTransform))]
 	public sealed class Canvas : Behaviour
 	{
 		public RenderMode renderMode { get; set; }

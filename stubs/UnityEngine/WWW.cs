@@ -58,7 +58,7 @@ namespace UnityEngine
 			get
 			{
 				if (!isDone) return null;
-				if (m_error == null && m_task.IsFaulted) m_error = (m_task.Exception.InnerException ?? m_task.Exception).Message;
+				if (m_error == null && m_task.IsFaulted) { m_error = (m_task.Exception.InnerException ?? m_task.Exception).Message; Debug.LogWarning("WWW " + url + ": " + m_error); }
 				return m_error;
 			}
 		}
