@@ -837,7 +837,7 @@ static class NetLayer
 
     private static void AddStaticHandler(Type type)
     {
-        AddHandler(type.GetMethods(BindingFlags.Static | BindingFlags.Public), null);
+        AddHandler(type.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic), null);
     }
 
     /// <summary>

@@ -1,0 +1,38 @@
+// Stands in for the game's server: the player's own data (PlayerSystem, PackageModel).
+using System;
+using protobuf;
+
+public class PlayerHandlers : Handlers
+{
+	public rec_get_personal_inf Req_get_personal_inf(Session session, req_get_personal_inf req)
+	{
+		Player p = session.Player;
+		return new rec_get_personal_inf()
+		{
+			nUID = p.Account,
+			nAccount = p.Account,
+			nNick = p.Name,
+			nPlayerID = p.PlayerID.ToString(),
+			nSex = p.Sex,
+			nLevel = p.Level,
+			nExp = p.Exp,
+			nCup = p.Cup,
+			nIcon = p.Icon,
+			nGold = p.Gold,
+			nBeans = p.Beans,
+			nCurDiamond = p.Diamond,
+			nFlower = p.Flower,
+			nEnergy = p.Energy,
+			nEnergyLimit = p.EnergyLimit,
+			nGangID = p.GangID,
+			nGangName = p.GangName,
+		};
+	}
+
+	public rec_get_package Req_get_package(Session session, req_get_package req)
+	{
+		rec_get_package rec = new rec_get_package();
+		rec.nPackageInf.AddRange(session.Player.Items);
+		return rec;
+	}
+}
