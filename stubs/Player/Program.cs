@@ -44,7 +44,7 @@ public static class Player
 				case "screen": Console.Write(Screen()); break;
 				case "wait": until = Time.realtimeSinceStartup + float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture); break;
 				case "click": Console.WriteLine(Click(line.Substring(6).Trim()) ? "ok" : "no such active object"); break;
-				case "type": Console.WriteLine(p.Length > 1 && Type(p[1], p.Length > 2 ? p[2] : "") ? "ok" : "no such input field"); break;
+				case "type": Console.WriteLine(p.Length > 1 && Type(p[1], p.Length > 2 ? p[2] : "") ? "ok" : "no such input field"); until = Time.realtimeSinceStartup + 0.5f; break;
 				default: Console.WriteLine("commands: click PATH, type PATH TEXT, screen, wait SECONDS, quit"); break;
 			}
 		}

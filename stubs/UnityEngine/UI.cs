@@ -262,8 +262,8 @@ namespace UnityEngine.UI
 		public void ActivateInputField() { isFocused = true; }
 		public void DeactivateInputField() { if (!isFocused) return; isFocused = false; onEndEdit.Invoke(m_text); }
 		public void OnPointerClick(PointerEventData eventData) { if (IsInteractable()) ActivateInputField(); }
-		/// What a player's typing does: the text is entered and editing ends.
-		public void Type(string value) { ActivateInputField(); text = value; DeactivateInputField(); }
+		/// What a player's typing does: the text is entered, and editing ends a moment later (the keyboard's done key).
+		public void Type(string value) { ActivateInputField(); text = value; EngineLoop.Later(0.2f, DeactivateInputField); }
 	}
 
 	public class Dropdown : Selectable

@@ -1,36 +1,110 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The start: Driver, as a scene holds it, loads its resources and configs, logs in to the server stand-in with a new
-// account, creates a role named from the role-name table, and opens the hall showing that name.
+// The start, as a player runs it: the server stand-in, then the player. A new player logs in with a new account,
+// gets a role named from the role-name table and reaches the hall; the next start logs in with the stored account.
 public class StartTests
 {
-	[Fact]
-	public void NewPlayerGetsARoleAndReachesTheHall()
+	static readonly GameState s_state = new GameState();
+	static readonly Lazy<bool> s_server = new Lazy<bool>(() =>
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Directory.CreateTempSubdirectory("liars-dice-").FullName);
-		GameState state = new GameState();
-		new Thread(new Server(7001, new Dispatcher(state)).Run) { IsBackground = true }.Start();
+		new Thread(new Server(7001, new Dispatcher(s_state)).Run) { IsBackground = true }.Start();
+		return true;
+	});
 
-		new GameObject("Driver").AddComponent<Driver>();
-		for (int i = 0; i < 600 && !UIManager.IsOpen<PanelHall>(); i++) { EngineLoop.Tick(); Thread.Sleep(10); }
-		Assert.True(UIManager.IsOpen<PanelHall>());
+	static string RunPlayer(string dataDir, string input)
+	{
+		string bin = AppContext.BaseDirectory.Replace(Path.Combine("tests", "Game.Tests"), Path.Combine("stubs", "Player"));
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(bin, "Player.dll")) { RedirectStandardInput = true, RedirectStandardOutput = true };
+		info.Environment["UNITY_PERSISTENT_DATA"] = dataDir;
+		using (Process p = Process.Start(info))
+		{
+			p.StandardInput.Write(input);
+			p.StandardInput.Close();
+			string output = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return output;
+		}
+	}
 
-		Player player = state.Players.Values.Single();
+	static string[][] RoleNames()
+	{
+		return File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "Configtb_role_name.txt")).Skip(1).Select(l => l.Split('\t')).ToArray();
+	}
+
+	[Fact]
+	public void NewPlayerGetsARoleAndTheNextStartKeepsIt()
+	{
+		Assert.True(s_server.Value);
+		string dir = Directory.CreateTempSubdirectory("liars-dice-").FullName;
+		string first = RunPlayer(dir, "wait 8\nscreen\nquit\n");
+		Player player = s_state.Players.Values.Single(p => first.Contains("TxtPlayer \"" + p.Name + "\""));
 		Assert.True(player.HasRole);
-		Assert.Equal(PlayerPrefs.GetString("login_account"), player.Account);
-		string[][] names = File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "Configtb_role_name.txt")).Skip(1).Select(l => l.Split('\t')).ToArray();
 		int col = player.Sex == 1 ? 0 : 3;
-		Assert.Contains(names, r => player.Name.StartsWith(r[col]));
-		Assert.Contains(names, r => player.Name.EndsWith(r[col + 2]));
-		Text shown = GameObject.Find("UGUIRootCanvas").transform.GetComponentsInChildren<Text>().First(t => t.name == "TxtPlayer");
-		Assert.Equal(player.Name, shown.text);
+		Assert.Contains(RoleNames(), r => player.Name.StartsWith(r[col]));
+		Assert.Contains(RoleNames(), r => player.Name.EndsWith(r[col + 2]));
+		Assert.Contains("Bean\n            icon\n            Text \"1万\"", first);
+
+		int players = s_state.Players.Count;
+		string second = RunPlayer(dir, "wait 8\nscreen\nquit\n");
+		Assert.Contains("TxtPlayer \"" + player.Name + "\"", second);
+		Assert.Equal(players, s_state.Players.Count);
+	}
+
+	static bool RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 600 && !done(); i++) { EngineLoop.Tick(); Thread.Sleep(10); }
+		return done();
+	}
+
+	static void Frames(int n)
+	{
+		for (int i = 0; i < n; i++) { EngineLoop.Tick(); Thread.Sleep(10); }
+	}
+
+	static GameObject Find(string name)
+	{
+		return EngineLoop.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>()).First(t => t.name == name).gameObject;
+	}
+
+	// Behind the developer switch: the typed account is used, and an empty role name is refused with the game's message.
+	[Fact]
+	public void LoginScreenUsesTypedAccountAndRefusesEmptyName()
+	{
+		Assert.True(s_server.Value);
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Directory.CreateTempSubdirectory("liars-dice-").FullName);
+		Driver.show_login = true;
+		new GameObject("Driver").AddComponent<Driver>();
+		Assert.True(RunUntil(() => UIManager.IsOpen<PanelLogin>()));
+
+		Find("info_canvas").GetComponentInChildren<InputField>().Type("typed-account");
+		Frames(10);
+		ExecuteEvents.Click(Find("enter_btn"));     // the first tap loads the server list
+		Assert.True(RunUntil(() => Find("info_canvas").GetComponentInChildren<Text>().text == "本机"));
+		ExecuteEvents.Click(Find("enter_btn"));
+		Assert.True(RunUntil(() => UIManager.IsOpen<PanelRoleSelect>()));
+		Assert.False(s_state.Players["typed-account"].HasRole);
+
+		InputField name = Find("namewhite").GetComponentInChildren<InputField>();
+		name.Type("");
+		Frames(10);
+		ExecuteEvents.Click(Find("BtnCreate"));
+		Assert.True(RunUntil(() => EngineLoop.Roots().SelectMany(r => r.GetComponentsInChildren<Text>()).Any(t => t.text == "未输入名字")));
+		Assert.False(s_state.Players["typed-account"].HasRole);
+
+		name.Type("骰王");
+		Frames(10);
+		ExecuteEvents.Click(Find("BtnCreate"));
+		Assert.True(RunUntil(() => UIManager.IsOpen<PanelHall>()));
+		Assert.Equal("骰王", s_state.Players["typed-account"].Name);
 	}
 }
