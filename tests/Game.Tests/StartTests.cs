@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -14,28 +13,6 @@ using Xunit;
 // gets a role named from the role-name table and reaches the hall; the next start logs in with the stored account.
 public class StartTests
 {
-	static readonly GameState s_state = new GameState();
-	static readonly Lazy<bool> s_server = new Lazy<bool>(() =>
-	{
-		new Thread(new Server(7001, new Dispatcher(s_state)).Run) { IsBackground = true }.Start();
-		return true;
-	});
-
-	static string RunPlayer(string dataDir, string input)
-	{
-		string bin = AppContext.BaseDirectory.Replace(Path.Combine("tests", "Game.Tests"), Path.Combine("stubs", "Player"));
-		ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(bin, "Player.dll")) { RedirectStandardInput = true, RedirectStandardOutput = true };
-		info.Environment["UNITY_PERSISTENT_DATA"] = dataDir;
-		using (Process p = Process.Start(info))
-		{
-			p.StandardInput.Write(input);
-			p.StandardInput.Close();
-			string output = p.StandardOutput.ReadToEnd();
-			p.WaitForExit();
-			return output;
-		}
-	}
-
 	static string[][] RoleNames()
 	{
 		return File.ReadAllLines(Path.Combine(Application.dataPath, "Config", "Configtb_role_name.txt")).Skip(1).Select(l => l.Split('\t')).ToArray();
@@ -44,20 +21,20 @@ public class StartTests
 	[Fact]
 	public void NewPlayerGetsARoleAndTheNextStartKeepsIt()
 	{
-		Assert.True(s_server.Value);
-		string dir = Directory.CreateTempSubdirectory("liars-dice-").FullName;
-		string first = RunPlayer(dir, "wait 8\nscreen\nquit\n");
-		Player player = s_state.Players.Values.Single(p => first.Contains("TxtPlayer \"" + p.Name + "\""));
+		Play.StartServer();
+		string dir = Play.NewDataDir();
+		string first = Play.Run(dir, "wait 8\nscreen\nquit\n");
+		Player player = Play.State.Players.Values.Single(p => first.Contains("TxtPlayer \"" + p.Name + "\""));
 		Assert.True(player.HasRole);
 		int col = player.Sex == 1 ? 0 : 3;
 		Assert.Contains(RoleNames(), r => player.Name.StartsWith(r[col]));
 		Assert.Contains(RoleNames(), r => player.Name.EndsWith(r[col + 2]));
 		Assert.Contains("Bean\n            icon\n            Text \"1万\"", first);
 
-		int players = s_state.Players.Count;
-		string second = RunPlayer(dir, "wait 8\nscreen\nquit\n");
+		int players = Play.State.Players.Count;
+		string second = Play.Run(dir, "wait 8\nscreen\nquit\n");
 		Assert.Contains("TxtPlayer \"" + player.Name + "\"", second);
-		Assert.Equal(players, s_state.Players.Count);
+		Assert.Equal(players, Play.State.Players.Count);
 	}
 
 	static bool RunUntil(Func<bool> done)
@@ -80,7 +57,7 @@ public class StartTests
 	[Fact]
 	public void LoginScreenUsesTypedAccountAndRefusesEmptyName()
 	{
-		Assert.True(s_server.Value);
+		Play.StartServer();
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", Directory.CreateTempSubdirectory("liars-dice-").FullName);
 		Driver.show_login = true;
 		new GameObject("Driver").AddComponent<Driver>();
@@ -92,19 +69,19 @@ public class StartTests
 		Assert.True(RunUntil(() => Find("info_canvas").GetComponentInChildren<Text>().text == "本机"));
 		ExecuteEvents.Click(Find("enter_btn"));
 		Assert.True(RunUntil(() => UIManager.IsOpen<PanelRoleSelect>()));
-		Assert.False(s_state.Players["typed-account"].HasRole);
+		Assert.False(Play.State.Players["typed-account"].HasRole);
 
 		InputField name = Find("namewhite").GetComponentInChildren<InputField>();
 		name.Type("");
 		Frames(10);
 		ExecuteEvents.Click(Find("BtnCreate"));
 		Assert.True(RunUntil(() => EngineLoop.Roots().SelectMany(r => r.GetComponentsInChildren<Text>()).Any(t => t.text == "未输入名字")));
-		Assert.False(s_state.Players["typed-account"].HasRole);
+		Assert.False(Play.State.Players["typed-account"].HasRole);
 
 		name.Type("骰王");
 		Frames(10);
 		ExecuteEvents.Click(Find("BtnCreate"));
 		Assert.True(RunUntil(() => UIManager.IsOpen<PanelHall>()));
-		Assert.Equal("骰王", s_state.Players["typed-account"].Name);
+		Assert.Equal("骰王", Play.State.Players["typed-account"].Name);
 	}
 }
