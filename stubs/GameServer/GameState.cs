@@ -32,6 +32,7 @@ public class Player
 
 	public List<CPackageItemInf> Items = new List<CPackageItemInf>();   //背包
 	public List<CMailListInf> Mails = new List<CMailListInf>();         //邮件
+	public Dictionary<string, rec_get_mail_detail> MailDetails = new Dictionary<string, rec_get_mail_detail>();  //邮件内容与附件（按邮件ID）
 	public List<CTaskInf> Tasks = new List<CTaskInf>();                 //任务进度
 }
 

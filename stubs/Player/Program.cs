@@ -70,9 +70,20 @@ public static class Player
 		foreach (GameObject root in EngineLoop.Roots())
 		{
 			if (root.name != parts[0] || !root.activeInHierarchy) continue;
-			Transform t = parts.Length == 1 ? root.transform : root.transform.Find(string.Join("/", parts.Skip(1)));
-			if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+			Transform t = root.transform;
+			for (int i = 1; t != null && i < parts.Length; i++) t = ActiveChild(t, parts[i]);
+			if (t != null) return t.gameObject;
 		}
+		return null;
+	}
+
+	/// The active child of that name; "Item[1]" is the second active child named Item (list items share a name).
+	static Transform ActiveChild(Transform t, string part)
+	{
+		int n = 0, open = part.IndexOf('[');
+		if (open > 0 && part.EndsWith("]")) { n = int.Parse(part.Substring(open + 1, part.Length - open - 2)); part = part.Substring(0, open); }
+		foreach (Transform c in t)
+			if (c.name == part && c.gameObject.activeInHierarchy && n-- == 0) return c;
 		return null;
 	}
 

@@ -29,6 +29,8 @@ public class LoginHandlers : Handlers
 		p.Name = req.nName;
 		p.Sex = req.nSex;
 		p.HasRole = true;
+		PackageHandlers.GiveNewRoleItems(p);      //新角色送的道具
+		MailHandlers.SendNewRoleMails(p);
 		return new rec_create_role();
 	}
 
