@@ -34,6 +34,31 @@ public class Player
 	public List<CMailListInf> Mails = new List<CMailListInf>();         //邮件
 	public Dictionary<string, rec_get_mail_detail> MailDetails = new Dictionary<string, rec_get_mail_detail>();  //邮件内容与附件（按邮件ID）
 	public List<CTaskInf> Tasks = new List<CTaskInf>();                 //任务进度
+	public int SignDays;                //本轮已签到的天数（0~7，签满7天后的第二天重新开始）
+	public DateTime SignDate;           //最后一次签到的日期
+	public long EnergyTick;             //精力上次恢复的时间（Unix秒）
+
+	//银行（铸币工厂）
+	public int FactoryLevel = 1;
+	public int FactoryExp;          //本级内的经验
+	public int FactoryDamage;       //被破坏程度%
+	public int FactoryPollute;      //污染（粑粑坨数）
+	public int FactoryCacheGold;    //铸好待收取的点券
+	public int FactoryCacheBeans;   //兑换好待收取的金豆
+	public List<FactoryMint> FactoryMints = new List<FactoryMint>();           //接待窗口
+	public List<CFactoryGuestInf> FactoryGuests = new List<CFactoryGuestInf>(); //银行记录
+	public List<string> FactoryCleanRequests = new List<string>();             //请我清理银行的玩家账号
+	public DateTime FactoryHelpDay;  //今天求助清理的次数
+	public int FactoryHelpAsked;
+}
+
+/// <summary>银行的一个接待窗口：nSta 1 办理中 2 等待中 3 空闲；办理中的在 EndTime 完成</summary>
+public class FactoryMint
+{
+	public int Sta = 3;
+	public int Level;
+	public bool Buy;
+	public DateTime EndTime;
 }
 
 public class GameState

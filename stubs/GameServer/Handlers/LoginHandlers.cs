@@ -40,6 +40,7 @@ public class LoginHandlers : Handlers
 		if (!State.Players.TryGetValue(req.nUID, out p) || p.Token == 0 || Hamc.checkEncode(p.Token, req.nCToken) != req.nHmac)
 			return new rec_login_gateway() { nCode = CodeVerifyFailed };
 		session.Player = p;
+		HallHandlers.SendNotices(session);      //系统公告广播
 		return new rec_login_gateway()
 		{
 			nPlayerID = p.PlayerID,

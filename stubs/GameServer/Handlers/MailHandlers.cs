@@ -91,7 +91,7 @@ public class MailHandlers : Handlers
 	}
 
 	/// <summary>道具放进背包（已有则加数量），返回给客户端的背包变化（nOpt 2:新增 0:更新）</summary>
-	static rec_update_package AddItem(Player p, int id, int count, int tick)
+	public static rec_update_package AddItem(Player p, int id, int count, int tick)
 	{
 		CPackageItemInf have = p.Items.Find(i => i.nItemID == id);
 		if (have == null)

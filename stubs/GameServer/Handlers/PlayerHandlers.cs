@@ -7,6 +7,7 @@ public class PlayerHandlers : Handlers
 	public rec_get_personal_inf Req_get_personal_inf(Session session, req_get_personal_inf req)
 	{
 		Player p = session.Player;
+		uint energyNext = EnergyHandlers.Recover(p);
 		return new rec_get_personal_inf()
 		{
 			nUID = p.Account,
@@ -24,6 +25,7 @@ public class PlayerHandlers : Handlers
 			nFlower = p.Flower,
 			nEnergy = p.Energy,
 			nEnergyLimit = p.EnergyLimit,
+			nNext = energyNext,
 			nGangID = p.GangID,
 			nGangName = p.GangName,
 		};
