@@ -50,6 +50,13 @@ public class Player
 	public List<string> FactoryCleanRequests = new List<string>();             //请我清理银行的玩家账号
 	public DateTime FactoryHelpDay;  //今天求助清理的次数
 	public int FactoryHelpAsked;
+	public int Protector;           //警卫（转盘转到，最多3个）
+	public int WheelEvent;          //转盘转到、还没做的操作（Configtb_wheel 的 id，0:没有）
+	public List<Player> WheelTargets = new List<Player>();  //转盘偷取、打砸时给出的目标
+	public class Box { public int Type; public int ID; public long ReadyAt; }      //大厅宝箱：类型、Configtb_box 的 id（0:待兑换）、可领取的时刻
+	public List<Box> Boxes = new List<Box>();
+	public List<CLukyBoxInf> WheelBoxes = new List<CLukyBoxInf>();     //转盘幸运宝箱里已开的箱子
+	public List<int> WheelBoxLayout = new List<int>();  //幸运宝箱洗牌后9个位置上的箱子（Configtb_wheel_box 的 id）
 }
 
 /// <summary>银行的一个接待窗口：nSta 1 办理中 2 等待中 3 空闲；办理中的在 EndTime 完成</summary>

@@ -26,6 +26,7 @@ public class PlayerHandlers : Handlers
 			nEnergy = p.Energy,
 			nEnergyLimit = p.EnergyLimit,
 			nNext = energyNext,
+			nProtector = p.Protector,
 			nGangID = p.GangID,
 			nGangName = p.GangName,
 		};
