@@ -26,7 +26,11 @@ public class Player
 
 	public ulong GangID;            //宗族（0:没有）
 	public string GangName = "";
-	public List<ulong> GangApplies = new List<ulong>();     //申请加入本人宗族的玩家
+	public int GangDuty;            //宗族职位（EnumClubDuty: 1会长 2副会长 10成员）
+	public int GangActive;          //在宗族中的活跃度
+	public int GangRewardSta;       //活跃度奖励（0未结算 1可领取 2已领取）
+	public int GangReward;          //结算的奖励金豆
+	public Session Session;         //登录网关后的连接（给在线的本人推送消息）
 	public uint GameSta;            //牌局状态（0:不在牌局中）
 	public uint GameMode;
 
@@ -57,6 +61,15 @@ public class Player
 	public List<Box> Boxes = new List<Box>();
 	public List<CLukyBoxInf> WheelBoxes = new List<CLukyBoxInf>();     //转盘幸运宝箱里已开的箱子
 	public List<int> WheelBoxLayout = new List<int>();  //幸运宝箱洗牌后9个位置上的箱子（Configtb_wheel_box 的 id）
+	public BattleRoom Room;         //所在的牌局房间（BattleHandlers）
+
+	//排位赛（StageHandlers）：胜点与每天的免费局，对局结算时由对局更新
+	public int? StagePoint;             //胜点（null: 还没参加过，按段位表第一行的胜点）
+	public DateTime StageDay;           //下面两项所属的日期
+	public int StageFreePlayed;         //今天已打的免费局数
+	public bool StageFreeRewardGot;     //今天的免费奖励已领取
+	public List<int> StageRewards = new List<int>();    //已领过达成奖励的段位
+	public List<string> PrivateMsgs = new List<string>();               //不在线时收到的私聊（CDChatMsg 的 JSON）
 }
 
 /// <summary>银行的一个接待窗口：nSta 1 办理中 2 等待中 3 空闲；办理中的在 EndTime 完成</summary>
@@ -68,10 +81,32 @@ public class FactoryMint
 	public DateTime EndTime;
 }
 
+/// <summary>宗族（俱乐部）</summary>
+public class Club
+{
+	public ulong ID;
+	public string Name = "";
+	public string Notice = "";
+	public int Level = 1;               //俱乐部等级（机密部门 1）
+	public int FinanceLevel = 1;        //财政部门（2）
+	public int DevelopLevel = 1;        //发展部门（3）
+	public int LvlupType;               //升级中的部门（0:没有）
+	public long LvlupEnd;               //升级完成的时刻（秒）
+	public int Fund;                    //基金
+	public int FeeDays;                 //连续赤字天数
+	public List<ulong> Members = new List<ulong>();     //成员的玩家号码
+	public List<ulong> Applies = new List<ulong>();     //申请入会的玩家号码
+	public List<ulong> Invites = new List<ulong>();     //被邀请入会的玩家号码
+	public List<GangLog> Logs = new List<GangLog>();    //日志，早的在前
+}
+
 public class GameState
 {
 	public Dictionary<string, Player> Players = new Dictionary<string, Player>();
 	public List<CActivityInf> Activities = new List<CActivityInf>();   //开放中的活动
+	public List<Club> Clubs = new List<Club>();                         //宗族（俱乐部）
+	public List<string> WorldMsgs = new List<string>();                 //世界聊天记录（旧的在前）
+	public ulong StageBeansPool;        //排位赛奖金池（参赛服务费按比例投入）
 	ulong m_nextPlayerID = 10001;
 
 	/// <summary>按账号取玩家，第一次登录时创建（还没有角色）</summary>

@@ -67,6 +67,8 @@ public class Session
 		catch (IOException) { }
 		catch (ObjectDisposedException) { }
 		m_client.Close();
+		if (m_player != null && m_player.Session == this)
+			m_player.Session = null;        //不在线了
 		Console.WriteLine("[GameServer] {0} disconnected", m_name);
 	}
 

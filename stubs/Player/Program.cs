@@ -98,7 +98,7 @@ public static class Player
 		return true;
 	}
 
-	/// The active UI tree: one line an object, with its Text, input, toggle and fill state.
+	/// The active UI tree: one line an object, with its Text, input, toggle, fill state and named sprite.
 	public static string Screen()
 	{
 		StringBuilder b = new StringBuilder();
@@ -118,6 +118,7 @@ public static class Player
 		if (toggle != null) b.Append(toggle.isOn ? " [on]" : " [off]");
 		Image image = t.GetComponent<Image>();
 		if (image != null && image.type == Image.Type.Filled) b.Append(" [fill ").Append(image.fillAmount.ToString("0.00")).Append(']');
+		if (image != null && image.isActiveAndEnabled && image.sprite != null && image.sprite.name.Length > 0) b.Append(" [").Append(image.sprite.name).Append(']');
 		if (t.GetComponent<Button>() != null) b.Append(" [button]");
 		b.Append('\n');
 		foreach (Transform c in t) if (c.gameObject.activeInHierarchy) Print(c, depth + 1, b);

@@ -37,6 +37,7 @@ public class DataGrid : MonoBehaviour
 	Type m_renderType;
 	string m_itemClickSound;
 	object[] m_data;
+	object m_selected;
 	List<ItemRender> m_itemRenders = new List<ItemRender>();
 	List<ItemRender> m_pool = new List<ItemRender>();
 	int m_firstIndex = 0;
@@ -72,6 +73,10 @@ public class DataGrid : MonoBehaviour
 			m_data = value;
 			m_firstIndex = 0;
 			Refresh();
+			// 选中的项还在新数据里时保持选中，不再重选
+			if (m_selected != null && m_data != null && Array.IndexOf(m_data, m_selected) >= 0)
+				return;
+			m_selected = null;
 			if (autoSelectFirst && m_data != null && m_data.Length > 0)
 			{
 				SelectItem(m_data[0]);
@@ -102,6 +107,7 @@ public class DataGrid : MonoBehaviour
 
 	public void SelectItem(object renderData)
 	{
+		m_selected = renderData;
 		if (onItemSelected != null)
 		{
 			onItemSelected(renderData);

@@ -41,11 +41,14 @@ public class LoginHandlers : Handlers
 			return new rec_login_gateway() { nCode = CodeVerifyFailed };
 		session.Player = p;
 		HallHandlers.SendNotices(session);      //系统公告广播
-		return new rec_login_gateway()
+		p.Session = session;
+		session.Send(new rec_login_gateway()
 		{
 			nPlayerID = p.PlayerID,
 			nGameSta = p.GameSta,
 			nMode = p.GameMode,
-		};
+		});
+		ChatHandlers.OnLogin(State, session);     //登录后推送的聊天
+		return null;
 	}
 }

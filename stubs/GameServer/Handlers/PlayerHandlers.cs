@@ -8,7 +8,8 @@ public class PlayerHandlers : Handlers
 	{
 		Player p = session.Player;
 		uint energyNext = EnergyHandlers.Recover(p);
-		return new rec_get_personal_inf()
+		StageHandlers.Today(p);
+		rec_get_personal_inf rec = new rec_get_personal_inf()
 		{
 			nUID = p.Account,
 			nAccount = p.Account,
@@ -29,7 +30,12 @@ public class PlayerHandlers : Handlers
 			nProtector = p.Protector,
 			nGangID = p.GangID,
 			nGangName = p.GangName,
+			nDuty = p.GangDuty,
+			nStage = StageHandlers.Stage(p),
+			nTotalFreeStage = p.StageFreePlayed,
 		};
+		rec.nRewardStage.AddRange(p.StageRewards);
+		return rec;
 	}
 
 	public rec_get_package Req_get_package(Session session, req_get_package req)
