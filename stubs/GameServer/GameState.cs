@@ -70,6 +70,7 @@ public class Player
 	public bool StageFreeRewardGot;     //今天的免费奖励已领取
 	public List<int> StageRewards = new List<int>();    //已领过达成奖励的段位
 	public List<string> PrivateMsgs = new List<string>();               //不在线时收到的私聊（CDChatMsg 的 JSON）
+	public int GuideSta;             //新手指引（0:没开始 1:进行中 2:已完成）
 }
 
 /// <summary>银行的一个接待窗口：nSta 1 办理中 2 等待中 3 空闲；办理中的在 EndTime 完成</summary>

@@ -143,6 +143,7 @@ namespace UnityEngine
 			Transform old = transform;
 			nt.m_go = this;
 			nt.CopyFrom(old);
+			nt.m_parent = old.m_parent;
 			foreach (Transform c in old.m_children) c.m_parent = nt;
 			nt.m_children.AddRange(old.m_children);
 			if (old.m_parent != null) old.m_parent.m_children[old.m_parent.m_children.IndexOf(old)] = nt;

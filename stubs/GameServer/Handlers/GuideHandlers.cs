@@ -1,0 +1,16 @@
+// Stands in for the game's server: the new player's guide (GuideManager.reqGuide). The client asks with nOpt 1 when a
+// new player's guide starts (GuideManager.CheckGuided) and with nOpt 2 when it is done or skipped
+// (GuideManager.SetHasGuided); the server keeps that progress with the player.
+using protobuf;
+
+public class GuideHandlers : Handlers
+{
+	public rec_guide Req_guide(Session session, req_guide req)
+	{
+		Player p = session.Player;
+		//完成后不再退回“进行中”
+		if (p.GuideSta != 2)
+			p.GuideSta = req.nOpt;
+		return new rec_guide { nCode = 0 };
+	}
+}
