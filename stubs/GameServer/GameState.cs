@@ -71,6 +71,17 @@ public class Player
 	public List<int> StageRewards = new List<int>();    //已领过达成奖励的段位
 	public List<string> PrivateMsgs = new List<string>();               //不在线时收到的私聊（CDChatMsg 的 JSON）
 	public int GuideSta;             //新手指引（0:没开始 1:进行中 2:已完成）
+
+	//好友（SocialHandlers）：粉丝由别人的关注列表算出
+	public bool Online { get { return Session != null; } }
+	public long OfflineTick;            //上次下线的时间（Unix秒）
+	public bool FirstModify;            //已修改过角色信息（首次免费）
+	public string Sign = "";            //文字签名
+	public List<string> Follows = new List<string>();   //我关注的玩家账号（按关注时间）
+	public List<string> Blacks = new List<string>();    //我屏蔽的玩家账号
+	public List<KeyValuePair<string, DateTime>> Likes = new List<KeyValuePair<string, DateTime>>();   //给我的点赞（点赞者账号，时间）
+	public Dictionary<string, string> Marks = new Dictionary<string, string>();   //我给别人的备注（按账号）
+	public Dictionary<string, List<int>> Subscribes = new Dictionary<string, List<int>>();   //我订阅的别人的提醒（1 上线，2 开局）
 }
 
 /// <summary>银行的一个接待窗口：nSta 1 办理中 2 等待中 3 空闲；办理中的在 EndTime 完成</summary>

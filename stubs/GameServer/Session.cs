@@ -66,9 +66,12 @@ public class Session
 		}
 		catch (IOException) { }
 		catch (ObjectDisposedException) { }
-		m_client.Close();
 		if (m_player != null && m_player.Session == this)
-			m_player.Session = null;        //不在线了
+		{
+			m_player.Session = null;
+			m_player.OfflineTick = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+		m_client.Close();
 		Console.WriteLine("[GameServer] {0} disconnected", m_name);
 	}
 

@@ -22,7 +22,9 @@ public class BattleTests
 		Player p = Play.State.GetPlayer("battler");
 		p.HasRole = true;
 		p.Name = "骰王";
-		string output = Play.Run(Play.NewDataDir("battler"), "wait 8\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree\nwait 1\n" +
+		string dir = Play.NewDataDir();
+		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"battler\",\"newHandSign" + p.PlayerID + "\":\"1\"}");   //the new-player guide is done
+		string output = Play.Run(dir, "wait 8\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree\nwait 1\n" +
 			"click UGUIRootCanvas/popLayer/PanelSelectAreaMini/quick_btn\nwait 8\n" +
 			"click " + Dice + "\nclick " + Dice + "\nwait 0.5\nscreen\n" +
 			"click " + Battle + "/MainPlayer/PlayerControl/BtnCall\n" + Looks(4) +

@@ -40,8 +40,9 @@ public class LoginHandlers : Handlers
 		if (!State.Players.TryGetValue(req.nUID, out p) || p.Token == 0 || Hamc.checkEncode(p.Token, req.nCToken) != req.nHmac)
 			return new rec_login_gateway() { nCode = CodeVerifyFailed };
 		session.Player = p;
-		HallHandlers.SendNotices(session);      //系统公告广播
 		p.Session = session;
+		SocialHandlers.NotifyOnline(State, p);     //订阅了上线提醒的玩家
+		HallHandlers.SendNotices(session);      //系统公告广播
 		session.Send(new rec_login_gateway()
 		{
 			nPlayerID = p.PlayerID,

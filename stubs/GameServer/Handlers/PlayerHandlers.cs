@@ -33,6 +33,7 @@ public class PlayerHandlers : Handlers
 			nDuty = p.GangDuty,
 			nStage = StageHandlers.Stage(p),
 			nTotalFreeStage = p.StageFreePlayed,
+			nFirstModify = p.FirstModify,
 		};
 		rec.nRewardStage.AddRange(p.StageRewards);
 		return rec;

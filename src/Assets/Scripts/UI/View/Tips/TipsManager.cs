@@ -187,7 +187,7 @@ class TipsManager : MonoBehaviour
             
             bg_image = go.AddComponent<Image>();
             bg_image.gameObject.layer = LayerMask.NameToLayer("UI");
-            bg_image.rectTransform.SetParent(_instance.transform);
+            bg_image.rectTransform.SetParent(Instance.transform);
             bg_image.rectTransform.SetAsFirstSibling();
             bg_image.rectTransform.localScale = Vector3.one;
             bg_image.rectTransform.localPosition = Vector3.zero;

@@ -1,0 +1,57 @@
+using Xunit;
+
+// Friends, as a player uses them: the hall's friend button, searching a player by the ID the game shows, following
+// them, and finding them in the follow list and on their home page.
+public class SocialTests
+{
+	const string Hall = "UGUIRootCanvas/popLayer/PanelHall/bFrame/bottom/btnFriend";
+	const string Social = "UGUIRootCanvas/contentLayer/PanelSocial";
+	const string Search = "UGUIRootCanvas/popLayer/PanelSearchPlayer/frame";
+
+	static Player NewRole(string account, string name)
+	{
+		Player p = Play.State.GetPlayer(account);
+		p.HasRole = true;
+		p.Name = name;
+		return p;
+	}
+
+	[Fact]
+	public void AFoundPlayerIsFollowedAndListed()
+	{
+		Player me = NewRole("social-me", "骰友甲");
+		Player other = NewRole("social-other", "骰友乙");
+		string output = Play.Run(Play.NewDataDir("social-me"), "wait 8\nclick " + Hall + "\nwait 2\n" +
+			"click " + Social + "/find_friend_btn\nwait 2\nclick " + Search + "/mode_chk\nwait 1.5\n" +
+			"type " + Search + "/search_txt 12ab\nwait 1\nscreen\n" +
+			"type " + Search + "/search_txt " + PlayerSystem.EncodeID(other.PlayerID) + "\nwait 2\n" +
+			"click " + Search + "/list/content/Render/Button\nwait 1\nscreen\n" +
+			"click " + Search + "/close_btn\nwait 1\nclick " + Social + "/tab/2\nwait 1.5\nclick " + Social + "/tab/1\nwait 2\n" +
+			"click " + Social + "/follow_list/content/Render\nwait 2\nscreen\nquit\n");
+
+		Assert.Contains("Text \"输入ID格式错误！\"", output);
+		Assert.Contains("TxtPlayer \"骰友乙\"", output);
+		Assert.Contains("Text \"关注成功\"", output);
+		Assert.Contains("info_txt \"骰友乙\"", output);
+		Assert.Contains("TxtName \"骰友乙 [离线]\"", output);
+		Assert.Contains("BtnAttention [button]\n          Text \"已关注\"", output);
+		Assert.Equal(new[] { "social-other" }, me.Follows);
+	}
+
+	// After the free first edit a new name costs beans: with too few the game's own message shows and nothing changes.
+	[Fact]
+	public void ANameEditWithTooFewBeansIsRefused()
+	{
+		Player me = NewRole("social-poor", "穷骰");
+		me.FirstModify = true;
+		me.Beans = 50;
+		string edit = "UGUIRootCanvas/popLayer/PanelPersonalEdit/frame";
+		string output = Play.Run(Play.NewDataDir("social-poor"), "wait 8\nclick UGUIRootCanvas/popLayer/PanelHall/tlFrame/topLeft/PlayerInfo\nwait 2\n" +
+			"click UGUIRootCanvas/popLayer/PanelPersonalCenter/frame/main_frame/edit_btn\nwait 1\n" +
+			"type " + edit + "/InputField 富骰\nwait 0.5\nclick " + edit + "/BtnConfirm\nwait 1\nscreen\nquit\n");
+
+		Assert.Contains("修改个人信息需要花费{@@,icon_bean}100。当前金豆不足，是否前往兑换金豆？", output);
+		Assert.Equal("穷骰", me.Name);
+		Assert.Equal(50, me.Beans);
+	}
+}
