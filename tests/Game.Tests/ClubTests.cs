@@ -11,18 +11,10 @@ public class ClubTests
 	const string Tab = "UGUIRootCanvas/contentLayer/PanelClub/frame/btn_list";
 	const string Member = "UGUIRootCanvas/contentPopLayer/PanelClubMember/frame";
 
-	static Player NewRole(string account, string name)
-	{
-		Player p = Play.State.GetPlayer(account);
-		p.HasRole = true;
-		p.Name = name;
-		return p;
-	}
-
 	[Fact]
 	public void CreatingAClubWithATypedNameShowsItsInfo()
 	{
-		Player p = NewRole("club-founder", "骰王");
+		Player p = Play.NewRole("club-founder", "骰王");
 		long beans = p.Beans;
 		string create = Pop + "/PanelClubCreate/frame/BtnCreate";
 		string output = Play.Run(Play.NewDataDir("club-founder"), "wait 8\nclick " + Hall + "\nwait 2\n" +
@@ -50,9 +42,9 @@ public class ClubTests
 	[Fact]
 	public void TheLeaderAgreesToAnApplication()
 	{
-		Player leader = NewRole("club-leader", "老大");
-		Player vice = NewRole("club-vice", "老二");
-		Player fan = NewRole("club-fan", "小三");
+		Player leader = Play.NewRole("club-leader", "老大");
+		Player vice = Play.NewRole("club-vice", "老二");
+		Player fan = Play.NewRole("club-fan", "小三");
 		Club club = new Club { ID = 2001, Name = "夜猫子", Notice = "每晚十点开局" };
 		Play.State.Clubs.Add(club);
 		foreach (Player m in new[] { leader, vice })
@@ -86,8 +78,8 @@ public class ClubTests
 	[Fact]
 	public async Task AnApplicantOnlineIsTakenIntoTheClub()
 	{
-		Player leader = NewRole("club-host", "东家");
-		Player fan = NewRole("club-guest", "来客");
+		Player leader = Play.NewRole("club-host", "东家");
+		Player fan = Play.NewRole("club-guest", "来客");
 		Club club = new Club { ID = 2101, Name = "茶馆", Notice = "喝茶摇骰子" };
 		Play.State.Clubs.Add(club);
 		leader.GangID = club.ID;
@@ -114,7 +106,7 @@ public class ClubTests
 	[Fact]
 	public void TheLeaderLevelsUpTheClubAndTakesTheReward()
 	{
-		Player leader = NewRole("club-boss", "掌柜");
+		Player leader = Play.NewRole("club-boss", "掌柜");
 		Club club = new Club { ID = 2201, Name = "老铺", Notice = "老铺新开张了", Fund = 5000 };
 		Play.State.Clubs.Add(club);
 		leader.GangID = club.ID;

@@ -11,14 +11,6 @@ public class FactoryTests
 	const string Casting = "UGUIRootCanvas/contentPopLayer/PanelFactoryCasting/frame";
 	const string Tip = "UGUIRootCanvas/tipLayer/PanelTip/frame";
 
-	static Player NewRole(string account, string name)
-	{
-		Player p = Play.State.GetPlayer(account);
-		p.HasRole = true;
-		p.Name = name;
-		return p;
-	}
-
 	//投资金豆，选第1档（列表从最高档排起，第1档在最后）
 	const string CastFirstOption = "click " + Casting + "/Content/Grid/Item/TipPut/BtnPut\nwait 1\n" +
 		"click " + Casting + "/TypeSelect/Content/Grid/Item[4]/BtnBuy\nwait 1\n";
@@ -26,9 +18,9 @@ public class FactoryTests
 	[Fact]
 	public void CastCleanAFriendsBankAndItIsInTheirRecord()
 	{
-		Player friend = NewRole("bank-friend", "阿脏");
+		Player friend = Play.NewRole("bank-friend", "阿脏");
 		friend.FactoryPollute = 1;
-		Player me = NewRole("bank-cleaner", "清洁工");
+		Player me = Play.NewRole("bank-cleaner", "清洁工");
 		me.FactoryCleanRequests.Add(friend.Account);      //阿脏求助过清理
 		long beans = me.Beans;
 
@@ -49,7 +41,7 @@ public class FactoryTests
 	[Fact]
 	public void CastingWithTooFewBeansIsRefused()
 	{
-		Player p = NewRole("bank-poor", "穷鬼");
+		Player p = Play.NewRole("bank-poor", "穷鬼");
 		p.Beans = 500;
 		string output = Play.Run(Play.NewDataDir("bank-poor"), "wait 8\nclick " + Hall + "\nwait 2\n" + CastFirstOption + "screen\nquit\n");
 
@@ -62,7 +54,7 @@ public class FactoryTests
 	[Fact]
 	public void AFinishedCastingIsCollectedOnce()
 	{
-		Player p = NewRole("bank-collector", "收租");
+		Player p = Play.NewRole("bank-collector", "收租");
 		p.FactoryMints.Add(new FactoryMint { Sta = 1, Level = 1, EndTime = DateTime.UtcNow.AddSeconds(-5) });
 		uint gold = p.Gold;
 		string output = Play.Run(Play.NewDataDir("bank-collector"), "wait 8\nclick " + Hall + "\nwait 2\nscreen\n" +

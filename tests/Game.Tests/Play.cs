@@ -24,6 +24,15 @@ static class Play
 		return dir;
 	}
 
+	/// A player that the server already holds with a role, so the player logs straight in to it.
+	public static Player NewRole(string account, string name)
+	{
+		Player p = State.GetPlayer(account);
+		p.HasRole = true;
+		p.Name = name;
+		return p;
+	}
+
 	public static string Run(string dataDir, string input)
 	{
 		StartServer();

@@ -8,19 +8,11 @@ public class SocialTests
 	const string Social = "UGUIRootCanvas/contentLayer/PanelSocial";
 	const string Search = "UGUIRootCanvas/popLayer/PanelSearchPlayer/frame";
 
-	static Player NewRole(string account, string name)
-	{
-		Player p = Play.State.GetPlayer(account);
-		p.HasRole = true;
-		p.Name = name;
-		return p;
-	}
-
 	[Fact]
 	public void AFoundPlayerIsFollowedAndListed()
 	{
-		Player me = NewRole("social-me", "骰友甲");
-		Player other = NewRole("social-other", "骰友乙");
+		Player me = Play.NewRole("social-me", "骰友甲");
+		Player other = Play.NewRole("social-other", "骰友乙");
 		string output = Play.Run(Play.NewDataDir("social-me"), "wait 8\nclick " + Hall + "\nwait 2\n" +
 			"click " + Social + "/find_friend_btn\nwait 2\nclick " + Search + "/mode_chk\nwait 1.5\n" +
 			"type " + Search + "/search_txt 12ab\nwait 1\nscreen\n" +
@@ -42,7 +34,7 @@ public class SocialTests
 	[Fact]
 	public void ANameEditWithTooFewBeansIsRefused()
 	{
-		Player me = NewRole("social-poor", "穷骰");
+		Player me = Play.NewRole("social-poor", "穷骰");
 		me.FirstModify = true;
 		me.Beans = 50;
 		string edit = "UGUIRootCanvas/popLayer/PanelPersonalEdit/frame";
