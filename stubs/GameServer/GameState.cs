@@ -82,6 +82,8 @@ public class Player
 	public List<KeyValuePair<string, DateTime>> Likes = new List<KeyValuePair<string, DateTime>>();   //给我的点赞（点赞者账号，时间）
 	public Dictionary<string, string> Marks = new Dictionary<string, string>();   //我给别人的备注（按账号）
 	public Dictionary<string, List<int>> Subscribes = new Dictionary<string, List<int>>();   //我订阅的别人的提醒（1 上线，2 开局）
+
+	public ulong TeamID;            //所在的队伍（0:没有）
 }
 
 /// <summary>银行的一个接待窗口：nSta 1 办理中 2 等待中 3 空闲；办理中的在 EndTime 完成</summary>
@@ -119,6 +121,8 @@ public class GameState
 	public List<Club> Clubs = new List<Club>();                         //宗族（俱乐部）
 	public List<string> WorldMsgs = new List<string>();                 //世界聊天记录（旧的在前）
 	public ulong StageBeansPool;        //排位赛奖金池（参赛服务费按比例投入）
+	public Dictionary<ulong, Team> Teams = new Dictionary<ulong, Team>();   //组队中的队伍（按队伍号）
+	public ulong NextTeamID = 1;
 	ulong m_nextPlayerID = 10001;
 
 	/// <summary>按账号取玩家，第一次登录时创建（还没有角色）</summary>

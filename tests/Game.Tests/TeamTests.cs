@@ -1,0 +1,61 @@
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using Xunit;
+
+// The team room (组队), as two players use it: the leader makes a team from the hall's 团队模式 and its first area,
+// invites the other from an empty seat; the invitation reaches the other player as a corner box, who joins and sees
+// both members in the room, as does the leader.
+public class TeamTests
+{
+	const string Root = "UGUIRootCanvas";
+	const string Room = Root + "/contentLayer/PanelTeamRoom";
+
+	static Player NewRole(string account, string name)
+	{
+		Player p = Play.State.GetPlayer(account);
+		p.HasRole = true;
+		p.Name = name;
+		return p;
+	}
+
+	/// A player's data folder after the team guide (团队模式指引) is done, so the hall's team button opens the areas.
+	static string DataDir(Player p)
+	{
+		string dir = Play.NewDataDir(p.Account);
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"" + p.Account + "\",\"teamGuide" + p.PlayerID + "\":\"1\"}");
+		return dir;
+	}
+
+	[Fact]
+	public void LeaderInvitesAndTheInvitedPlayerJoins()
+	{
+		Player leader = NewRole("team-leader", "队长甲");
+		Player mate = NewRole("team-mate", "队员乙");
+		string leaderDir = DataDir(leader), mateDir = DataDir(mate);
+		Play.StartServer();
+
+		//队员先进大厅；邀请的角标框只留5秒：队员每秒看一次，出现就接受
+		string accept = "";
+		for (int i = 0; i < 25; i++) accept += "click " + Root + "/contentPopLayer/PanelCornerBox/frame/btn_ok\nwait 1\n";
+		Task<string> joined = Task.Run(() => Play.Run(mateDir, "wait 12\n" + accept + "screen\nquit\n"));
+		Thread.Sleep(4000);
+		//队长选中列表里的在线玩家（最多5个）一起邀请
+		string select = "";
+		for (int i = 0; i < 5; i++) select += "click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[" + i + "]\n";
+		string output = Play.Run(leaderDir, "wait 8\nclick " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
+			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\n" +
+			"click " + Room + "/room_frame/player_1\nwait 2\n" +
+			select + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
+			"wait 12\nscreen\nquit\n");
+		string mateOutput = joined.Result;
+
+		Assert.NotEqual(0UL, leader.TeamID);
+		Assert.Equal(leader.TeamID, mate.TeamID);
+		Assert.Contains("info_txt \"团队模式初级场\"", output);
+		Assert.Contains("name_txt \"队长甲\"", output);
+		Assert.Contains("name_txt \"队员乙\"", output);
+		Assert.Contains("name_txt \"队长甲\"", mateOutput);
+		Assert.Contains("remind_btn [button]", mateOutput);     //队员提醒队长开始
+	}
+}
