@@ -3,7 +3,9 @@
 // fingers and eyes:
 //   click PATH        a pointer click on the active object at PATH (names from the root, joined by '/')
 //   type PATH TEXT    the input field at PATH gets TEXT, and its editing ends
-//   screen            prints the active UI tree, with each Text's content
+//   guiclick CAPTION  a click on the immediate-mode (OnGUI) button or toggle with that caption ("\n" for a new line)
+//   guitype N TEXT    TEXT typed into the Nth immediate-mode text field (counted from 0 as screen lists them)
+//   screen            prints the active UI tree, with each Text's content, then what the last OnGUI pass drew
 //   wait SECONDS      lets the game run that long
 //   quit              ends the player
 using System;
@@ -45,7 +47,9 @@ public static class Player
 				case "wait": until = Time.realtimeSinceStartup + float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture); break;
 				case "click": Console.WriteLine(Click(line.Substring(6).Trim()) ? "ok" : "no such active object"); break;
 				case "type": Console.WriteLine(p.Length > 1 && Type(p[1], p.Length > 2 ? p[2] : "") ? "ok" : "no such input field"); until = Time.realtimeSinceStartup + 0.5f; break;
-				default: Console.WriteLine("commands: click PATH, type PATH TEXT, screen, wait SECONDS, quit"); break;
+				case "guiclick": Console.WriteLine(GuiClick(line.Substring(9).Trim()) ? "ok" : "no such button"); break;
+				case "guitype": Console.WriteLine(p.Length > 1 && GuiType(int.TryParse(p[1], out int n) ? n : -1, p.Length > 2 ? p[2] : "") ? "ok" : "no such text field"); break;
+				default: Console.WriteLine("commands: click PATH, type PATH TEXT, guiclick CAPTION, guitype N TEXT, screen, wait SECONDS, quit"); break;
 			}
 		}
 		return 0;
@@ -98,12 +102,33 @@ public static class Player
 		return true;
 	}
 
-	/// The active UI tree: one line an object, with its Text, input, toggle, fill state and named sprite.
+	/// A click on the OnGUI button or toggle with that caption, taken in the next OnGUI pass; false if the last pass drew none.
+	public static bool GuiClick(string caption)
+	{
+		caption = caption.Replace("\\n", "\n");
+		if (!GUI.drawn.Any(d => (d.StartsWith("button ") || d.StartsWith("toggle ")) && d.EndsWith(" \"" + caption + "\""))) return false;
+		GUI.clickCaption = caption;
+		return true;
+	}
+
+	/// Text typed into the Nth OnGUI text field, taken in the next OnGUI pass; false if the last pass drew no such field.
+	public static bool GuiType(int n, string text)
+	{
+		if (!GUI.drawn.Any(d => d.StartsWith("field " + n + " "))) return false;
+		GUI.typedField = n;
+		GUI.typedText = text;
+		return true;
+	}
+
+	/// The active UI tree: one line an object, with its Text, input, toggle, fill state and named sprite;
+	/// then what the last OnGUI pass drew, in its order.
 	public static string Screen()
 	{
 		StringBuilder b = new StringBuilder();
 		foreach (Transform root in EngineLoop.Roots().Where(g => g.activeInHierarchy && g.transform is RectTransform).Select(g => g.transform))
 			Print(root, 0, b);
+		if (GUI.drawn.Count > 0) b.Append("OnGUI\n");
+		foreach (string d in GUI.drawn) b.Append("  ").Append(d.Replace("\n", "\\n")).Append('\n');
 		return b.ToString();
 	}
 

@@ -258,7 +258,10 @@ namespace UnityEngine
 		public int time { get { return m_task.IsCompletedSuccessfully && m_task.Result.Status == System.Net.NetworkInformation.IPStatus.Success ? (int)m_task.Result.RoundtripTime : -1; } }
 	}
 
-	// Immediate-mode GUI: nothing is drawn, so buttons are never pressed.
+	// Immediate-mode GUI: nothing is drawn. EngineLoop runs one OnGUI pass a frame; the host's input waits for the next
+	// pass, which takes it as Unity's pass that handles the event: a click on the button or toggle with that caption
+	// (Button returns true, Toggle flips), text typed into the text field or area drawn at that place in the pass.
+	// GUI.drawn lists what the last pass drew (the host's eyes).
 	public sealed class GUIStyleState { public Color textColor { get; set; } public Texture2D background { get; set; } }
 	public sealed class GUIStyle
 	{
@@ -287,8 +290,31 @@ namespace UnityEngine
 		public static GUISkin skin { get; set; } = new GUISkin();
 		public static Color color { get; set; } = Color.white;
 		public static Matrix4x4 matrix { get; set; }
-		public static void Label(Rect r, string text) { }
-		public static void Label(Rect r, string text, GUIStyle style) { }
+		public static void Label(Rect r, string text) { Draw("label", text); }
+		public static void Label(Rect r, string text, GUIStyle style) { Draw("label", text); }
+
+		public static string clickCaption;
+		public static int typedField = -1;
+		public static string typedText;
+		public static List<string> drawn = new List<string>();
+		static List<string> s_drawing = new List<string>();
+		static int s_fields;
+		internal static void BeginPass() { s_drawing = new List<string>(); s_fields = 0; }
+		internal static void EndPass() { drawn = s_drawing; clickCaption = null; typedField = -1; }
+		internal static void Draw(string kind, string text) { s_drawing.Add(kind + " \"" + text + "\""); }
+		internal static bool Clicked(string kind, string text)
+		{
+			Draw(kind, text);
+			if (text != clickCaption) return false;
+			clickCaption = null;
+			return true;
+		}
+		internal static string Field(string text)
+		{
+			if (s_fields++ == typedField) { text = typedText; typedField = -1; }
+			Draw("field " + (s_fields - 1), text);
+			return text;
+		}
 	}
 	public static class GUILayout
 	{
@@ -306,14 +332,14 @@ namespace UnityEngine
 		public static Vector2 BeginScrollView(Vector2 pos, params GUILayoutOption[] o) { return pos; }
 		public static void EndScrollView() { }
 		public static void Space(float pixels) { }
-		public static void Label(string text, params GUILayoutOption[] o) { }
-		public static void Label(string text, GUIStyle style, params GUILayoutOption[] o) { }
-		public static bool Button(string text, params GUILayoutOption[] o) { return false; }
-		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] o) { return false; }
-		public static bool Toggle(bool value, string text, params GUILayoutOption[] o) { return value; }
-		public static bool Toggle(bool value, string text, GUIStyle style, params GUILayoutOption[] o) { return value; }
-		public static string TextField(string text, params GUILayoutOption[] o) { return text; }
-		public static string TextArea(string text, params GUILayoutOption[] o) { return text; }
+		public static void Label(string text, params GUILayoutOption[] o) { GUI.Draw("label", text); }
+		public static void Label(string text, GUIStyle style, params GUILayoutOption[] o) { GUI.Draw("label", text); }
+		public static bool Button(string text, params GUILayoutOption[] o) { return GUI.Clicked("button", text); }
+		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] o) { return GUI.Clicked("button", text); }
+		public static bool Toggle(bool value, string text, params GUILayoutOption[] o) { return GUI.Clicked(value ? "toggle on" : "toggle off", text) != value; }
+		public static bool Toggle(bool value, string text, GUIStyle style, params GUILayoutOption[] o) { return GUI.Clicked(value ? "toggle on" : "toggle off", text) != value; }
+		public static string TextField(string text, params GUILayoutOption[] o) { return GUI.Field(text); }
+		public static string TextArea(string text, params GUILayoutOption[] o) { return GUI.Field(text); }
 		public static float HorizontalSlider(float value, float left, float right, params GUILayoutOption[] o) { return value; }
 		public static float HorizontalSlider(float value, float left, float right, GUIStyle slider, GUIStyle thumb, params GUILayoutOption[] o) { return value; }
 	}

@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop: the host (stubs/Player or a test) calls EngineLoop.Tick() once a frame.
-// A frame runs Start for new behaviours, Update, coroutines, LateUpdate, then destroys what was destroyed.
+// A frame runs Start for new behaviours, Update, coroutines, LateUpdate, one OnGUI pass, then destroys what was destroyed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,6 +61,10 @@ namespace UnityEngine
 			}
 			foreach (Behaviour b in s_behaviours.ToArray())
 				if (b.isActiveAndEnabled && !b.m_destroyed && b.m_started) Call(b, "LateUpdate");
+			GUI.BeginPass();
+			foreach (Behaviour b in s_behaviours.ToArray())
+				if (b is MonoBehaviour && b.isActiveAndEnabled && !b.m_destroyed && b.m_started) Call(b, "OnGUI");
+			GUI.EndPass();
 			foreach (var l in s_later.Where(l => l.Key <= Time.time).ToArray()) { s_later.Remove(l); l.Value(); }
 			foreach (Object o in s_toDestroy.ToArray()) DestroyNow(o);
 			s_toDestroy.Clear();

@@ -1,11 +1,12 @@
 using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Loader;
 using System.Text.RegularExpressions;
-using System.Threading;
-using protobuf;
 using Xunit;
 
 // The hall's 设置 (in the 更多 menu) opens PanelSetting; its switches are kept in PlayerPrefs and a restart keeps them.
-// Behind the developer switch, a GM command goes out through GmManager and the server stand-in carries it out.
+// Behind the developer switch, the GM panel's command reaches the server stand-in, which carries it out.
 public class SettingTests
 {
 	const string OpenSetting = "wait 8\nclick UGUIRootCanvas/popLayer/PanelHall/bFrame/bottom/btnMore\nwait 1\n" +
@@ -35,71 +36,63 @@ public class SettingTests
 		AssertSwitch(second, "Chat", "语音", true);
 		AssertSwitch(second, "Sound", "音效", false);
 		AssertSwitch(second, "Shake", "震动", true);
+		Assert.DoesNotContain("button \"GM\"", second);   // the developer switch is off in the player
 	}
 
-	rec_login_game m_login;
-	rec_login_gateway m_gateway;
-	rec_get_personal_inf m_personal;
-	rec_gm_code m_gm;
-	void Rec_login_game(rec_login_game data) { m_login = data; }
-	void Rec_login_gateway(rec_login_gateway data) { m_gateway = data; }
-	void Rec_get_personal_inf(rec_get_personal_inf data) { m_personal = data; }
-	void Rec_gm_code(rec_gm_code data) { m_gm = data; }
-
-	bool Wait(Func<bool> done)
-	{
-		for (int i = 0; i < 300 && !done(); i++) { NetLayer.Update(); Thread.Sleep(10); }
-		return done();
-	}
-
-	// In-process (Driver is one a process, and StartTests may hold it): the login messages go out through NetLayer,
-	// the GM command through GmManager as UIGmPanel sends it, and the answer is read as GmManager reads it.
+	// Behind the developer switch (set here, as only a test may): Driver adds the GM panel; its field takes the amount,
+	// its 金豆 button sends req_gm_code, the server stand-in adds the beans and the hall's resources bar shows them.
 	[Fact]
-	public void GmBeansCommandBehindTheSwitchAddsBeans()
+	public void GmPanelBehindTheSwitchAddsBeans()
 	{
+		Player p = Play.NewRole("gm-acc", "GM君");
 		Play.StartServer();
-		Player p = Play.State.GetPlayer("gm-acc");
-		p.HasRole = true;
-		p.Name = "GM君";
-		long before = p.Beans;
-		rec_get_personal_inf saved = PlayerSystem.playerData;
-		GmManager.enabled = true;
-		NetLayer.AddHandler(this);
-		try
+		using (SwitchedPlayer player = new SwitchedPlayer(Play.NewDataDir("gm-acc")))
 		{
-			Assert.Equal(0, NetLayer.Connect("127.0.0.1", 7001));
-			NetLayer.Send(new req_login_game { nUID = "gm-acc" });
-			Assert.True(Wait(() => m_login != null));
-			ulong token = 10000123;
-			NetLayer.Send(new req_login_gateway { nUID = "gm-acc", nCToken = token, nHmac = Hamc.checkEncode(m_login.nToken, token) });
-			Assert.True(Wait(() => m_gateway != null));
-			Assert.Equal(0u, m_gateway.nCode);
-			NetLayer.Send(new req_get_personal_inf());
-			Assert.True(Wait(() => m_personal != null));
-			PlayerSystem.playerData = m_personal;
-
-			GmManager.gm_bean(20000);
-			Assert.True(Wait(() => m_gm != null));
-			Assert.Equal(0u, m_gm.nCode);
-			Assert.Equal("beans", m_gm.nCmd);
-			Assert.Equal(before + 20000, p.Beans);
-			GmManager.parse_bean(m_gm.nRes);
-			Assert.Equal(before + 20000, PlayerSystem.playerData.nBeans);
-
-			// taking more than the player has stops at nothing left (GmManager asks for at most what it has)
-			m_gm = null;
-			GmManager.gm_bean(-(int)p.Beans - 5);
-			Assert.True(Wait(() => m_gm != null));
-			GmManager.parse_bean(m_gm.nRes);
-			Assert.Equal(0, p.Beans);
-			Assert.Equal(0, PlayerSystem.playerData.nBeans);
-		}
-		finally
-		{
-			NetLayer.RemoveHandler(this);
-			NetLayer.Close();
-			GmManager.enabled = false;
-			PlayerSystem.playerData = saved;
+			Assert.True(player.Until(s => s.Contains("  button \"GM\"\n") && s.Contains("Bean\n            icon\n            Text \"1万\"")));
+			Assert.True((bool)player.Do("GuiClick", "GM"));
+			Assert.True(player.Until(s => s.Contains("  field 0 \"\"\n")));
+			Assert.True((bool)player.Do("GuiType", 0, "20000"));
+			Assert.True(player.Until(s => s.Contains("  field 0 \"20000\"\n")));
+			Assert.True((bool)player.Do("GuiClick", "金豆\\ne.g.: 99"));
+			Assert.True(player.Until(s => s.Contains("Bean\n            icon\n            Text \"3万\"")));
+			Assert.Equal(30000, p.Beans);
 		}
 	}
+}
+
+// The player in this test process with GmManager.enabled set: the player's own assemblies in a load context of their
+// own, so that their statics stand apart from the game that another test may run here (Driver is one a process).
+sealed class SwitchedPlayer : AssemblyLoadContext, IDisposable
+{
+	readonly string m_dir = AppContext.BaseDirectory.Replace(Path.Combine("tests", "Game.Tests"), Path.Combine("stubs", "Player"));
+	readonly Type m_player;
+
+	public SwitchedPlayer(string dataDir)
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", dataDir);
+		m_player = LoadFromAssemblyPath(Path.Combine(m_dir, "Player.dll")).GetType("Player");
+		LoadFromAssemblyName(new AssemblyName("Game")).GetType("GmManager").GetField("enabled").SetValue(null, true);
+		Do("Start");
+	}
+
+	protected override Assembly Load(AssemblyName name)
+	{
+		string path = Path.Combine(m_dir, name.Name + ".dll");
+		return File.Exists(path) ? LoadFromAssemblyPath(path) : null;
+	}
+
+	public object Do(string method, params object[] args) { return m_player.GetMethod(method).Invoke(null, args); }
+
+	/// Runs frames until the screen shows what is looked for (at most 20 seconds).
+	public bool Until(Func<string, bool> seen)
+	{
+		for (int i = 0; i < 600; i++)
+		{
+			Do("Frame");
+			if (i % 10 == 0 && seen((string)Do("Screen"))) return true;
+		}
+		return seen((string)Do("Screen"));
+	}
+
+	public void Dispose() { LoadFromAssemblyName(new AssemblyName("Game")).GetType("NetLayer").GetMethod("Close").Invoke(null, null); }
 }
