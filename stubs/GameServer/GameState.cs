@@ -41,6 +41,11 @@ public class Player
 	public int SignDays;                //本轮已签到的天数（0~7，签满7天后的第二天重新开始）
 	public DateTime SignDate;           //最后一次签到的日期
 	public long EnergyTick;             //精力上次恢复的时间（Unix秒）
+	public DateTime EnergyDay;          //下面两项所属的日期
+	public List<string> EnergyAskedToday = new List<string>();  //今天求助过的好友账号
+	public uint EnergySentToday;        //今天回馈好友的次数
+	public List<string> EnergyWanted = new List<string>();      //向我求助、我还没回馈的好友账号
+	public List<string> EnergyGifts = new List<string>();       //送我能量、我还没领取的好友账号（一次一条）
 
 	//银行（铸币工厂）
 	public int FactoryLevel = 1;

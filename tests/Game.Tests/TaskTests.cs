@@ -64,4 +64,28 @@ public class TaskTests
 		Assert.Equal(1, p.SignDays);
 		Assert.Equal(beans + 1000, p.Beans);
 	}
+
+	// A task's progress comes from what the player does: the mall task's 去完成 leads to the mall, an item bought there
+	// finishes it, and back in the task list its reward is taken.
+	[Fact]
+	public void BuyingInTheMallFinishesTheMallTask()
+	{
+		Player p = NewRole("task-buyer");
+		p.SignDays = 1;
+		p.SignDate = DateTime.Now.Date;     //今天已签到，大厅不弹签到
+		const string Mall = "UGUIRootCanvas/contentLayer/PanelMall/frame/";
+		string output = Play.Run(Play.NewDataDir("task-buyer"), "wait 8\nclick " + Hall + "/btnTask\nwait 2\nscreen\n" +
+			"click " + TaskPanel + "/frame/task_list/content/Render[2]/action_btn\nwait 2\nclick " + Mall + "btn_list/item_btn\nwait 1\n" +
+			"click " + Mall + "Contents/item/item_item/DataGrid/Item[0]/Button1\nwait 1\nclick UGUIRootCanvas/tipLayer/PanelTip/frame/btnOk\nwait 1\n" +
+			"click " + Mall + "back\nwait 1\nclick UGUIRootCanvas/contentPopLayer/PanelHall/bFrame/bottom/btnTask\nwait 2\nscreen\n" +
+			"click " + TaskPanel + "/frame/task_list/content/Render[0]/action_btn\nwait 1.5\nscreen\nquit\n");
+
+		string before = output.Substring(0, output.IndexOf("> click " + TaskPanel, StringComparison.Ordinal));
+		Assert.Contains("desc_txt \"在商城购买1次道具\"\n              reward_txt \"x300\"\n              pb\n                value [fill 0.00]\n                progress_txt \"0/1\"", before);
+		Assert.Contains("desc_txt \"在商城购买1次道具\"\n              reward_txt \"x300\"\n              pb\n                value [fill 1.00]\n                progress_txt \"1/1\"\n              action_btn [button]\n                Text \"领取\"", output);
+		Assert.Contains("PanelGetItemTips", output);
+		CTaskInf mall = p.Tasks.Find(t => t.nTaskID == 3);
+		Assert.Equal(3, mall.nSta);
+		Assert.Equal(10000 - 500 + 300, p.Beans);      //小喇叭500金豆，任务奖励300金豆
+	}
 }

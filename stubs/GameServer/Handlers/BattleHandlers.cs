@@ -338,6 +338,7 @@ public class BattleHandlers : Handlers
 			rec.nPlayerEndInf.Add(end);
 		}
 		room.Session.Send(rec);
+		TaskHandlers.RoundPlayed(room.Owner, room.Mode);
 	}
 
 	/// <summary>过一会儿在服务器状态锁内做一件事（替身对手的思考、阶段切换）</summary>

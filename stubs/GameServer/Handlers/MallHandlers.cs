@@ -105,6 +105,7 @@ public class MallHandlers : Handlers
 				session.Send(new rec_update_package { nOpt = 0, nItemID = have.nItemID, nCount = have.nCount, nTick = have.nTick, nSta = have.nSta });
 			}
 		}
+		TaskHandlers.Advance(p, "mall");
 		return new rec_buy_tool { nID = req.nID, nUID = to.Account, nName = to.Name };
 	}
 

@@ -3,6 +3,9 @@
 // the task table's tasks, a player who has none yet is given every row (nSta 1: under way, nProce1 the progress
 // towards the row's times). A task whose progress reaches its times is finished (nSta 2); taking its reward adds the
 // reward (reward [EnumMallMoneyType, num], or [0, item id, num]) and marks it taken (nSta 3).
+// Progress: what the player does advances the tasks whose link names where it is done (link "match": a round played
+// in free mode, "match,team": a round in team mode, "mall": an item bought in the mall); the other areas call
+// RoundPlayed / Advance, and the change is pushed as rec_task_update.
 // Sign-in: the seven days of Configtb_login_reward, one day taken a calendar day (reward [EnumMallMoneyType, num]);
 // rec_get_login_reward_inf lists each day's state (0: not yet, 1: to take today, 2: taken); after the seventh day a
 // new round begins the next day.
@@ -62,6 +65,34 @@ public class TaskHandlers : Handlers
 				return new CUpdateInf { nType = (uint)EnumResType.diamond, nValue = p.Diamond };
 		}
 		throw new ArgumentException("no such money " + type);
+	}
+
+	/// <summary>玩家做了任务表 link 所指的一件事：推进这些任务的进度，完成时 nSta 2，推送给在线的玩家</summary>
+	public static void Advance(Player p, string link)
+	{
+		GiveTasks(p);
+		rec_task_update update = new rec_task_update();
+		foreach (CTaskInf task in p.Tasks)
+		{
+			TDTask line = s_tasks.Value.GetLine(task.nTaskID);
+			if (task.nSta != 1 || line == null || line.link != link)
+				continue;
+			task.nProce1 = Math.Min(task.nProce1 + 1, line.times);
+			if (task.nProce1 >= line.times)
+				task.nSta = 2;
+			update.nTaskInf.Add(new CTaskUpdateInf { nOpt = 3, nTaskID = task.nTaskID, nSta = task.nSta, nProce1 = task.nProce1, nProce2 = task.nProce2 });
+		}
+		if (update.nTaskInf.Count > 0 && p.Session != null)
+			p.Session.Send(update);
+	}
+
+	/// <summary>玩家打完一局（EnumGameMode）：自由模式、团队模式的任务</summary>
+	public static void RoundPlayed(Player p, uint mode)
+	{
+		if (mode == (uint)EnumGameMode.free)
+			Advance(p, "match");
+		else if (mode == (uint)EnumGameMode.team)
+			Advance(p, "match,team");
 	}
 
 	public rec_get_task_list Req_get_task_list(Session session, req_get_task_list req)
