@@ -89,6 +89,7 @@ public class Player
 	public Dictionary<string, List<int>> Subscribes = new Dictionary<string, List<int>>();   //我订阅的别人的提醒（1 上线，2 开局）
 
 	public ulong TeamID;            //所在的队伍（0:没有）
+	public rec_stage_result StageResult;    //还没看到的上赛季结算（StageHandlers）
 }
 
 /// <summary>银行的一个接待窗口：nSta 1 办理中 2 等待中 3 空闲；办理中的在 EndTime 完成</summary>
@@ -128,6 +129,7 @@ public class GameState
 	public ulong StageBeansPool;        //排位赛奖金池（参赛服务费按比例投入）
 	public Dictionary<ulong, Team> Teams = new Dictionary<ulong, Team>();   //组队中的队伍（按队伍号）
 	public ulong NextTeamID = 1;
+	public int StageSeason;             //已结算到的排位赛季（0:服务器刚启动）
 	ulong m_nextPlayerID = 10001;
 
 	/// <summary>按账号取玩家，第一次登录时创建（还没有角色）</summary>

@@ -1,16 +1,27 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // Stages, as a player opens them from the hall's "排位赛" button: below the level limit the game's own refusal; a
 // level-5 player who has played the day's free game sees the points and free games, the stage table, takes the free
-// reward, resets the points that fell below the first stage for diamonds, reads the rules and the hero rank.
+// reward, resets the points that fell below the first stage for diamonds, reads the rules and the hero rank. After a
+// season's end the stage screen shows the season result; its start enters a stage game, whose round moves the points.
 public class StageTests
 {
 	const string Battle = "UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnStage";
 	const string Stage = "UGUIRootCanvas/contentLayer/PanelStage/frame/";
 	const string Pop = "UGUIRootCanvas/popLayer/";
-	const string Ok = "UGUIRootCanvas/tipLayer/PanelTip/frame/btnOk";
+	const string Tip = "UGUIRootCanvas/tipLayer/PanelTip/frame/";
+	const string Ok = Tip + "btnOk";
+	const string BattleUI = "UGUIRootCanvas/contentLayer/PanelBattle";
+	const string Dice = BattleUI + "/MainPlayer/Dice";
+
+	//每0.25秒看一眼（输赢的胜点只停留片刻）
+	static string Looks(int seconds)
+	{
+		return string.Concat(Enumerable.Repeat("wait 0.25\nscreen\n", seconds * 4));
+	}
 
 	static Player NewPlayer(string name, uint level)
 	{
@@ -60,5 +71,77 @@ public class StageTests
 		int a = heroes.IndexOf("TxtPlayer \"王者乙\"\n          TxtBean \"0\"\n          TxtRank \"1\"", StringComparison.Ordinal);
 		int b = heroes.IndexOf("TxtPlayer \"王者甲\"\n          TxtBean \"0\"\n          TxtRank \"2\"", StringComparison.Ordinal);
 		Assert.True(a >= 0 && a < b, heroes);
+	}
+
+	//星的列表（ListStar 在第 depth 层）
+	static string Stars(int n, int depth = 4)
+	{
+		string pad = new string(' ', depth * 2);
+		return "ListStar\n" + string.Concat(Enumerable.Repeat(pad + "  Item\n" + pad + "    ImgStar\n", n));
+	}
+
+	//上赛季王者3的玩家打开排位赛：先看到赛季结算（胜点、巅峰榜名次、奖金池的一份、星），再看到新旧赛季的段位；
+	//胜点退回一半后是铂金1，开始排位进入一局：开牌后按桌上的骰子输赢胜点，升到新段位时看到段位达成和它的星
+	[Fact]
+	public void SeasonResultThenALevelPlayedToItsStars()
+	{
+		Player p = NewPlayer("段位", 6);
+		p.StagePoint = 2800;
+		p.StageRewards.AddRange(new[] { 102, 103, 201, 202, 203, 301, 302, 303, 401 });
+		int season = StageHandlers.Season(DateTime.Now);
+		int heroes;
+		lock (Play.State)
+		{
+			Play.State.StageSeason = season - 1;
+			Play.State.StageBeansPool = 9000;
+			heroes = Play.State.Players.Values.Count(o => o.HasRole && StageHandlers.Stage(o) / 100 == 6);
+		}
+		int share = 9000 / heroes;
+		string dir = Play.NewDataDir(p.Account);
+		//这个玩家已经看过团队模式和新手的指引
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"" + p.Account + "\",\"teamGuide" + p.PlayerID + "\":\"1\",\"newHandSign" + p.PlayerID + "\":\"1\"}");
+		string output = Play.Run(dir, "wait 8\nclick " + Battle + "\nwait 2\nscreen\n" +
+			"click " + Pop + "PanelStageResult/frame/BtnClose\nwait 1.5\nscreen\nclick " + Pop + "PanelStageResultChange/frame/BtnClose\nwait 1\n" +
+			"click " + Stage + "FrameRight/BtnStart\nwait 8\n" +
+			"click " + Dice + "\nclick " + Dice + "\nwait 0.5\nclick " + BattleUI + "/MainPlayer/PlayerControl/BtnCall\n" + Looks(4) +
+			"click " + Dice + "\nclick " + Dice + "\nwait 1\nclick " + Tip + "btnCancel\n" + Looks(6) + "quit\n");
+
+		Assert.Contains(Stars(3) + "        TxtPoint \"2800\"\n        TxtRank \"1\"\n        TxtBean \"" + share + "\"", output);
+		Assert.Contains("TxtSeason \"第" + (season - 1) + "赛季\"\n          " + Stars(3, 5), output);
+		Assert.Contains("TxtSeason \"第" + season + "赛季\"\n          " + Stars(1, 5), output);
+		Assert.Contains("TxtPoint \"1900\"\n          TxtFreeTime \"0/1\"", output);
+
+		BattleRoom room = p.Room;
+		Assert.Equal((uint)EnumGameMode.stage, room.Mode);
+		Assert.Equal(5u, room.Sta);
+		int total = room.Seats.Sum(s => BattleHandlers.CountDice(s.Dice, room.CurPoint, room.OnesCalled));
+		Assert.Contains("TxtNum \"总共" + total + "\"", output);
+		bool callerWins = total >= room.CurNum;
+		ulong me = room.Human.PlayerID;
+		const int change = 50 + 125;    //铂金场底注50，段位结算再加底注的2.5倍
+		if (me == room.OpenerID || me == room.CalledID)
+		{
+			bool win = (me == room.CalledID) == callerWins;
+			Assert.Contains(win ? "PanelBattleTipsWin" : "PanelBattleTipsLose", output);
+			Assert.Equal(win ? 1900 + change : 1900 - change, p.StagePoint);
+			if (win)
+			{
+				//升到铂金2：段位达成奖励12000金豆，两颗星
+				Assert.Contains("PanelStageReach\n      frame\n        Light\n        Effect\n          UI_shanguang\n        ImgGrade\n        ImgLv\n        ImgText\n        " + Stars(2), output);
+				Assert.Equal(10000 + share + 12000, p.Beans);
+				Assert.Contains(402, p.StageRewards);
+			}
+			else
+			{
+				Assert.DoesNotContain("PanelStageReach", output);
+				Assert.Equal(10000 + share, p.Beans);
+			}
+		}
+		else
+		{
+			Assert.Equal(1900, p.StagePoint);
+			Assert.DoesNotContain("PanelStageReach", output);
+		}
+		Assert.Equal(1, p.StageFreePlayed);
 	}
 }

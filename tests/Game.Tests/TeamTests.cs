@@ -11,27 +11,19 @@ public class TeamTests
 	const string Root = "UGUIRootCanvas";
 	const string Room = Root + "/contentLayer/PanelTeamRoom";
 
-	static Player NewRole(string account, string name)
-	{
-		Player p = Play.State.GetPlayer(account);
-		p.HasRole = true;
-		p.Name = name;
-		return p;
-	}
-
-	/// A player's data folder after the team guide (团队模式指引) is done, so the hall's team button opens the areas.
+	/// A player's data folder after the new-player guide and the team guide (团队模式指引) are done, so the hall's team button opens the areas.
 	static string DataDir(Player p)
 	{
 		string dir = Play.NewDataDir(p.Account);
-		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"" + p.Account + "\",\"teamGuide" + p.PlayerID + "\":\"1\"}");
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"" + p.Account + "\",\"newHandSign" + p.PlayerID + "\":\"1\",\"teamGuide" + p.PlayerID + "\":\"1\"}");
 		return dir;
 	}
 
 	[Fact]
 	public void LeaderInvitesAndTheInvitedPlayerJoins()
 	{
-		Player leader = NewRole("team-leader", "队长甲");
-		Player mate = NewRole("team-mate", "队员乙");
+		Player leader = Play.NewRole("team-leader", "队长甲");
+		Player mate = Play.NewRole("team-mate", "队员乙");
 		string leaderDir = DataDir(leader), mateDir = DataDir(mate);
 		Play.StartServer();
 

@@ -22,6 +22,7 @@ public class BattleSeat
 	public long Chips;
 	public List<uint> Dice = new List<uint>();
 	public bool IsHuman;
+	public int Team;                //队伍（团队、排位模式；0:不分队）
 }
 
 /// <summary>一个牌局房间：座位、当前叫点、轮到谁</summary>
@@ -42,6 +43,7 @@ public class BattleRoom
 	public bool OnesCalled;         //1点已叫（斋）
 	public int Jackpot;
 	public bool Shaken;
+	public int Stage;               //排位赛房间的段位（StageHandlers.Match）
 
 	public BattleSeat Human { get { return Seats[0]; } }
 }
@@ -99,7 +101,7 @@ public class BattleHandlers : Handlers
 		BattleRoom room = session.Player.Room;
 		if (room == null)
 			return new rec_get_gamble_inf { nCode = CodeNoRoom };
-		rec_get_gamble_inf rec = new rec_get_gamble_inf { nGameSta = room.Sta, nCurBottom = room.Ante, nJackpot = room.Jackpot };
+		rec_get_gamble_inf rec = new rec_get_gamble_inf { nGameSta = room.Sta, nCurBottom = room.Ante, nJackpot = room.Jackpot, nCurStage = room.Stage };
 		foreach (BattleSeat s in room.Seats)
 		{
 			rec.nPlayerInf.Add(new CPlayerInf
@@ -112,6 +114,7 @@ public class BattleHandlers : Handlers
 				nLevel = 1,
 				nCurChips = s.Chips,
 				nIcon = s.IsHuman ? session.Player.Icon : 0,
+				nTeamID = s.Team,
 			});
 		}
 		//入座后开始一局：摇骰子
@@ -319,9 +322,10 @@ public class BattleHandlers : Handlers
 		long pay = Math.Min(room.Ante, loser.Chips);
 		loser.Chips -= pay;
 		winner.Chips += pay;
-		if (winner.IsHuman)
+		bool beans = room.Mode != (uint)EnumGameMode.stage;    //排位赛输赢的是胜点（StageHandlers.SettleRound）
+		if (beans && winner.IsHuman)
 			room.Owner.Beans += pay;
-		else if (loser.IsHuman)
+		else if (beans && loser.IsHuman)
 			room.Owner.Beans -= pay;
 		rec_finish_round rec = new rec_finish_round();
 		foreach (BattleSeat s in room.Seats)
@@ -337,6 +341,8 @@ public class BattleHandlers : Handlers
 			end.nCrap.AddRange(s.Dice);
 			rec.nPlayerEndInf.Add(end);
 		}
+		if (!beans)
+			StageHandlers.SettleRound(State, room, winner, loser, pay, rec);
 		room.Session.Send(rec);
 		TaskHandlers.RoundPlayed(room.Owner, room.Mode);
 	}

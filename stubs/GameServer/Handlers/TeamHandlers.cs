@@ -138,6 +138,9 @@ public class TeamHandlers : Handlers
 			return new rec_team_match { nCode = CodeNoTeam };
 		if (team.Members[0] != p)
 			return new rec_team_match { nCode = CodeNotLeader };
+		int code = team.Mode == (int)EnumGameMode.stage ? StageHandlers.Match(State, session) : 0;   //排位赛：按胜点入座（StageHandlers）
+		if (code != 0)
+			return new rec_team_match { nCode = code };
 		foreach (Player o in team.Members)
 		{
 			if (o != p && o.Session != null)
