@@ -67,6 +67,9 @@ public class Player
 	public List<CLukyBoxInf> WheelBoxes = new List<CLukyBoxInf>();     //转盘幸运宝箱里已开的箱子
 	public List<int> WheelBoxLayout = new List<int>();  //幸运宝箱洗牌后9个位置上的箱子（Configtb_wheel_box 的 id）
 	public BattleRoom Room;         //所在的牌局房间（BattleHandlers）
+	public DateTime RoundDay;       //下面两项所属的日期（BattleHandlers：对局奖励）
+	public int RoundsToday;         //今天打完的局数
+	public int RoundAwardsTaken;    //今天已领的对局奖励个数（下一个是 Configtb_game_reward 的第 RoundAwardsTaken+1 行）
 
 	//排位赛（StageHandlers）：胜点与每天的免费局，对局结算时由对局更新
 	public int? StagePoint;             //胜点（null: 还没参加过，按段位表第一行的胜点）

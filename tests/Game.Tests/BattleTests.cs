@@ -1,10 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 // The dice battle, as a player plays it: the hall's battle entry, quick start, matching, the room with two stand-in
-// opponents; opening before anyone has called is refused, then a call, and an open when the turn comes back (or the
-// opponents open), and the round ends in the win or loss that the dice on the table give.
+// opponents; the player doubles, opening before anyone has called is refused, then a call; the player asks to leave
+// (the exit tips: the round is on, so it is "leave when the round ends"), opens when the turn comes back (or the
+// opponents open, and the player backs the call in the guessing), and the round ends in the win or loss that the dice
+// on the table give; when the table's next round begins the player is back in the hall.
 public class BattleTests
 {
 	const string Battle = "UGUIRootCanvas/contentLayer/PanelBattle";
@@ -16,38 +22,73 @@ public class BattleTests
 		return string.Concat(Enumerable.Repeat("wait 0.25\nscreen\n", seconds * 4));
 	}
 
+	/// 开牌结算那一刻牌桌的样子（房间之后会开下一局或散掉）
+	class Settled
+	{
+		public Dictionary<ulong, List<uint>> Dice = new Dictionary<ulong, List<uint>>();
+		public uint CurNum, CurPoint;
+		public bool OnesCalled;
+		public ulong Me, OpenerID, CalledID;
+		public Dictionary<ulong, ulong> Guesses;
+	}
+
 	[Fact]
-	public void ARoundEndsAsTheDiceOnTheTableSay()
+	public void ARoundEndsAsTheDiceOnTheTableSayAndThePlayerLeavesAfterIt()
 	{
 		Player p = Play.State.GetPlayer("battler");
 		p.HasRole = true;
 		p.Name = "骰王";
 		string dir = Play.NewDataDir();
 		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"battler\",\"newHandSign" + p.PlayerID + "\":\"1\"}");   //the new-player guide is done
-		string output = Play.Run(dir, "wait 8\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree\nwait 1\n" +
+		Settled settled = null;
+		Task<string> run = Task.Run(() => Play.Run(dir, "wait 8\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree\nwait 1\n" +
 			"click UGUIRootCanvas/popLayer/PanelSelectAreaMini/quick_btn\nwait 8\n" +
+			"click " + Battle + "/MainPlayer/PlayerAdd/BtnYes\nwait 1.5\n" +
 			"click " + Dice + "\nclick " + Dice + "\nwait 0.5\nscreen\n" +
-			"click " + Battle + "/MainPlayer/PlayerControl/BtnCall\n" + Looks(4) +
-			"click " + Dice + "\nclick " + Dice + "\nwait 1\nclick UGUIRootCanvas/tipLayer/PanelTip/frame/btnCancel\n" + Looks(6) + "quit\n");
+			"click " + Battle + "/MainPlayer/PlayerControl/BtnCall\n" +
+			"click " + Battle + "/TopFrame/TopLeft/BtnBack\nwait 0.3\nclick UGUIRootCanvas/popLayer/PanelBattleExitTips/frame/WindowBG/btnExit\nwait 0.3\nscreen\n" +
+			"click UGUIRootCanvas/tipLayer/PanelTip/frame/btnOk\n" + Looks(4) +
+			"click " + Dice + "\nclick " + Dice + "\nwait 1\nclick UGUIRootCanvas/tipLayer/PanelTip/frame/btnCancel\n" +
+			"click UGUIRootCanvas/popLayer/PanelBattleGuess/frame/Content/BtnYes\n" + Looks(6) + "wait 7\nscreen\nquit\n"));
+		while (!run.IsCompleted)
+		{
+			lock (Play.State)
+			{
+				BattleRoom room = p.Room;
+				if (settled == null && room != null && room.Sta == 5)
+				{
+					settled = new Settled { CurNum = room.CurNum, CurPoint = room.CurPoint, OnesCalled = room.OnesCalled, Me = room.Human.PlayerID,
+						OpenerID = room.OpenerID, CalledID = room.CalledID, Guesses = new Dictionary<ulong, ulong>(room.Guesses) };
+					foreach (BattleSeat s in room.Seats)
+						settled.Dice[s.PlayerID] = new List<uint>(s.Dice);
+				}
+			}
+			Thread.Sleep(50);
+		}
+		string output = run.Result;
 
 		Assert.Contains("Text \"还没有人叫点，不能开\"", output);
+		Assert.Contains("游戏正在进行中，暂时无法退出", output);     //the exit tips while the round is on
 
-		BattleRoom room = p.Room;
-		Assert.Equal(5u, room.Sta);
-		int total = room.Seats.Sum(s => BattleHandlers.CountDice(s.Dice, room.CurPoint, room.OnesCalled));
+		Assert.NotNull(settled);
+		int total = settled.Dice.Values.Sum(d => BattleHandlers.CountDice(d, settled.CurPoint, settled.OnesCalled));
 		Assert.Contains("TxtNum \"总共" + total + "\"", output);     //客户端自己数的桌上个数
-		bool callerWins = total >= room.CurNum;
-		ulong me = room.Human.PlayerID;
-		if (me == room.OpenerID || me == room.CalledID)
+		bool callerWins = total >= settled.CurNum;
+		ulong me = settled.Me, winner = callerWins ? settled.CalledID : settled.OpenerID;
+		if (me == settled.OpenerID || me == settled.CalledID || settled.Guesses.ContainsKey(me))
 		{
-			bool win = (me == room.CalledID) == callerWins;
+			//开牌的一方，或竞猜时支持了一方
+			bool win = (me == settled.OpenerID || me == settled.CalledID ? me : settled.Guesses[me]) == winner;
 			Assert.Contains(win ? "PanelBattleTipsWin" : "PanelBattleTipsLose", output);
 			Assert.DoesNotContain(win ? "PanelBattleTipsLose" : "PanelBattleTipsWin", output);
 		}
 		else
-		{
-			//两个对手之间开牌，自己不输不赢
 			Assert.DoesNotContain("PanelBattleTips", output);
-		}
+
+		//本局结束后自动退出：回到大厅
+		string last = output.Substring(output.LastIndexOf("> screen"));
+		Assert.Matches(new Regex("^ +PanelHallBattle$", RegexOptions.Multiline), last);
+		Assert.DoesNotMatch(new Regex("^ +PanelBattle$", RegexOptions.Multiline), last);
+		Assert.Null(p.Room);
 	}
 }

@@ -103,6 +103,7 @@ public class StageTests
 		string output = Play.Run(dir, "wait 8\nclick " + Battle + "\nwait 2\nscreen\n" +
 			"click " + Pop + "PanelStageResult/frame/BtnClose\nwait 1.5\nscreen\nclick " + Pop + "PanelStageResultChange/frame/BtnClose\nwait 1\n" +
 			"click " + Stage + "FrameRight/BtnStart\nwait 8\n" +
+			"click " + BattleUI + "/MainPlayer/PlayerAdd/BtnNo\nwait 1.5\n" +
 			"click " + Dice + "\nclick " + Dice + "\nwait 0.5\nclick " + BattleUI + "/MainPlayer/PlayerControl/BtnCall\n" + Looks(4) +
 			"click " + Dice + "\nclick " + Dice + "\nwait 1\nclick " + Tip + "btnCancel\n" + Looks(6) + "quit\n");
 
@@ -113,25 +114,26 @@ public class StageTests
 
 		BattleRoom room = p.Room;
 		Assert.Equal((uint)EnumGameMode.stage, room.Mode);
-		Assert.Equal(5u, room.Sta);
+		Assert.InRange(room.Sta, 5u, 6u);     //开奖后（6: 可退出阶段）
 		int total = room.Seats.Sum(s => BattleHandlers.CountDice(s.Dice, room.CurPoint, room.OnesCalled));
 		Assert.Contains("TxtNum \"总共" + total + "\"", output);
 		bool callerWins = total >= room.CurNum;
 		ulong me = room.Human.PlayerID;
-		const int change = 50 + 125;    //铂金场底注50，段位结算再加底注的2.5倍
+		int times = room.Doubled.Contains(room.OpenerID) || room.Doubled.Contains(room.CalledID) ? 2 : 1;    //开牌或被开的人加倍过
+		int change = times * (50 + 125);    //铂金场底注50，段位结算再加注的2.5倍
 		if (me == room.OpenerID || me == room.CalledID)
 		{
 			bool win = (me == room.CalledID) == callerWins;
 			Assert.Contains(win ? "PanelBattleTipsWin" : "PanelBattleTipsLose", output);
 			Assert.Equal(win ? 1900 + change : 1900 - change, p.StagePoint);
-			if (win)
+			if (win && times == 1)
 			{
 				//升到铂金2：段位达成奖励12000金豆，两颗星
 				Assert.Contains("PanelStageReach\n      frame\n        Light\n        Effect\n          UI_shanguang\n        ImgGrade\n        ImgLv\n        ImgText\n        " + Stars(2), output);
 				Assert.Equal(10000 + share + 12000, p.Beans);
 				Assert.Contains(402, p.StageRewards);
 			}
-			else
+			else if (!win)
 			{
 				Assert.DoesNotContain("PanelStageReach", output);
 				Assert.Equal(10000 + share, p.Beans);

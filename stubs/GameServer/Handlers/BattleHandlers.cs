@@ -1,14 +1,31 @@
 // Stands in for the game's server: matching and the dice battle (WorldManager, MainPlayer, PanelBattle).
 // A match seats the player at index 1 with two stand-in opponents (indexes 3 and 5 of WorldManager's 5 seats).
-// A round: gambel_sta 1 (shaking) → each req_shaking rolls five real dice (System.Random) → gambel_sta 3 (calling) and
+// A round: gambel_sta 1 (shaking) → each req_shaking rolls five real dice (System.Random) → gambel_sta 2 (doubling, below) → gambel_sta 3 (calling) and
 // the turns go round the table (rec_turn_calling); a call is pushed as rec_notify_cur_point; the stand-ins call or open
 // on their own turn; an open (rec_notify_open) is settled by counting the dice on the table as the client counts them
 // (WorldManager.countDicePointNum: ones are wild until a call of ones; five alike, ones included, count as six; five
 // all different count nothing): when the count reaches the call the caller wins, else the opener; the loser pays the
-// room's ante (Configtb_game) to the winner, and rec_finish_round shows every player's dice.
+// stake (below: the room's ante, Configtb_game) to the winner, and rec_finish_round shows every player's dice.
+// After the open, in a free-mode room (Configtb_game guess=1) where players stand outside the open, gambel_sta 4
+// (guessing) lets them back the opener or the opened (req_guessing / rec_notify_guess) for guess_time seconds; a backer
+// of the winner takes the stake from the loser, a backer of the loser pays it to the winner. The stake is the ante, plus
+// call_one_ante once ones were called (as the client raises RoomCurAntes). Then gambel_sta 5 and rec_finish_round; a few
+// seconds later gambel_sta 6 (allowQuit: req_quit_game nOpt 0 leaves at once, rec_quit_player), stand-ins who cannot
+// pay the ante any more leave; as the next round begins, a player who asked to leave after the round (nOpt 1) or cannot
+// pay leaves, and a table left with no opponent ends (rec_finsh_game). A player whose call time runs out is called for by the server (the smallest raise: 托管).
+// Between shaking and calling comes gambel_sta 2 (加倍): each player doubles or not (req_double_chip, rec_notify_double);
+// when the opener or the opened has doubled, the open is settled at twice the stake (WorldManager.Rec_notify_open's
+// antesTimes). The phase ends when everyone has chosen or after Configtb_system_param SingleAddAntesTime seconds.
+// Round award (对局奖励): the rounds a player finishes in a day count towards the rows of Configtb_game_reward, one
+// after another (row n: after `number` rounds, `reward` beans), taken with req_fetch_round_award. A finished round also
+// counts for the player's tasks that lead to this mode's matches (Configtb_task link "match" for the free mode,
+// "match,team" for the team mode, as TaskModel.HandleLink opens them): rec_task_update.
+// Record points (记点器, PanelBattleRecordPoint): the uses of the player's record-point items (Configtb_item Type 8,
+// SubType 1: counted uses) are the room's nRecordPointTimes; each finished round uses one, as the client counts it.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using UnityEngine;
 using protobuf;
@@ -44,6 +61,17 @@ public class BattleRoom
 	public int Jackpot;
 	public bool Shaken;
 	public int Stage;               //排位赛房间的段位（StageHandlers.Match）
+	public int OneAnte;             //叫1点后底注的提升（Configtb_game call_one_ante）
+	public int Charge;              //单局服务费（Configtb_game charge）：金豆不够底注加服务费的人出局
+	public int GuessTime;           //竞猜时限（0:本场不竞猜）
+	public bool AutoQuit;           //本局结束后自动退出
+	public int TurnSerial;          //第几次轮到人叫点（超时托管用）
+	public int Round;               //第几局（限时的阶段只结束本局的）
+	public Dictionary<ulong, ulong> Guesses = new Dictionary<ulong, ulong>();  //竞猜：竞猜人 → 支持的人
+	public HashSet<ulong> Doubled = new HashSet<ulong>();  //本局加倍的人
+	public HashSet<ulong> Decided = new HashSet<ulong>();  //本局已选过加倍/不加倍的人
+	public BattleSeat Winner;
+	public BattleSeat Loser;
 
 	public BattleSeat Human { get { return Seats[0]; } }
 }
@@ -55,11 +83,33 @@ public class BattleHandlers : Handlers
 	public const int CodeNotTurn = 122;         //还没轮到你
 	public const int CodeBadCall = 123;         //叫点不合法
 	public const int CodeNoRoom = 124;          //不在牌局中
+	public const int CodeInGame = 125;          //游戏正在进行中，暂时无法退出
+	public const int CodeNoGuess = 126;         //现在不是竞猜时间
+	public const int CodeGuessSelf = 127;       //开牌双方不能竞猜
+	public const int CodeGuessed = 128;         //已经竞猜过了
+	public const int CodeGuessTarget = 129;     //只能支持开牌双方之一
+	public const int CodeGuessChips = 130;      //金豆不足，无法竞猜
+	public const int CodeNoDouble = 131;        //现在不能加倍
+	public const int CodeDoubled = 132;         //本局已经选择过加倍
+	public const int CodeNoRoundAward = 133;    //今日比赛局数还不够领取对局奖励
 
 	const int CallTime = 15;                    //叫点时限（秒，Configtb_system_param SingleCallTime）
+	const int AddAntesTime = 10;                //加倍时限（秒，Configtb_system_param SingleAddAntesTime）
 	static readonly System.Random s_random = new System.Random();
 	static readonly string[] s_names = { "套路王", "大话骰王", "妹纸^o^", "色子王" };
 	static ulong s_nextRobotID = 900001;
+	static readonly Lazy<Configtb_game_reward> s_roundAwards = new Lazy<Configtb_game_reward>(() =>
+	{
+		Configtb_game_reward table = ScriptableObject.CreateInstance<Configtb_game_reward>();
+		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_game_reward.txt")));
+		return table;
+	});
+	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(() =>
+	{
+		Configtb_item table = ScriptableObject.CreateInstance<Configtb_item>();
+		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_item.txt")));
+		return table;
+	});
 	static readonly Lazy<Configtb_game> s_areas = new Lazy<Configtb_game>(() =>
 	{
 		Configtb_game table = ScriptableObject.CreateInstance<Configtb_game>();
@@ -72,6 +122,13 @@ public class BattleHandlers : Handlers
 		Player p = session.Player;
 		BattleRoom room = new BattleRoom { Session = session, Owner = p, Mode = req.nMode, Chose = Math.Max(req.nChose, 1) };
 		room.Ante = AreaAnte(req.nMode, room.Chose);
+		TDGameArea area = s_areas.Value.GetLine((req.nMode == 3 ? 200 : 100) + room.Chose);
+		if (area != null)
+		{
+			room.OneAnte = area.call_one_ante;
+			room.Charge = area.charge;
+			room.GuessTime = req.nMode == 2 && area.guess == 1 ? area.guess_time : 0;
+		}
 		long chips = req.nChip > 0 ? req.nChip : p.Beans;
 		room.Seats.Add(new BattleSeat { PlayerID = p.PlayerID, Index = 1, Name = p.Name, Sex = p.Sex, Chips = chips, IsHuman = true });
 		for (int i = 0; i < 2; i++)
@@ -102,6 +159,7 @@ public class BattleHandlers : Handlers
 		if (room == null)
 			return new rec_get_gamble_inf { nCode = CodeNoRoom };
 		rec_get_gamble_inf rec = new rec_get_gamble_inf { nGameSta = room.Sta, nCurBottom = room.Ante, nJackpot = room.Jackpot, nCurStage = room.Stage };
+		rec.nRecordPointTimes = (int)RecordPoints(session.Player).Sum(i => i.nCount);
 		foreach (BattleSeat s in room.Seats)
 		{
 			rec.nPlayerInf.Add(new CPlayerInf
@@ -125,6 +183,7 @@ public class BattleHandlers : Handlers
 	void StartRound(BattleRoom room)
 	{
 		room.Sta = 1;
+		room.Round++;
 		room.CurNum = 0;
 		room.CurPoint = 0;
 		room.CalledID = 0;
@@ -132,6 +191,11 @@ public class BattleHandlers : Handlers
 		room.OnesCalled = false;
 		room.Shaken = false;
 		room.Turn = 0;
+		room.Guesses.Clear();
+		room.Doubled.Clear();
+		room.Decided.Clear();
+		room.Winner = null;
+		room.Loser = null;
 		foreach (BattleSeat s in room.Seats)
 			s.Dice = Roll();
 		room.Session.Send(new rec_gambel_sta { nGambleSta = 1 });
@@ -156,16 +220,74 @@ public class BattleHandlers : Handlers
 		rec.nNum.AddRange(room.Human.Dice);
 		if (!room.Shaken)
 		{
-			//摇完进入叫点，真人先叫
+			//摇完进入加倍，再叫点，真人先叫
 			room.Shaken = true;
-			Later(room, 1.5, () =>
-			{
-				room.Sta = 3;
-				room.Session.Send(new rec_gambel_sta { nGambleSta = 3 });
-				TurnTo(room, 0);
-			});
+			Later(room, 1.5, () => AddDouble(room));
 		}
 		return rec;
+	}
+
+	/// <summary>加倍阶段：替身有三个以上同点就加倍</summary>
+	void AddDouble(BattleRoom room)
+	{
+		room.Sta = 2;
+		room.Session.Send(new rec_gambel_sta { nGambleSta = 2 });
+		foreach (BattleSeat s in room.Seats)
+		{
+			if (s.IsHuman)
+				continue;
+			BattleSeat seat = s;
+			Later(room, 0.5 + s_random.NextDouble(), () =>
+			{
+				if (room.Sta != 2)
+					return;
+				int best = 0;
+				for (uint pt = 2; pt <= 6; pt++)
+					best = Math.Max(best, CountDice(seat.Dice, pt, false));
+				Double(room, seat, best >= 3);
+			});
+		}
+		int round = room.Round;
+		Later(room, AddAntesTime, () =>
+		{
+			if (room.Round == round)
+				StartCalling(room);
+		});
+	}
+
+	void Double(BattleRoom room, BattleSeat seat, bool isDouble)
+	{
+		room.Decided.Add(seat.PlayerID);
+		if (isDouble)
+		{
+			room.Doubled.Add(seat.PlayerID);
+			room.Session.Send(new rec_notify_double { nPlayerID = seat.PlayerID });
+		}
+		if (room.Decided.Count == room.Seats.Count)
+			Later(room, 0.5, () => StartCalling(room));
+	}
+
+	void StartCalling(BattleRoom room)
+	{
+		if (room.Sta != 2)
+			return;
+		room.Sta = 3;
+		room.Session.Send(new rec_gambel_sta { nGambleSta = 3 });
+		TurnTo(room, 0);
+	}
+
+	public rec_double_chip Req_double_chip(Session session, req_double_chip req)
+	{
+		BattleRoom room = session.Player.Room;
+		if (room == null)
+			return new rec_double_chip { nCode = CodeNoRoom };
+		if (room.Sta != 2)
+			return new rec_double_chip { nCode = CodeNoDouble };
+		if (room.Decided.Contains(room.Human.PlayerID))
+			return new rec_double_chip { nCode = CodeDoubled };
+		session.Send(new rec_double_chip { nLeftChip = (uint)room.Human.Chips });
+		Double(room, room.Human, req.nOpt == 1);
+		return null;
 	}
 
 	public rec_calling Req_calling(Session session, req_calling req)
@@ -196,12 +318,110 @@ public class BattleHandlers : Handlers
 		return null;
 	}
 
+	/// <summary>退出：两局之间（或还没开局）立即离开；局中只能选本局结束后自动退出（nOpt 1），或取消（nOpt 2）</summary>
 	public rec_quit_game Req_quit_game(Session session, req_quit_game req)
 	{
 		Player p = session.Player;
-		p.Room = null;
-		p.GameSta = 0;
-		return new rec_quit_game();
+		BattleRoom room = p.Room;
+		if (room == null)
+		{
+			p.GameSta = 0;
+			return new rec_quit_game();
+		}
+		if (req.nOpt == (uint)EnumQuitOptType.autoQuit || req.nOpt == (uint)EnumQuitOptType.cacelQuit)
+		{
+			room.AutoQuit = req.nOpt == (uint)EnumQuitOptType.autoQuit;
+			return new rec_quit_game();
+		}
+		if (room.Sta != 0 && room.Sta != 6)
+			return new rec_quit_game { nCode = CodeInGame };
+		session.Send(new rec_quit_game());
+		Leave(room, (int)req.nOpt);
+		return null;
+	}
+
+	/// <summary>真人离开房间（rec_quit_player 自己）：客户端退出战斗回到大厅</summary>
+	static void Leave(BattleRoom room, int opt)
+	{
+		room.Session.Send(new rec_quit_player { nPlayerID = room.Human.PlayerID, nOpt = opt });
+		room.Owner.Room = null;
+		room.Owner.GameSta = 0;
+	}
+
+	/// <summary>竞猜：开牌之外的玩家支持开牌人或被开的人</summary>
+	public rec_guessing Req_guessing(Session session, req_guessing req)
+	{
+		BattleRoom room = session.Player.Room;
+		if (room == null)
+			return new rec_guessing { nCode = CodeNoRoom };
+		if (room.Sta != 4)
+			return new rec_guessing { nCode = CodeNoGuess };
+		BattleSeat me = room.Human;
+		if (me.PlayerID == room.OpenerID || me.PlayerID == room.CalledID)
+			return new rec_guessing { nCode = CodeGuessSelf };
+		if (room.Guesses.ContainsKey(me.PlayerID))
+			return new rec_guessing { nCode = CodeGuessed };
+		if (req.nTargetID != room.OpenerID && req.nTargetID != room.CalledID)
+			return new rec_guessing { nCode = CodeGuessTarget };
+		if (me.Chips < Stake(room))
+			return new rec_guessing { nCode = CodeGuessChips };
+		session.Send(new rec_guessing());
+		Guess(room, me, req.nTargetID);
+		return null;
+	}
+
+	/// <summary>今天的对局奖励：下一个奖励（没有了则 nTotal 为 0）与今天打完的局数</summary>
+	public rec_get_round_award_inf Req_get_round_award_inf(Session session, req_get_round_award_inf req)
+	{
+		Player p = session.Player;
+		NewRoundDay(p);
+		TDGameReward award = s_roundAwards.Value.GetLine(p.RoundAwardsTaken + 1);
+		return new rec_get_round_award_inf { nAwardID = award != null ? award.id : 0, nCur = p.RoundsToday, nTotal = award != null ? award.number : 0 };
+	}
+
+	public rec_fetch_round_award Req_fetch_round_award(Session session, req_fetch_round_award req)
+	{
+		Player p = session.Player;
+		NewRoundDay(p);
+		TDGameReward award = s_roundAwards.Value.GetLine(p.RoundAwardsTaken + 1);
+		if (award == null || p.RoundsToday < award.number)
+			return new rec_fetch_round_award { nCode = CodeNoRoundAward };
+		p.RoundAwardsTaken++;
+		rec_update_player money = new rec_update_player();
+		money.nUpdateInf.Add(TaskHandlers.AddMoney(p, (int)EnumMallMoneyType.bean, award.reward));
+		session.Send(money);
+		return new rec_fetch_round_award();
+	}
+
+	/// <summary>玩家按次数的记点器（Configtb_item Type 8 SubType 1）</summary>
+	static List<CPackageItemInf> RecordPoints(Player p)
+	{
+		return p.Items.FindAll(i =>
+		{
+			Configtb_itemLine line = s_items.Value.GetLine(i.nItemID);
+			return i.nCount > 0 && line != null && line.Type == (int)EnumItemType.RECORD_POINT && line.SubType == 1;
+		});
+	}
+
+	/// <summary>打完一局用掉一次记点器</summary>
+	static void UseRecordPoint(BattleRoom room)
+	{
+		CPackageItemInf item = RecordPoints(room.Owner).FirstOrDefault();
+		if (item == null)
+			return;
+		item.nCount--;
+		if (item.nCount == 0)
+			room.Owner.Items.Remove(item);
+		room.Session.Send(new rec_update_package { nOpt = item.nCount == 0 ? 1 : 3, nItemID = item.nItemID, nCount = item.nCount, nTick = item.nTick, nSta = item.nSta });
+	}
+
+	static void NewRoundDay(Player p)
+	{
+		if (p.RoundDay == DateTime.Now.Date)
+			return;
+		p.RoundDay = DateTime.Now.Date;
+		p.RoundsToday = 0;
+		p.RoundAwardsTaken = 0;
 	}
 
 	/// <summary>场次的底注（Configtb_game：自由场 100+场次，团队场 200+场次）</summary>
@@ -244,6 +464,24 @@ public class BattleHandlers : Handlers
 		room.Session.Send(new rec_turn_calling { nCallerID = seat.PlayerID, nTimeLimit = CallTime });
 		if (!seat.IsHuman)
 			Later(room, 1.5, () => RobotTurn(room, seat));
+		else
+		{
+			int serial = ++room.TurnSerial;
+			Later(room, CallTime + 0.5, () => TimeOut(room, serial));
+		}
+	}
+
+	/// <summary>叫点超时：服务器替人叫最小的加叫（与客户端托管的叫法一致），叫到顶就开</summary>
+	void TimeOut(BattleRoom room, int serial)
+	{
+		if (room.Sta != 3 || room.Turn != 0 || room.TurnSerial != serial)
+			return;
+		uint num = room.CurNum == 0 ? (uint)room.Seats.Count : room.CurNum + 1;
+		uint point = room.CurPoint == 0 ? 2 : room.CurPoint;
+		if (IsLawful(room, num, point))
+			Call(room, room.Human, num, point, false);
+		else
+			Open(room, room.Human);
 	}
 
 	/// <summary>替身对手的一手：按自己的骰子估算桌上的个数，叫得太多就开，否则加叫</summary>
@@ -310,31 +548,100 @@ public class BattleHandlers : Handlers
 	void Open(BattleRoom room, BattleSeat opener)
 	{
 		BattleSeat called = room.Seats.Find(s => s.PlayerID == room.CalledID);
-		room.Sta = 5;
 		room.OpenerID = opener.PlayerID;
 		room.Session.Send(new rec_notify_open { nFirst = 0, nPlayerID = opener.PlayerID, nTargetID = called.PlayerID });
-		room.Session.Send(new rec_gambel_sta { nGambleSta = 5 });
 		int total = 0;
 		foreach (BattleSeat s in room.Seats)
 			total += CountDice(s.Dice, room.CurPoint, room.OnesCalled);
-		BattleSeat winner = total >= room.CurNum ? called : opener;
-		BattleSeat loser = winner == called ? opener : called;
-		long pay = Math.Min(room.Ante, loser.Chips);
-		loser.Chips -= pay;
-		winner.Chips += pay;
+		room.Winner = total >= room.CurNum ? called : opener;
+		room.Loser = room.Winner == called ? opener : called;
+		List<BattleSeat> guessers = room.Seats.FindAll(s => s != opener && s != called);
+		if (room.GuessTime == 0 || guessers.Count == 0)
+		{
+			Settle(room);
+			return;
+		}
+		//竞猜：替身各自支持一方，真人在时限内自己选
+		room.Sta = 4;
+		room.Session.Send(new rec_gambel_sta { nGambleSta = 4 });
+		foreach (BattleSeat s in guessers)
+		{
+			if (!s.IsHuman)
+			{
+				BattleSeat seat = s;
+				Later(room, 1 + s_random.NextDouble(), () =>
+				{
+					if (room.Sta == 4 && seat.Chips >= Stake(room))
+						Guess(room, seat, s_random.Next(2) == 0 ? room.OpenerID : room.CalledID);
+				});
+			}
+		}
+		int round = room.Round;
+		Later(room, guessers.Exists(s => s.IsHuman) ? room.GuessTime : 2.5, () =>
+		{
+			if (room.Sta == 4 && room.Round == round)
+				Settle(room);
+		});
+	}
+
+	/// <summary>本局的注：底注，叫过1点再加 call_one_ante；开牌或被开的人加倍过则翻倍</summary>
+	static long Stake(BattleRoom room)
+	{
+		int times = room.Doubled.Contains(room.OpenerID) || room.Doubled.Contains(room.CalledID) ? 2 : 1;
+		return times * (room.Ante + (room.OnesCalled ? room.OneAnte : 0));
+	}
+
+	void Guess(BattleRoom room, BattleSeat seat, ulong target)
+	{
+		room.Guesses[seat.PlayerID] = target;
+		room.Session.Send(new rec_notify_guess { nPlayerID = seat.PlayerID, nTargetID = target });
+		//开牌之外的人都猜过了就开奖
+		if (room.Seats.TrueForAll(s => s.PlayerID == room.OpenerID || s.PlayerID == room.CalledID || room.Guesses.ContainsKey(s.PlayerID)))
+			Later(room, 1, () =>
+			{
+				if (room.Sta == 4)
+					Settle(room);
+			});
+	}
+
+	/// <summary>开奖：输家付给赢家，竞猜的人随所支持的一方得失</summary>
+	void Settle(BattleRoom room)
+	{
+		room.Sta = 5;
+		room.Session.Send(new rec_gambel_sta { nGambleSta = 5 });
+		BattleSeat winner = room.Winner, loser = room.Loser;
+		long stake = Stake(room);
+		Dictionary<BattleSeat, long> gain = new Dictionary<BattleSeat, long>();
+		foreach (BattleSeat s in room.Seats)
+			gain[s] = 0;
+		Action<BattleSeat, BattleSeat> pay = (from, to) =>
+		{
+			long n = Math.Min(stake, from.Chips + gain[from]);
+			gain[from] -= n;
+			gain[to] += n;
+		};
+		long paid = Math.Min(stake, loser.Chips);
+		pay(loser, winner);
+		foreach (KeyValuePair<ulong, ulong> g in room.Guesses)
+		{
+			BattleSeat guesser = room.Seats.Find(s => s.PlayerID == g.Key);
+			if (g.Value == winner.PlayerID)
+				pay(loser, guesser);
+			else
+				pay(guesser, winner);
+		}
 		bool beans = room.Mode != (uint)EnumGameMode.stage;    //排位赛输赢的是胜点（StageHandlers.SettleRound）
-		if (beans && winner.IsHuman)
-			room.Owner.Beans += pay;
-		else if (beans && loser.IsHuman)
-			room.Owner.Beans -= pay;
 		rec_finish_round rec = new rec_finish_round();
 		foreach (BattleSeat s in room.Seats)
 		{
+			s.Chips += gain[s];
+			if (s.IsHuman && beans)
+				room.Owner.Beans += gain[s];
 			CPlayerEndInf end = new CPlayerEndInf
 			{
 				nPlayerID = s.PlayerID,
 				nWinner = s == winner ? 1u : 0u,
-				nChip = s == winner ? (int)pay : s == loser ? -(int)pay : 0,
+				nChip = (int)gain[s],
 				nCurChips = s.Chips,
 				nOut = 0,   //输光的人本局的骰子仍在桌上（客户端数点时跳过 nOut 的玩家），出局留到下一局
 			};
@@ -342,9 +649,52 @@ public class BattleHandlers : Handlers
 			rec.nPlayerEndInf.Add(end);
 		}
 		if (!beans)
-			StageHandlers.SettleRound(State, room, winner, loser, pay, rec);
+			StageHandlers.SettleRound(State, room, winner, loser, paid, rec);
 		room.Session.Send(rec);
+		NewRoundDay(room.Owner);
+		room.Owner.RoundsToday++;
 		TaskHandlers.RoundPlayed(room.Owner, room.Mode);
+		UseRecordPoint(room);
+		//亮骰、数点、输赢和付筹码的动画之后进入可退出阶段，再开下一局
+		Later(room, 6, () => EndRound(room));
+	}
+
+	/// <summary>一局结束：可退出阶段，输光的替身离开；过一会儿开下一局</summary>
+	void EndRound(BattleRoom room)
+	{
+		room.Sta = 6;
+		room.Session.Send(new rec_gambel_sta { nGambleSta = 6 });
+		foreach (BattleSeat s in room.Seats.FindAll(s => !s.IsHuman && s.Chips < room.Ante + room.Charge))
+		{
+			room.Seats.Remove(s);
+			room.Session.Send(new rec_quit_player { nPlayerID = s.PlayerID, nOpt = (int)EnumQuitType.loseAll });
+		}
+		Later(room, 3, () => NextRound(room));
+	}
+
+	/// <summary>下一局：要走的（本局结束后自动退出、输光）在牌桌开下一局时离开，没有对手了牌局结束。
+	/// 客户端在下一局开始（gambel_sta 1）时才处理结算中离开的玩家（WorldManager.dealQuitPlayerAfterRoundSettle），
+	/// 所以离开的人先收到自己的 rec_quit_player，再收到牌桌的下一局开始</summary>
+	void NextRound(BattleRoom room)
+	{
+		int opt = room.Human.Chips < room.Ante + room.Charge ? (int)EnumQuitType.loseAll : room.AutoQuit ? (int)EnumQuitType.normal : -1;
+		if (opt >= 0)
+		{
+			room.Session.Send(new rec_quit_player { nPlayerID = room.Human.PlayerID, nOpt = opt });
+			room.Session.Send(new rec_gambel_sta { nGambleSta = 1 });
+		}
+		else if (room.Seats.Count == 1)
+		{
+			room.Session.Send(new rec_gambel_sta { nGambleSta = 1 });
+			room.Session.Send(new rec_finsh_game { nSta = 2 });
+		}
+		else
+		{
+			StartRound(room);
+			return;
+		}
+		room.Owner.Room = null;
+		room.Owner.GameSta = 0;
 	}
 
 	/// <summary>过一会儿在服务器状态锁内做一件事（替身对手的思考、阶段切换）</summary>
@@ -354,8 +704,8 @@ public class BattleHandlers : Handlers
 		{
 			lock (State)
 			{
-				if (room.Owner.Room != room)
-					return;
+				if (room.Owner.Room != room || room.Owner.Session != room.Session)
+					return;     //离开了房间，或断线了（牌桌停下）
 				try { action(); }
 				catch (Exception e) { Console.WriteLine("[GameServer] battle: {0}", e.Message); }
 			}
