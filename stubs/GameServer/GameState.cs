@@ -93,6 +93,15 @@ public class Player
 
 	public ulong TeamID;            //所在的队伍（0:没有）
 	public rec_stage_result StageResult;    //还没看到的上赛季结算（StageHandlers）
+	public Dictionary<string, long> BlackTicks = new Dictionary<string, long>();   //屏蔽的时间（Unix秒，按账号）
+	public List<Enemy> Enemies = new List<Enemy>();     //仇人：在转盘上偷取、打砸过我的玩家（最近的在前）
+	public List<Picture> Pictures = new List<Picture>();   //相册（照片ID从1000起，通过审核的可作头像）
+	public class Picture { public ulong ID; public string Url = ""; public int Pass; public int Watch; public List<string> Likers = new List<string>(); }   //Pass：0 审核中，1 通过
+	public int GirlPrivil;              //妹子认证（-1 审核中）
+	public string GirlVoice = "";       //妹子认证提交的语音（时长+语音码）
+	public ulong GirlPic;               //妹子认证提交的照片
+	public long GirlSubmitTick, GirlVerifyTick;   //妹子认证提交、审核的时间（Unix秒）
+	public class Enemy { public string Account; public int[] Acts = new int[3]; public string LastAct = ""; public long Tick; }   //Acts：丢粑粑、偷取、打砸的次数；LastAct "类型-参数"
 }
 
 /// <summary>银行的一个接待窗口：nSta 1 办理中 2 等待中 3 空闲；办理中的在 EndTime 完成</summary>

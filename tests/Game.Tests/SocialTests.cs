@@ -30,6 +30,44 @@ public class SocialTests
 		Assert.Equal(new[] { "social-other" }, me.Follows);
 	}
 
+	// A player found by ID is blocked from their home page and then shows on the black list's tab.
+	[Fact]
+	public void AFoundPlayerIsBlockedAndOnTheBlackList()
+	{
+		Player me = Play.NewRole("social-black", "拉黑甲");
+		Player other = Play.NewRole("social-blacked", "拉黑乙");
+		me.Follows.Add(other.Account);
+		string home = "UGUIRootCanvas/popLayer/PanelPersonalHomePage/frame";
+		string output = Play.Run(Play.NewDataDir("social-black"), "wait 8\nclick " + Hall + "\nwait 2\n" +
+			"click " + Social + "/find_friend_btn\nwait 2\nclick " + Search + "/mode_chk\nwait 1.5\n" +
+			"type " + Search + "/search_txt " + PlayerSystem.EncodeID(other.PlayerID) + "\nwait 2\n" +
+			"click " + Search + "/list/content/Render\nwait 2\nclick " + home + "/BtnBlack\nwait 1\nscreen\n" +
+			"click " + home + "/btnClose\nwait 1\nclick " + Search + "/close_btn\nwait 1\nclick " + Social + "/tab/4\nwait 2\nscreen\nquit\n");
+
+		Assert.Contains("Text \"屏蔽成功\"", output);
+		Assert.Contains("BtnBlack [button]\n          Text \"取消\\n屏蔽\"", output);
+		Assert.Contains("info_txt \"拉黑乙\"", output);
+		Assert.Contains("track_txt \"屏蔽于" + System.DateTime.Now.Year + "/", output);
+		Assert.Equal(new[] { "social-blacked" }, me.Blacks);
+		Assert.Empty(me.Follows);
+	}
+
+	// A player who has blocked you cannot be followed: the game's own message shows and nothing is followed.
+	[Fact]
+	public void FollowingAPlayerWhoBlockedYouIsRefused()
+	{
+		Player me = Play.NewRole("social-shunned", "被拉黑");
+		Player other = Play.NewRole("social-shunner", "拉黑者");
+		other.Blacks.Add(me.Account);
+		string output = Play.Run(Play.NewDataDir("social-shunned"), "wait 8\nclick " + Hall + "\nwait 2\n" +
+			"click " + Social + "/find_friend_btn\nwait 2\nclick " + Search + "/mode_chk\nwait 1.5\n" +
+			"type " + Search + "/search_txt " + PlayerSystem.EncodeID(other.PlayerID) + "\nwait 2\n" +
+			"click " + Search + "/list/content/Render/Button\nwait 1\nscreen\nquit\n");
+
+		Assert.Contains("Text \"对方已把你屏蔽\"", output);
+		Assert.Empty(me.Follows);
+	}
+
 	// After the free first edit a new name costs beans: with too few the game's own message shows and nothing changes.
 	[Fact]
 	public void ANameEditWithTooFewBeansIsRefused()

@@ -167,7 +167,7 @@ public class BattleHandlers : Handlers
 				nIndex = s.Index,
 				nName = s.Name,
 				nPlayerID = s.PlayerID,
-				nUID = s.PlayerID.ToString(),
+				nUID = s.IsHuman ? session.Player.Account : s.PlayerID.ToString(),     //真人的 UID 是账号（个人信息、关注按它找人）
 				nSex = s.Sex,
 				nLevel = 1,
 				nCurChips = s.Chips,

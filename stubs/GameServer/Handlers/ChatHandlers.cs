@@ -76,6 +76,8 @@ public class ChatHandlers : Handlers
 			}
 			session.Send(msg);
 		}
+		else if (req.nType == (int)EChatChannel.ROOM || req.nType == (int)EChatChannel.TEAM)
+			BattleSideHandlers.RoomChat(session, msg);     //牌局中的房间聊天（BattleSideHandlers）
 		return new rec_send_chat();
 	}
 

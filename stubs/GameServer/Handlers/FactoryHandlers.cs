@@ -310,13 +310,13 @@ public class FactoryHandlers : Handlers
 		return rec;
 	}
 
-	//可以求助清理的玩家（这里没有好友关系，取其他已有角色的玩家）与今天还能求助的次数
+	//可以求助清理的好友（互相关注的玩家，SocialHandlers）与今天还能求助的次数
 	public rec_get_help_list Req_get_help_list(Session session, req_get_help_list req)
 	{
 		Player p = session.Player;
 		rec_get_help_list rec = new rec_get_help_list { nLeft = HelpLeft(p) };
 		foreach (Player o in State.Players.Values)
-			if (o != p && o.HasRole && !o.FactoryCleanRequests.Contains(p.Account))
+			if (o != p && o.HasRole && p.Follows.Contains(o.Account) && o.Follows.Contains(p.Account) && !o.FactoryCleanRequests.Contains(p.Account))
 				rec.nHelpList.Add(new CFactoryHelpInf { nUID = o.PlayerID.ToString(), nName = o.Name, nIcon = (int)o.Icon, nSex = (int)o.Sex, nLevel = (int)o.Level });
 		return rec;
 	}

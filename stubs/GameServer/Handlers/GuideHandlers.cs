@@ -12,7 +12,11 @@ public class GuideHandlers : Handlers
 		Player p = session.Player;
 		//完成后不再退回“进行中”
 		if (p.GuideSta != 2)
+		{
+			if (req.nOpt == 2)
+				SocialHandlers.PushSuggest(State, p);      //新手指引完成后推荐好友
 			p.GuideSta = req.nOpt;
+		}
 		return new rec_guide { nCode = 0 };
 	}
 }

@@ -1,10 +1,11 @@
 // Stands in for the game's server: friends and personal pages (SocialModel, PanelSocial, PanelSearchPlayer,
 // PanelPersonalHomePage, PanelPersonalCenter, PanelPersonalEdit). A player's UID is its account. Each player keeps the
 // accounts it follows (in the order followed), the accounts it blocks, its sign and who liked it; its fans are the
-// players whose follow list holds it. Lists come by pages of PageSize; ESocialType 1 follow, 2 fans, 3 enemy (no enemies
-// are kept), blacks by req_get_blacks. Searching by name finds the roles whose name holds the key, by ID the player
-// number (the client decodes the ID shown to players). Editing name/sex is free the first time (and gives the reward
-// of Configtb_system_param 124), then costs the beans of Configtb_system_param 76.
+// players whose follow list holds it. Lists come by pages of PageSize; ESocialType 1 follow, 2 fans, 3 enemy (those who
+// stole from or destroyed one's bank on the wheel, WheelHandlers), blacks by req_get_blacks. Searching by name finds
+// the roles whose name holds the key, by ID the player number (the client decodes the ID shown to players). Editing
+// name/sex is free the first time (and gives the reward of Configtb_system_param 124), then costs the beans of
+// Configtb_system_param 76.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,6 +23,12 @@ public class SocialHandlers : Handlers
 	const int CodeBlacked = 304;        //对方已把你屏蔽（Configtb_ncode_tips）
 	const int CodeNoDiamond = 305;      //钻石不足（Configtb_ncode_tips）
 	const int CodeNoIcon = 306;         //头像未获得或过期（Configtb_ncode_tips）
+	const int CodePhotoLimit = 307;     //上传图片已达到上限（Configtb_ncode_tips）
+	const int CodeNoPhoto = 308;        //照片不存在（Configtb_ncode_tips）
+	const int CodeNoVoice = 309;        //请录制一段新的语音（Configtb_ncode_tips）
+	const int CodeGirlVerifying = 310;  //妹子认证审核中（Configtb_ncode_tips）
+	const int PhotoLimit = 10;          //相册最多的照片（PanelPersonalCenter、PanelGirlAuthentication 也这样检查）
+	static long s_nextPicture = 1000;   //照片ID（CDRoleHead：>=1000 是照片头像）
 
 	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(() =>
 	{
@@ -36,13 +43,124 @@ public class SocialHandlers : Handlers
 		return table;
 	});
 
-	/// <summary>玩家的照片：照片上传没有服务，相册是空的；nIsModifyed 是否换过头像</summary>
+	/// <summary>玩家的相册；nIsModifyed 是否换过头像</summary>
 	public rec_get_picture_inf Req_get_picture_inf(Session session, req_get_picture_inf req)
 	{
 		Player x = Find(req.nUID, req.nPlayerID > 0 ? req.nPlayerID : session.Player.PlayerID);
 		if (x == null)
 			return new rec_get_picture_inf { nCode = CodeNoPlayer };
-		return new rec_get_picture_inf { nIsModifyed = x.Icon != 0 };
+		rec_get_picture_inf rec = new rec_get_picture_inf { nIsModifyed = x.Icon != 0 };
+		rec.nPictures.AddRange(x.Pictures.Select(p => new CPictureInf { nURL = p.ID, nRealUrl = p.Url, nPass = p.Pass, nWatch = p.Watch,
+			nLikes = p.Likers.Count, nMyLike = p.Likers.Contains(session.Player.Account) }));
+		return rec;
+	}
+
+	/// <summary>上传照片：客户端传的是照片的网址（内网服时客户端自己给出网址，外网要平台 SDK 选图，这里没有），照片先是审核中</summary>
+	public rec_upload_picture Req_upload_picture(Session session, req_upload_picture req)
+	{
+		Player me = session.Player;
+		if (string.IsNullOrEmpty(req.nURL))
+			return new rec_upload_picture { nCode = CodeNoPhoto };
+		if (me.Pictures.Count >= PhotoLimit)
+			return new rec_upload_picture { nCode = CodePhotoLimit };
+		Player.Picture pic = new Player.Picture { ID = (ulong)System.Threading.Interlocked.Increment(ref s_nextPicture), Url = req.nURL };
+		me.Pictures.Add(pic);
+		return new rec_upload_picture { nPicID = pic.ID };
+	}
+
+	/// <summary>照片操作（EPhotoOpt）：1 看，2 点赞，5 取消点赞（别人的照片）；3 审核通过（客户端查过照片后报告），4 删除（自己的照片）</summary>
+	public rec_do_picture Req_do_picture(Session session, req_do_picture req)
+	{
+		Player me = session.Player;
+		Player owner = req.nPlayerID > 0 ? Find(null, req.nPlayerID) : me;
+		Player.Picture pic = owner == null ? null : owner.Pictures.Find(p => p.ID == req.nURL);
+		if (pic == null)
+			return new rec_do_picture { nCode = CodeNoPhoto, nOpt = req.nOpt };
+		if (req.nOpt == 1 && owner != me)
+			pic.Watch++;
+		else if (req.nOpt == 2 && !pic.Likers.Contains(me.Account))
+			pic.Likers.Add(me.Account);
+		else if (req.nOpt == 5)
+			pic.Likers.Remove(me.Account);
+		else if (req.nOpt == 3 && owner == me)
+			pic.Pass = 1;
+		else if (req.nOpt == 4 && owner == me)
+			me.Pictures.Remove(pic);
+		return new rec_do_picture { nOpt = req.nOpt };
+	}
+
+	/// <summary>妹子认证：可选的照片（相册里的）与已提交的语音</summary>
+	public rec_girlauth_inf Req_girlauth_inf(Session session, req_girlauth_inf req)
+	{
+		Player me = session.Player;
+		rec_girlauth_inf rec = new rec_girlauth_inf { nVoice = me.GirlVoice };
+		rec.nPictures.AddRange(me.Pictures.Select(p => new CGirlPictureInf { nURL = p.ID, nPass = p.Pass, nRealUrl = p.Url }));
+		return rec;
+	}
+
+	/// <summary>提交妹子认证（相册里的一张照片和一段语音），之后审核中（nGirlPrivil -1）；审核由 GM 做</summary>
+	public rec_girlauth_upload Req_girlauth_upload(Session session, req_girlauth_upload req)
+	{
+		Player me = session.Player;
+		if (me.GirlPrivil == -1)
+			return new rec_girlauth_upload { nCode = CodeGirlVerifying };
+		if (!me.Pictures.Exists(p => p.ID == req.nPic))
+			return new rec_girlauth_upload { nCode = CodeNoPhoto };
+		if (string.IsNullOrEmpty(VoiceCode(req.nVoice)))
+			return new rec_girlauth_upload { nCode = CodeNoVoice };
+		me.GirlVoice = req.nVoice;
+		me.GirlPic = req.nPic;
+		me.GirlPrivil = -1;
+		me.GirlSubmitTick = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		return new rec_girlauth_upload();
+	}
+
+	/// <summary>GM 的妹子审核（PanelGirlVerify）：nType 1 待审核的，2 已审核的；nPlayerID 只看这个玩家；统计按提交、审核的时间</summary>
+	public rec_girlauth_gmget Req_girlauth_gmget(Session session, req_girlauth_gmget req)
+	{
+		List<Player> submitted = State.Players.Values.Where(x => x.GirlSubmitTick > 0).OrderBy(x => x.GirlSubmitTick).ToList();
+		List<Player> list = submitted.Where(x => (x.GirlPrivil == -1) == (req.nType != 2) && (req.nPlayerID == 0 || x.PlayerID == req.nPlayerID)).ToList();
+		long today = new DateTimeOffset(DateTime.UtcNow.Date).ToUnixTimeSeconds();
+		int total = Math.Max(1, (list.Count + PageSize - 1) / PageSize);
+		int page = Math.Min(Math.Max(req.nPage, 1), total);
+		rec_girlauth_gmget rec = new rec_girlauth_gmget
+		{
+			nType = req.nType,
+			nCurPage = (uint)page,
+			nTotalPage = (uint)total,
+			nTotalCnt = (uint)submitted.Count(x => x.GirlPrivil == -1),
+			nTodaySubmitCnt = (uint)submitted.Count(x => x.GirlSubmitTick >= today),
+			nTotalSubmitCnt = (uint)submitted.Count,
+			nTodayPassCnt = (uint)submitted.Count(x => x.GirlPrivil > 0 && x.GirlVerifyTick >= today),
+			nTotalPassCnt = (uint)submitted.Count(x => x.GirlPrivil > 0),
+		};
+		rec.nGirls.AddRange(list.Skip((page - 1) * PageSize).Take(PageSize).Select(x => new CGirlAuthInf
+			{ nPlayerID = x.PlayerID, nPic = x.GirlPic, nVoice = x.GirlVoice, nTime = (uint)x.GirlSubmitTick }));
+		return rec;
+	}
+
+	/// <summary>GM 审核妹子认证：nRet 0 通过（nGirlPrivil 1），否则不通过（原因 1~5，可重新提交）；在线的本人收到 rec_girlauth_notice</summary>
+	public rec_girlauth_gmverify Req_girlauth_gmverify(Session session, req_girlauth_gmverify req)
+	{
+		rec_girlauth_gmverify rec = new rec_girlauth_gmverify();
+		foreach (CGirlAuthRet ret in req.nRets)
+		{
+			Player x = Find(null, ret.nPlayerID);
+			if (x == null || x.GirlPrivil != -1)
+				continue;
+			x.GirlPrivil = ret.nRet == 0 ? 1 : 0;
+			x.GirlVerifyTick = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			if (x.Session != null)
+				x.Session.Send(new rec_girlauth_notice { nRet = ret.nRet == 0 });
+			rec.nRets.Add(ret);
+		}
+		return rec;
+	}
+
+	/// <summary>语音签名的语音码（SocialModel.EncodeVoiceSign：两位时长 + 语音码）</summary>
+	static string VoiceCode(string value)
+	{
+		return value != null && value.Length > 2 ? value.Substring(2) : "";
 	}
 
 	/// <summary>分享得到的玫瑰（今日、本周）：别人点分享链接才有，这里没有分享链接的服务，所以是 0</summary>
@@ -96,6 +214,8 @@ public class SocialHandlers : Handlers
 			list = me.Follows.Select(a => Find(a, 0)).Where(x => x != null).ToList();
 		else if (req.nType == 2)
 			list = FansOf(me).ToList();
+		else if (req.nType == 3)
+			list = me.Enemies.Select(e => Find(e.Account, 0)).Where(x => x != null).ToList();
 		else
 			list = new List<Player>();
 		if (req.nfollow)
@@ -131,6 +251,8 @@ public class SocialHandlers : Handlers
 			nLevel = (int)x.Level,
 			nSex = (int)x.Sex,
 			nIcon = x.Icon,
+			nMarks = session.Player.Marks.TryGetValue(x.Account, out string mark) ? mark : "",
+			nTime = (uint)(session.Player.BlackTicks.TryGetValue(x.Account, out long tick) ? tick : 0),
 		}));
 		return rec;
 	}
@@ -184,6 +306,55 @@ public class SocialHandlers : Handlers
 		return new rec_follow { nFuns = funs && req.nOpt == 1 };
 	}
 
+	/// <summary>仇人：actor 对 victim 做了 act（1 丢粑粑，2 偷取（param 偷到的金豆），3 打砸），最近的排在前面</summary>
+	public static void AddEnemy(Player victim, Player actor, int act, string param)
+	{
+		Player.Enemy e = victim.Enemies.Find(x => x.Account == actor.Account) ?? new Player.Enemy { Account = actor.Account };
+		victim.Enemies.Remove(e);
+		victim.Enemies.Insert(0, e);
+		e.Acts[act - 1]++;
+		e.LastAct = string.IsNullOrEmpty(param) ? act.ToString() : act + "-" + param;
+		e.Tick = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	/// <summary>好友推荐（rec_push_friends_list，客户端弹出 PanelFriendSuggest，一键关注前 6 个）：还没关注、没有屏蔽的其他角色，在线的在前</summary>
+	public static void PushSuggest(GameState state, Player p)
+	{
+		rec_push_friends_list push = new rec_push_friends_list();
+		push.nFriendList.AddRange(state.Players.Values
+			.Where(x => x != p && x.HasRole && !p.Follows.Contains(x.Account) && !p.Blacks.Contains(x.Account) && !x.Blacks.Contains(p.Account))
+			.OrderByDescending(x => x.Online).Take(6)
+			.Select(x => new CFriendsInf { nUID = x.Account, nName = x.Name, nIcon = x.Icon, nSex = (int)x.Sex, nLevel = (int)x.Level }));
+		if (push.nFriendList.Count > 0 && p.Session != null)
+			p.Session.Send(push);
+	}
+
+	/// <summary>复仇名单（转盘打砸时选目标）：仇人，nAct 各种操作的次数，nNice 仇恨值（次数之和，客户端按它从大到小排）</summary>
+	public rec_get_revenge_list Req_get_revenge_list(Session session, req_get_revenge_list req)
+	{
+		rec_get_revenge_list rec = new rec_get_revenge_list();
+		foreach (Player.Enemy e in session.Player.Enemies)
+		{
+			Player x = Find(e.Account, 0);
+			if (x == null)
+				continue;
+			CRevengeObjInf inf = new CRevengeObjInf { nUID = x.Account, nName = x.Name, nIcon = (int)x.Icon, nSex = (int)x.Sex, nNice = e.Acts.Sum(), nLastAct = e.LastAct };
+			inf.nAct.AddRange(e.Acts);
+			rec.nRevengeList.Add(inf);
+		}
+		return rec;
+	}
+
+	/// <summary>好友（互相关注的玩家），复仇界面的第二页；友好度不保存，为 0</summary>
+	public rec_get_friend_list Req_get_friend_list(Session session, req_get_friend_list req)
+	{
+		Player me = session.Player;
+		rec_get_friend_list rec = new rec_get_friend_list();
+		foreach (Player x in me.Follows.Select(a => Find(a, 0)).Where(x => x != null && x.Follows.Contains(me.Account)))
+			rec.nFriendList.Add(new CFriendObjInf { nUID = x.Account, nName = x.Name, nIcon = x.Icon, nSex = (int)x.Sex });
+		return rec;
+	}
+
 	/// <summary>备注名（空的备注即删除）</summary>
 	public rec_set_mark Req_set_mark(Session session, req_set_mark req)
 	{
@@ -230,7 +401,10 @@ public class SocialHandlers : Handlers
 		if (req.nOpt == 1)
 		{
 			if (!me.Blacks.Contains(x.Account))
+			{
 				me.Blacks.Add(x.Account);
+				me.BlackTicks[x.Account] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			}
 			me.Follows.Remove(x.Account);
 		}
 		else
@@ -243,7 +417,7 @@ public class SocialHandlers : Handlers
 		Player me = session.Player;
 		Player x = Find(req.nUID, req.nPlayerID);
 		if (x == null)
-			return new rec_get_other_player_inf { nCode = CodeNoPlayer };
+			return BattleSideHandlers.SeatInf(me, req.nPlayerID) ?? new rec_get_other_player_inf { nCode = CodeNoPlayer };   //同桌的替身对手
 		return new rec_get_other_player_inf
 		{
 			nName = x.Name,
@@ -265,6 +439,7 @@ public class SocialHandlers : Handlers
 			nBeans = x.Beans,
 			nSta = x.Online ? 1 : 0,
 			nFuns = x.Follows.Contains(me.Account) && me.Follows.Contains(x.Account),
+			nGirlPrivil = x.GirlPrivil,
 		};
 	}
 
@@ -367,9 +542,15 @@ public class SocialHandlers : Handlers
 				me.Sign = opt.nParam1 ?? "";
 			else if (opt.nOpt == 3)
 			{
-				//默认头像（<100）随便换；道具头像要背包里有（客户端发的是道具ID）；照片头像（>=1000）这里没有照片
+				//默认头像（<100）随便换；道具头像要背包里有（客户端发的是道具ID）；照片头像（>=1000）要是自己通过审核的照片
 				if (opt.nParam2 > 0 && opt.nParam2 < 100)
 					me.Icon = opt.nParam2;
+				else if (opt.nParam2 >= 1000)
+				{
+					if (!me.Pictures.Exists(p => p.ID == opt.nParam2 && p.Pass == 1))
+						return new rec_modify_player_other_inf { nCode = CodeNoPhoto };
+					me.Icon = opt.nParam2;
+				}
 				else
 				{
 					Configtb_itemLine line = s_items.Value.GetLine((int)opt.nParam2);

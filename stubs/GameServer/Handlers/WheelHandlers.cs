@@ -209,6 +209,7 @@ public class WheelHandlers : Handlers
 			rec.nDouble = p.WheelTargets.TrueForAll(o => o.Beans <= target.Beans);
 			target.Beans -= beans;
 			rec.nBeans = rec.nDouble ? beans * 2 : beans;
+			SocialHandlers.AddEnemy(target, p, 2, beans.ToString());
 			p.Beans += rec.nBeans;
 		}
 		rec_update_player update = new rec_update_player();
@@ -298,6 +299,7 @@ public class WheelHandlers : Handlers
 		else
 		{
 			target.FactoryDamage = Math.Min(100, target.FactoryDamage + DestroyDamage);
+			SocialHandlers.AddEnemy(target, p, 3, null);
 			rec.nGold = DestroyGold;
 		}
 		p.Beans += rec.nBeans;
