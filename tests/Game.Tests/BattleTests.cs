@@ -23,13 +23,36 @@ public class BattleTests
 	}
 
 	/// 开牌结算那一刻牌桌的样子（房间之后会开下一局或散掉）
-	class Settled
+	internal class Settled
 	{
 		public Dictionary<ulong, List<uint>> Dice = new Dictionary<ulong, List<uint>>();
 		public uint CurNum, CurPoint;
 		public bool OnesCalled;
 		public ulong Me, OpenerID, CalledID;
 		public Dictionary<ulong, ulong> Guesses;
+		public HashSet<ulong> Doubled;
+
+		/// 开奖时（Sta 5）的牌桌，在玩家跑着的时候看（下一局开始就变了）
+		public static Settled Watch(Player p, Task<string> run)
+		{
+			Settled settled = null;
+				while (!run.IsCompleted)
+			{
+				lock (Play.State)
+				{
+					BattleRoom room = p.Room;
+					if (settled == null && room != null && room.Sta == 5)
+					{
+						settled = new Settled { CurNum = room.CurNum, CurPoint = room.CurPoint, OnesCalled = room.OnesCalled, Me = room.Human.PlayerID,
+							OpenerID = room.OpenerID, CalledID = room.CalledID, Guesses = new Dictionary<ulong, ulong>(room.Guesses), Doubled = new HashSet<ulong>(room.Doubled) };
+						foreach (BattleSeat s in room.Seats)
+							settled.Dice[s.PlayerID] = new List<uint>(s.Dice);
+					}
+				}
+				Thread.Sleep(50);
+			}
+			return settled;
+		}
 	}
 
 	[Fact]
@@ -40,7 +63,6 @@ public class BattleTests
 		p.Name = "骰王";
 		string dir = Play.NewDataDir();
 		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"battler\",\"newHandSign" + p.PlayerID + "\":\"1\"}");   //the new-player guide is done
-		Settled settled = null;
 		Task<string> run = Task.Run(() => Play.Run(dir, "wait 8\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree\nwait 1\n" +
 			"click UGUIRootCanvas/popLayer/PanelSelectAreaMini/quick_btn\nwait 8\n" +
 			"click " + Battle + "/MainPlayer/PlayerAdd/BtnYes\nwait 1.5\n" +
@@ -50,21 +72,7 @@ public class BattleTests
 			"click UGUIRootCanvas/tipLayer/PanelTip/frame/btnOk\n" + Looks(4) +
 			"click " + Dice + "\nclick " + Dice + "\nwait 1\nclick UGUIRootCanvas/tipLayer/PanelTip/frame/btnCancel\n" +
 			"click UGUIRootCanvas/popLayer/PanelBattleGuess/frame/Content/BtnYes\n" + Looks(6) + "wait 7\nscreen\nquit\n"));
-		while (!run.IsCompleted)
-		{
-			lock (Play.State)
-			{
-				BattleRoom room = p.Room;
-				if (settled == null && room != null && room.Sta == 5)
-				{
-					settled = new Settled { CurNum = room.CurNum, CurPoint = room.CurPoint, OnesCalled = room.OnesCalled, Me = room.Human.PlayerID,
-						OpenerID = room.OpenerID, CalledID = room.CalledID, Guesses = new Dictionary<ulong, ulong>(room.Guesses) };
-					foreach (BattleSeat s in room.Seats)
-						settled.Dice[s.PlayerID] = new List<uint>(s.Dice);
-				}
-			}
-			Thread.Sleep(50);
-		}
+		Settled settled = Settled.Watch(p, run);
 		string output = run.Result;
 
 		Assert.Contains("Text \"还没有人叫点，不能开\"", output);

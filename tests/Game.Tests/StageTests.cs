@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 // Stages, as a player opens them from the hall's "排位赛" button: below the level limit the game's own refusal; a
@@ -100,30 +101,30 @@ public class StageTests
 		string dir = Play.NewDataDir(p.Account);
 		//这个玩家已经看过团队模式和新手的指引
 		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"" + p.Account + "\",\"teamGuide" + p.PlayerID + "\":\"1\",\"newHandSign" + p.PlayerID + "\":\"1\"}");
-		string output = Play.Run(dir, "wait 8\nclick " + Battle + "\nwait 2\nscreen\n" +
+		Task<string> run = Task.Run(() => Play.Run(dir, "wait 8\nclick " + Battle + "\nwait 2\nscreen\n" +
 			"click " + Pop + "PanelStageResult/frame/BtnClose\nwait 1.5\nscreen\nclick " + Pop + "PanelStageResultChange/frame/BtnClose\nwait 1\n" +
 			"click " + Stage + "FrameRight/BtnStart\nwait 8\n" +
 			"click " + BattleUI + "/MainPlayer/PlayerAdd/BtnNo\nwait 1.5\n" +
 			"click " + Dice + "\nclick " + Dice + "\nwait 0.5\nclick " + BattleUI + "/MainPlayer/PlayerControl/BtnCall\n" + Looks(4) +
-			"click " + Dice + "\nclick " + Dice + "\nwait 1\nclick " + Tip + "btnCancel\n" + Looks(6) + "quit\n");
+			"click " + Dice + "\nclick " + Dice + "\nwait 1\nclick " + Tip + "btnCancel\n" + Looks(6) + "quit\n"));
+		BattleTests.Settled settled = BattleTests.Settled.Watch(p, run);
+		string output = run.Result;
 
 		Assert.Contains(Stars(3) + "        TxtPoint \"2800\"\n        TxtRank \"1\"\n        TxtBean \"" + share + "\"", output);
 		Assert.Contains("TxtSeason \"第" + (season - 1) + "赛季\"\n          " + Stars(3, 5), output);
 		Assert.Contains("TxtSeason \"第" + season + "赛季\"\n          " + Stars(1, 5), output);
 		Assert.Contains("TxtPoint \"1900\"\n          TxtFreeTime \"0/1\"", output);
 
-		BattleRoom room = p.Room;
-		Assert.Equal((uint)EnumGameMode.stage, room.Mode);
-		Assert.InRange(room.Sta, 5u, 6u);     //开奖后（6: 可退出阶段）
-		int total = room.Seats.Sum(s => BattleHandlers.CountDice(s.Dice, room.CurPoint, room.OnesCalled));
+		Assert.NotNull(settled);
+		int total = settled.Dice.Values.Sum(d => BattleHandlers.CountDice(d, settled.CurPoint, settled.OnesCalled));
 		Assert.Contains("TxtNum \"总共" + total + "\"", output);
-		bool callerWins = total >= room.CurNum;
-		ulong me = room.Human.PlayerID;
-		int times = room.Doubled.Contains(room.OpenerID) || room.Doubled.Contains(room.CalledID) ? 2 : 1;    //开牌或被开的人加倍过
+		bool callerWins = total >= settled.CurNum;
+		ulong me = settled.Me;
+		int times = settled.Doubled.Contains(settled.OpenerID) || settled.Doubled.Contains(settled.CalledID) ? 2 : 1;    //开牌或被开的人加倍过
 		int change = times * (50 + 125);    //铂金场底注50，段位结算再加注的2.5倍
-		if (me == room.OpenerID || me == room.CalledID)
+		if (me == settled.OpenerID || me == settled.CalledID)
 		{
-			bool win = (me == room.CalledID) == callerWins;
+			bool win = (me == settled.CalledID) == callerWins;
 			Assert.Contains(win ? "PanelBattleTipsWin" : "PanelBattleTipsLose", output);
 			Assert.Equal(win ? 1900 + change : 1900 - change, p.StagePoint);
 			if (win && times == 1)
