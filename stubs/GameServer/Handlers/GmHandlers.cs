@@ -14,6 +14,12 @@ public class GmHandlers : Handlers
 		JsonData param = string.IsNullOrEmpty(req.nParam) ? new JsonData() : JsonMapper.ToObject(req.nParam);
 		//带 playerid 的命令作用于该玩家，否则作用于自己
 		Player p = param.Keys.Contains("playerid") ? State.Players.Values.FirstOrDefault(x => x.PlayerID == (ulong)(long)param["playerid"]) : session.Player;
+		//充值（内网服的 GmManager.gm_recharge，商城、首充、神秘商店的付款走这里）：没有支付，请求从不算到账
+		if (req.nCmd == "recharge")
+		{
+			rec.nCode = 1;
+			return rec;
+		}
 		if (p == null || !param.Keys.Contains(req.nCmd))
 		{
 			rec.nCode = 1;

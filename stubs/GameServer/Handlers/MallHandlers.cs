@@ -2,7 +2,7 @@
 // (src/Assets/Config/Configtb_mall.txt): cost in moneyType (EnumMallMoneyType), number of the item itemId, date its
 // time in seconds (0: for good, kept in the package by count as nTick -1). Buying takes the cost from the buyer's
 // money and adds the goods to the package (an item of Configtb_item Type 1 is beans: its value is added to the beans);
-// buying for another player sends the goods to that player by mail. Changes are pushed as the client takes them (rec_update_player, rec_update_package).
+// buying for another player (only the rows whose gift is 1) sends the goods to that player by mail. Changes are pushed as the client takes them (rec_update_player, rec_update_package).
 // Too little money answers with the game's own codes that the client handles (ProtoBufUtil.CheckNcode: 18 beans,
 // 26 roses, 45 medals, 48 diamonds).
 using System;
@@ -19,6 +19,7 @@ public class MallHandlers : Handlers
 	const uint CodeNoCoin = 180;         //金币不足
 	const uint CodeNoGoods = 181;        //没有这件商品
 	const uint CodeNoPlayer = 182;       //赠送的玩家不存在
+	const uint CodeNoGift = 183;         //该商品不能赠送（商城表 gift 为 0）
 
 	static readonly Lazy<Configtb_mall> s_mall = new Lazy<Configtb_mall>(() => Load<Configtb_mall>("Configtb_mall.txt"));
 	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(() => Load<Configtb_item>("Configtb_item.txt"));
@@ -65,6 +66,8 @@ public class MallHandlers : Handlers
 			State.Players.TryGetValue(req.nUID, out to);
 			if (to == null || !to.HasRole)
 				return new rec_buy_tool { nCode = CodeNoPlayer, nID = req.nID, nUID = req.nUID };
+			if (line.gift == 0)
+				return new rec_buy_tool { nCode = CodeNoGift, nID = req.nID, nUID = req.nUID };
 		}
 
 		uint code = Pay(session, p, (EnumMallMoneyType)line.moneyType, line.cost);
