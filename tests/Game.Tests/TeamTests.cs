@@ -50,4 +50,34 @@ public class TeamTests
 		Assert.Contains("name_txt \"队长甲\"", mateOutput);
 		Assert.Contains("remind_btn [button]", mateOutput);     //队员提醒队长开始
 	}
+
+	/// The leader starts the match (团队模式): both members sit at one table of the battle, on one side, each seeing the other there.
+	[Fact]
+	public void TheLeaderStartsAndTheTeamSitsAtOneTable()
+	{
+		Player leader = Play.NewRole("team-lead2", "队长丙");
+		Player mate = Play.NewRole("team-mate2", "队员丁");
+		string leaderDir = DataDir(leader), mateDir = DataDir(mate);
+		Play.StartServer();
+
+		string accept = "";
+		for (int i = 0; i < 20; i++) accept += "click " + Root + "/contentPopLayer/PanelCornerBox/frame/btn_ok\nwait 1\n";
+		Task<string> joined = Task.Run(() => Play.Run(mateDir, "wait 12\n" + accept + "wait 4\nscreen\nquit\n"));
+		Thread.Sleep(4000);
+		string select = "";
+		for (int i = 0; i < 5; i++) select += "click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[" + i + "]\n";
+		string output = Play.Run(leaderDir, "wait 8\nclick " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
+			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\n" +
+			"click " + Room + "/room_frame/player_1\nwait 2\n" +
+			select + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
+			"wait 5\nclick " + Room + "/room_frame/start_btn\nwait 8\nscreen\nquit\n");
+		string mateOutput = joined.Result;
+
+		Assert.NotNull(leader.Room);
+		Assert.Same(leader.Room, mate.Room);
+		BattleSeat me = leader.Room.Seats.Find(s => s.Player == leader), other = leader.Room.Seats.Find(s => s.Player == mate);
+		Assert.Equal(me.Team, other.Team);
+		Assert.Contains("TxtName \"队员丁\"", output);
+		Assert.Contains("TxtName \"队长丙\"", mateOutput);
+	}
 }

@@ -22,6 +22,13 @@
 // "match,team" for the team mode, as TaskModel.HandleLink opens them): rec_task_update.
 // Record points (记点器, PanelBattleRecordPoint): the uses of the player's record-point items (Configtb_item Type 8,
 // SubType 1: counted uses) are the room's nRecordPointTimes; each finished round uses one, as the client counts it.
+// Team mode (团队模式, PanelTeamRoom's start → TeamHandlers.Req_team_match → TeamMatch): the team's members sit in one
+// room (Configtb_game 200 + area) as one side, stand-in opponents as the other, seats alternating; every member gets
+// rec_match_game and asks for the table (req_get_gamble_inf); the round starts when all have sat down. Pushes go to
+// every human seat; a request acts for the sender's seat. As PanelModeRules says: teammates see each other's dice
+// (rec_shaking with nTargetID), may not open each other (a call that cannot be raised against a teammate is skipped,
+// rec_turn_calling nOpt 2), and share the win or loss: each seat of the losing side pays the stake, the winning side
+// shares it. Beans are settled per human.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +47,9 @@ public class BattleSeat
 	public List<uint> Dice = new List<uint>();
 	public bool IsHuman;
 	public int Team;                //队伍（团队、排位模式；0:不分队）
+	public Player Player;           //真人（替身为 null）
+	public Session Session;         //真人入座时的连接
+	public bool AutoQuit;           //本局结束后自动退出
 }
 
 /// <summary>一个牌局房间：座位、当前叫点、轮到谁</summary>
@@ -64,7 +74,6 @@ public class BattleRoom
 	public int OneAnte;             //叫1点后底注的提升（Configtb_game call_one_ante）
 	public int Charge;              //单局服务费（Configtb_game charge）：金豆不够底注加服务费的人出局
 	public int GuessTime;           //竞猜时限（0:本场不竞猜）
-	public bool AutoQuit;           //本局结束后自动退出
 	public int TurnSerial;          //第几次轮到人叫点（超时托管用）
 	public int Round;               //第几局（限时的阶段只结束本局的）
 	public Dictionary<ulong, ulong> Guesses = new Dictionary<ulong, ulong>();  //竞猜：竞猜人 → 支持的人
@@ -72,6 +81,7 @@ public class BattleRoom
 	public HashSet<ulong> Decided = new HashSet<ulong>();  //本局已选过加倍/不加倍的人
 	public BattleSeat Winner;
 	public BattleSeat Loser;
+	public int Seated;              //已取过牌桌信息的真人数（都坐下了才开局）
 
 	public BattleSeat Human { get { return Seats[0]; } }
 }
@@ -92,9 +102,11 @@ public class BattleHandlers : Handlers
 	public const int CodeNoDouble = 131;        //现在不能加倍
 	public const int CodeDoubled = 132;         //本局已经选择过加倍
 	public const int CodeNoRoundAward = 133;    //今日比赛局数还不够领取对局奖励
+	public const int CodeOpenMate = 285;        //不能开队友（团队模式）
 
 	const int CallTime = 15;                    //叫点时限（秒，Configtb_system_param SingleCallTime）
 	const int AddAntesTime = 10;                //加倍时限（秒，Configtb_system_param SingleAddAntesTime）
+	const int TeamSeats = 6;                    //团队模式房间的座位（Configtb_system_param TeamMaxPersons）
 	static readonly System.Random s_random = new System.Random();
 	static readonly string[] s_names = { "套路王", "大话骰王", "妹纸^o^", "色子王" };
 	static ulong s_nextRobotID = 900001;
@@ -130,22 +142,88 @@ public class BattleHandlers : Handlers
 			room.GuessTime = req.nMode == 2 && area.guess == 1 ? area.guess_time : 0;
 		}
 		long chips = req.nChip > 0 ? req.nChip : p.Beans;
-		room.Seats.Add(new BattleSeat { PlayerID = p.PlayerID, Index = 1, Name = p.Name, Sex = p.Sex, Chips = chips, IsHuman = true });
+		room.Seats.Add(new BattleSeat { PlayerID = p.PlayerID, Index = 1, Name = p.Name, Sex = p.Sex, Chips = chips, IsHuman = true, Player = p, Session = session });
 		for (int i = 0; i < 2; i++)
-		{
-			room.Seats.Add(new BattleSeat
-			{
-				PlayerID = s_nextRobotID++,
-				Index = (uint)(3 + 2 * i),
-				Name = s_names[s_random.Next(s_names.Length)] + (i + 1),
-				Sex = (uint)s_random.Next(2),
-				Chips = chips,
-			});
-		}
+			room.Seats.Add(Robot(i, chips));
 		p.Room = room;
 		p.GameSta = 1;
 		p.GameMode = req.nMode;
 		return new rec_match_game { nMode = req.nMode, nChose = room.Chose, nRoomID = p.PlayerID.ToString() };
+	}
+
+	static BattleSeat Robot(int i, long chips)
+	{
+		return new BattleSeat
+		{
+			PlayerID = s_nextRobotID++,
+			Index = (uint)(3 + 2 * i),
+			Name = s_names[s_random.Next(s_names.Length)] + (i + 1),
+			Sex = (uint)s_random.Next(2),
+			Chips = chips,
+		};
+	}
+
+	/// <summary>团队模式开始匹配（队长）：在线的队员坐进同一个房间为一队（red），替身对手为另一队（blue），隔座而坐；
+	/// 每个队员收到 rec_match_game（在 rec_team_match 之后）</summary>
+	public void TeamMatch(Team team)
+	{
+		List<Player> mates = team.Members.FindAll(o => o.Session != null);
+		Player leader = mates[0];
+		rec_match_game rec = Req_match_game(leader.Session, new req_match_game { nMode = (uint)EnumGameMode.team, nChose = team.Lv });
+		BattleRoom room = leader.Room;
+		List<BattleSeat> humans = room.Seats.FindAll(s => s.IsHuman), robots = room.Seats.FindAll(s => !s.IsHuman);
+		foreach (Player o in mates.Skip(1))
+		{
+			humans.Add(new BattleSeat { PlayerID = o.PlayerID, Name = o.Name, Sex = o.Sex, Chips = o.Beans, IsHuman = true, Player = o, Session = o.Session });
+			o.Room = room;
+			o.GameSta = 1;
+			o.GameMode = room.Mode;
+		}
+		while (robots.Count < Math.Min(Math.Max(humans.Count, 2), TeamSeats - humans.Count))
+			robots.Add(Robot(robots.Count, leader.Beans));
+		room.Seats.Clear();
+		for (int i = 0; i < Math.Max(humans.Count, robots.Count); i++)
+		{
+			if (i < humans.Count)
+				room.Seats.Add(humans[i]);
+			if (i < robots.Count)
+				room.Seats.Add(robots[i]);
+		}
+		for (int i = 0; i < room.Seats.Count; i++)
+		{
+			room.Seats[i].Index = (uint)(i + 1);
+			room.Seats[i].Team = (int)(room.Seats[i].IsHuman ? EnumTeamType.red : EnumTeamType.blue);
+		}
+		Later(room, 1, () => Send(room, rec));
+	}
+
+	/// <summary>推给房间里每个真人</summary>
+	public static void Send(BattleRoom room, object msg)
+	{
+		foreach (BattleSeat s in room.Seats)
+		{
+			if (s.IsHuman && s.Player.Room == room)
+				SendTo(s, msg);
+		}
+	}
+
+	/// <summary>推给一个真人（断线了不发）</summary>
+	static void SendTo(BattleSeat seat, object msg)
+	{
+		if (seat.Player.Session == seat.Session)
+			seat.Session.Send(msg);
+	}
+
+	/// <summary>请求者在房间里的座位</summary>
+	static BattleSeat Me(BattleRoom room, Session session)
+	{
+		return room.Seats.Find(s => s.Player == session.Player);
+	}
+
+	/// <summary>同一队（团队、排位模式）</summary>
+	static bool Mates(BattleSeat a, BattleSeat b)
+	{
+		return a.Team != 0 && a.Team == b.Team;
 	}
 
 	public rec_cancel_match Req_cancel_match(Session session, req_cancel_match req)
@@ -167,16 +245,17 @@ public class BattleHandlers : Handlers
 				nIndex = s.Index,
 				nName = s.Name,
 				nPlayerID = s.PlayerID,
-				nUID = s.IsHuman ? session.Player.Account : s.PlayerID.ToString(),     //真人的 UID 是账号（个人信息、关注按它找人）
+				nUID = s.IsHuman ? s.Player.Account : s.PlayerID.ToString(),     //真人的 UID 是账号（个人信息、关注按它找人）
 				nSex = s.Sex,
 				nLevel = 1,
 				nCurChips = s.Chips,
-				nIcon = s.IsHuman ? session.Player.Icon : 0,
+				nIcon = s.IsHuman ? s.Player.Icon : 0,
 				nTeamID = s.Team,
 			});
 		}
-		//入座后开始一局：摇骰子
-		Later(room, 1.5, () => StartRound(room));
+		//真人都入座后开始一局：摇骰子
+		if (++room.Seated == room.Seats.Count(s => s.IsHuman))
+			Later(room, 1.5, () => StartRound(room));
 		return rec;
 	}
 
@@ -198,7 +277,7 @@ public class BattleHandlers : Handlers
 		room.Loser = null;
 		foreach (BattleSeat s in room.Seats)
 			s.Dice = Roll();
-		room.Session.Send(new rec_gambel_sta { nGambleSta = 1 });
+		Send(room, new rec_gambel_sta { nGambleSta = 1 });
 	}
 
 	static List<uint> Roll()
@@ -214,10 +293,16 @@ public class BattleHandlers : Handlers
 		BattleRoom room = session.Player.Room;
 		if (room == null)
 			return new rec_shaking { nCode = CodeNoRoom };
+		BattleSeat me = Me(room, session);
 		if (req.nReShaking && room.CurNum == 0)
-			room.Human.Dice = Roll();
+			me.Dice = Roll();
 		rec_shaking rec = new rec_shaking { nReShaking = req.nReShaking };
-		rec.nNum.AddRange(room.Human.Dice);
+		rec.nNum.AddRange(me.Dice);
+		//队友的骰盅可视
+		rec_shaking mate = new rec_shaking { nTargetID = me.PlayerID };
+		mate.nNum.AddRange(me.Dice);
+		foreach (BattleSeat s in room.Seats.FindAll(s => s != me && s.IsHuman && Mates(s, me)))
+			SendTo(s, mate);
 		if (!room.Shaken)
 		{
 			//摇完进入加倍，再叫点，真人先叫
@@ -231,7 +316,7 @@ public class BattleHandlers : Handlers
 	void AddDouble(BattleRoom room)
 	{
 		room.Sta = 2;
-		room.Session.Send(new rec_gambel_sta { nGambleSta = 2 });
+		Send(room, new rec_gambel_sta { nGambleSta = 2 });
 		foreach (BattleSeat s in room.Seats)
 		{
 			if (s.IsHuman)
@@ -261,7 +346,7 @@ public class BattleHandlers : Handlers
 		if (isDouble)
 		{
 			room.Doubled.Add(seat.PlayerID);
-			room.Session.Send(new rec_notify_double { nPlayerID = seat.PlayerID });
+			Send(room, new rec_notify_double { nPlayerID = seat.PlayerID });
 		}
 		if (room.Decided.Count == room.Seats.Count)
 			Later(room, 0.5, () => StartCalling(room));
@@ -272,7 +357,7 @@ public class BattleHandlers : Handlers
 		if (room.Sta != 2)
 			return;
 		room.Sta = 3;
-		room.Session.Send(new rec_gambel_sta { nGambleSta = 3 });
+		Send(room, new rec_gambel_sta { nGambleSta = 3 });
 		TurnTo(room, 0);
 	}
 
@@ -283,10 +368,11 @@ public class BattleHandlers : Handlers
 			return new rec_double_chip { nCode = CodeNoRoom };
 		if (room.Sta != 2)
 			return new rec_double_chip { nCode = CodeNoDouble };
-		if (room.Decided.Contains(room.Human.PlayerID))
+		BattleSeat me = Me(room, session);
+		if (room.Decided.Contains(me.PlayerID))
 			return new rec_double_chip { nCode = CodeDoubled };
-		session.Send(new rec_double_chip { nLeftChip = (uint)room.Human.Chips });
-		Double(room, room.Human, req.nOpt == 1);
+		session.Send(new rec_double_chip { nLeftChip = (uint)me.Chips });
+		Double(room, me, req.nOpt == 1);
 		return null;
 	}
 
@@ -295,12 +381,12 @@ public class BattleHandlers : Handlers
 		BattleRoom room = session.Player.Room;
 		if (room == null)
 			return new rec_calling { nCode = CodeNoRoom };
-		if (room.Sta != 3 || room.Turn != 0)
+		if (room.Sta != 3 || room.Seats[room.Turn].Player != session.Player)
 			return new rec_calling { nCode = CodeNotTurn };
 		if (!IsLawful(room, req.nTimes, req.nNum))
 			return new rec_calling { nCode = CodeBadCall };
 		session.Send(new rec_calling());
-		Call(room, room.Human, req.nTimes, req.nNum, req.nDouble);
+		Call(room, room.Seats[room.Turn], req.nTimes, req.nNum, req.nDouble);
 		return null;
 	}
 
@@ -311,10 +397,13 @@ public class BattleHandlers : Handlers
 			return new rec_open_craps { nCode = CodeNoRoom };
 		if (room.Sta != 3 || room.CalledID == 0)
 			return new rec_open_craps { nCode = CodeNoCall };
-		if (room.CalledID == room.Human.PlayerID)
+		BattleSeat me = Me(room, session);
+		if (room.CalledID == me.PlayerID)
 			return new rec_open_craps { nCode = CodeOpenSelf };
+		if (Mates(me, room.Seats.Find(s => s.PlayerID == room.CalledID)))
+			return new rec_open_craps { nCode = CodeOpenMate };
 		session.Send(new rec_open_craps());
-		Open(room, room.Human);
+		Open(room, me);
 		return null;
 	}
 
@@ -330,22 +419,23 @@ public class BattleHandlers : Handlers
 		}
 		if (req.nOpt == (uint)EnumQuitOptType.autoQuit || req.nOpt == (uint)EnumQuitOptType.cacelQuit)
 		{
-			room.AutoQuit = req.nOpt == (uint)EnumQuitOptType.autoQuit;
+			Me(room, session).AutoQuit = req.nOpt == (uint)EnumQuitOptType.autoQuit;
 			return new rec_quit_game();
 		}
 		if (room.Sta != 0 && room.Sta != 6)
 			return new rec_quit_game { nCode = CodeInGame };
 		session.Send(new rec_quit_game());
-		Leave(room, (int)req.nOpt);
+		Leave(room, Me(room, session), (int)req.nOpt);
 		return null;
 	}
 
-	/// <summary>真人离开房间（rec_quit_player 自己）：客户端退出战斗回到大厅</summary>
-	static void Leave(BattleRoom room, int opt)
+	/// <summary>真人离开房间（rec_quit_player 给房间里的真人，自己也收到）：客户端退出战斗回到大厅</summary>
+	static void Leave(BattleRoom room, BattleSeat seat, int opt)
 	{
-		room.Session.Send(new rec_quit_player { nPlayerID = room.Human.PlayerID, nOpt = opt });
-		room.Owner.Room = null;
-		room.Owner.GameSta = 0;
+		Send(room, new rec_quit_player { nPlayerID = seat.PlayerID, nOpt = opt });
+		room.Seats.Remove(seat);
+		seat.Player.Room = null;
+		seat.Player.GameSta = 0;
 	}
 
 	/// <summary>竞猜：开牌之外的玩家支持开牌人或被开的人</summary>
@@ -356,7 +446,7 @@ public class BattleHandlers : Handlers
 			return new rec_guessing { nCode = CodeNoRoom };
 		if (room.Sta != 4)
 			return new rec_guessing { nCode = CodeNoGuess };
-		BattleSeat me = room.Human;
+		BattleSeat me = Me(room, session);
 		if (me.PlayerID == room.OpenerID || me.PlayerID == room.CalledID)
 			return new rec_guessing { nCode = CodeGuessSelf };
 		if (room.Guesses.ContainsKey(me.PlayerID))
@@ -404,15 +494,15 @@ public class BattleHandlers : Handlers
 	}
 
 	/// <summary>打完一局用掉一次记点器</summary>
-	static void UseRecordPoint(BattleRoom room)
+	static void UseRecordPoint(BattleSeat seat)
 	{
-		CPackageItemInf item = RecordPoints(room.Owner).FirstOrDefault();
+		CPackageItemInf item = RecordPoints(seat.Player).FirstOrDefault();
 		if (item == null)
 			return;
 		item.nCount--;
 		if (item.nCount == 0)
-			room.Owner.Items.Remove(item);
-		room.Session.Send(new rec_update_package { nOpt = item.nCount == 0 ? 1 : 3, nItemID = item.nItemID, nCount = item.nCount, nTick = item.nTick, nSta = item.nSta });
+			seat.Player.Items.Remove(item);
+		SendTo(seat, new rec_update_package { nOpt = item.nCount == 0 ? 1 : 3, nItemID = item.nItemID, nCount = item.nCount, nTick = item.nTick, nSta = item.nSta });
 	}
 
 	static void NewRoundDay(Player p)
@@ -453,15 +543,15 @@ public class BattleHandlers : Handlers
 		room.CurNum = num;
 		room.CurPoint = point;
 		room.CalledID = seat.PlayerID;
-		room.Session.Send(new rec_notify_cur_point { nCallerID = seat.PlayerID, nTimes = num, nNum = point, nDouble = isDouble });
+		Send(room, new rec_notify_cur_point { nCallerID = seat.PlayerID, nTimes = num, nNum = point, nDouble = isDouble });
 		TurnTo(room, (room.Turn + 1) % room.Seats.Count);
 	}
 
-	void TurnTo(BattleRoom room, int turn)
+	void TurnTo(BattleRoom room, int turn, int opt = 0)
 	{
 		room.Turn = turn;
 		BattleSeat seat = room.Seats[turn];
-		room.Session.Send(new rec_turn_calling { nCallerID = seat.PlayerID, nTimeLimit = CallTime });
+		Send(room, new rec_turn_calling { nCallerID = seat.PlayerID, nTimeLimit = CallTime, nOpt = opt });
 		if (!seat.IsHuman)
 			Later(room, 1.5, () => RobotTurn(room, seat));
 		else
@@ -474,14 +564,15 @@ public class BattleHandlers : Handlers
 	/// <summary>叫点超时：服务器替人叫最小的加叫（与客户端托管的叫法一致），叫到顶就开</summary>
 	void TimeOut(BattleRoom room, int serial)
 	{
-		if (room.Sta != 3 || room.Turn != 0 || room.TurnSerial != serial)
+		BattleSeat seat = room.Seats[room.Turn];
+		if (room.Sta != 3 || !seat.IsHuman || room.TurnSerial != serial)
 			return;
 		uint num = room.CurNum == 0 ? (uint)room.Seats.Count : room.CurNum + 1;
 		uint point = room.CurPoint == 0 ? 2 : room.CurPoint;
 		if (IsLawful(room, num, point))
-			Call(room, room.Human, num, point, false);
+			Call(room, seat, num, point, false);
 		else
-			Open(room, room.Human);
+			OpenOrPass(room, seat);
 	}
 
 	/// <summary>替身对手的一手：按自己的骰子估算桌上的个数，叫得太多就开，否则加叫</summary>
@@ -493,7 +584,7 @@ public class BattleHandlers : Handlers
 		if (room.CurNum > 0)
 		{
 			double expect = CountDice(seat.Dice, room.CurPoint, room.OnesCalled) + others * (room.OnesCalled || room.CurPoint == 1 ? 1.0 / 6 : 1.0 / 3);
-			if (room.CurNum > expect + 0.5)
+			if (room.CurNum > expect + 0.5 && !Mates(seat, room.Seats.Find(s => s.PlayerID == room.CalledID)))
 			{
 				Open(room, seat);
 				return;
@@ -511,10 +602,19 @@ public class BattleHandlers : Handlers
 			num++;
 		if (!IsLawful(room, num, best))
 		{
-			Open(room, seat);
+			OpenOrPass(room, seat);
 			return;
 		}
 		Call(room, seat, num, best, false);
+	}
+
+	/// <summary>叫不上去了就开；叫点的是队友不能开，跳过（rec_turn_calling nOpt 2）</summary>
+	void OpenOrPass(BattleRoom room, BattleSeat seat)
+	{
+		if (Mates(seat, room.Seats.Find(s => s.PlayerID == room.CalledID)))
+			TurnTo(room, (room.Turn + 1) % room.Seats.Count, 2);
+		else
+			Open(room, seat);
 	}
 
 	/// <summary>一个人的骰子中算作叫点的个数（WorldManager.countDicePointNum）</summary>
@@ -549,7 +649,7 @@ public class BattleHandlers : Handlers
 	{
 		BattleSeat called = room.Seats.Find(s => s.PlayerID == room.CalledID);
 		room.OpenerID = opener.PlayerID;
-		room.Session.Send(new rec_notify_open { nFirst = 0, nPlayerID = opener.PlayerID, nTargetID = called.PlayerID });
+		Send(room, new rec_notify_open { nFirst = 0, nPlayerID = opener.PlayerID, nTargetID = called.PlayerID });
 		int total = 0;
 		foreach (BattleSeat s in room.Seats)
 			total += CountDice(s.Dice, room.CurPoint, room.OnesCalled);
@@ -563,7 +663,7 @@ public class BattleHandlers : Handlers
 		}
 		//竞猜：替身各自支持一方，真人在时限内自己选
 		room.Sta = 4;
-		room.Session.Send(new rec_gambel_sta { nGambleSta = 4 });
+		Send(room, new rec_gambel_sta { nGambleSta = 4 });
 		foreach (BattleSeat s in guessers)
 		{
 			if (!s.IsHuman)
@@ -594,7 +694,7 @@ public class BattleHandlers : Handlers
 	void Guess(BattleRoom room, BattleSeat seat, ulong target)
 	{
 		room.Guesses[seat.PlayerID] = target;
-		room.Session.Send(new rec_notify_guess { nPlayerID = seat.PlayerID, nTargetID = target });
+		Send(room, new rec_notify_guess { nPlayerID = seat.PlayerID, nTargetID = target });
 		//开牌之外的人都猜过了就开奖
 		if (room.Seats.TrueForAll(s => s.PlayerID == room.OpenerID || s.PlayerID == room.CalledID || room.Guesses.ContainsKey(s.PlayerID)))
 			Later(room, 1, () =>
@@ -608,7 +708,7 @@ public class BattleHandlers : Handlers
 	void Settle(BattleRoom room)
 	{
 		room.Sta = 5;
-		room.Session.Send(new rec_gambel_sta { nGambleSta = 5 });
+		Send(room, new rec_gambel_sta { nGambleSta = 5 });
 		BattleSeat winner = room.Winner, loser = room.Loser;
 		long stake = Stake(room);
 		Dictionary<BattleSeat, long> gain = new Dictionary<BattleSeat, long>();
@@ -621,7 +721,22 @@ public class BattleHandlers : Handlers
 			gain[to] += n;
 		};
 		long paid = Math.Min(stake, loser.Chips);
-		pay(loser, winner);
+		if (room.Mode == (uint)EnumGameMode.team)
+		{
+			//盈亏共享：输的一方每人付一注，赢的一方平分
+			List<BattleSeat> losers = room.Seats.FindAll(s => s == loser || Mates(s, loser)), winners = room.Seats.FindAll(s => s == winner || Mates(s, winner));
+			long pot = 0;
+			foreach (BattleSeat s in losers)
+			{
+				long n = Math.Min(stake, s.Chips);
+				gain[s] -= n;
+				pot += n;
+			}
+			foreach (BattleSeat s in winners)
+				gain[s] += pot / winners.Count + (s == winner ? pot % winners.Count : 0);
+		}
+		else
+			pay(loser, winner);
 		foreach (KeyValuePair<ulong, ulong> g in room.Guesses)
 		{
 			BattleSeat guesser = room.Seats.Find(s => s.PlayerID == g.Key);
@@ -636,7 +751,7 @@ public class BattleHandlers : Handlers
 		{
 			s.Chips += gain[s];
 			if (s.IsHuman && beans)
-				room.Owner.Beans += gain[s];
+				s.Player.Beans += gain[s];
 			CPlayerEndInf end = new CPlayerEndInf
 			{
 				nPlayerID = s.PlayerID,
@@ -650,11 +765,14 @@ public class BattleHandlers : Handlers
 		}
 		if (!beans)
 			StageHandlers.SettleRound(State, room, winner, loser, paid, rec);
-		room.Session.Send(rec);
-		NewRoundDay(room.Owner);
-		room.Owner.RoundsToday++;
-		TaskHandlers.RoundPlayed(room.Owner, room.Mode);
-		UseRecordPoint(room);
+		Send(room, rec);
+		foreach (BattleSeat s in room.Seats.FindAll(s => s.IsHuman))
+		{
+			NewRoundDay(s.Player);
+			s.Player.RoundsToday++;
+			TaskHandlers.RoundPlayed(s.Player, room.Mode);
+			UseRecordPoint(s);
+		}
 		//亮骰、数点、输赢和付筹码的动画之后进入可退出阶段，再开下一局
 		Later(room, 6, () => EndRound(room));
 	}
@@ -663,11 +781,11 @@ public class BattleHandlers : Handlers
 	void EndRound(BattleRoom room)
 	{
 		room.Sta = 6;
-		room.Session.Send(new rec_gambel_sta { nGambleSta = 6 });
+		Send(room, new rec_gambel_sta { nGambleSta = 6 });
 		foreach (BattleSeat s in room.Seats.FindAll(s => !s.IsHuman && s.Chips < room.Ante + room.Charge))
 		{
 			room.Seats.Remove(s);
-			room.Session.Send(new rec_quit_player { nPlayerID = s.PlayerID, nOpt = (int)EnumQuitType.loseAll });
+			Send(room, new rec_quit_player { nPlayerID = s.PlayerID, nOpt = (int)EnumQuitType.loseAll });
 		}
 		Later(room, 3, () => NextRound(room));
 	}
@@ -677,24 +795,32 @@ public class BattleHandlers : Handlers
 	/// 所以离开的人先收到自己的 rec_quit_player，再收到牌桌的下一局开始</summary>
 	void NextRound(BattleRoom room)
 	{
-		int opt = room.Human.Chips < room.Ante + room.Charge ? (int)EnumQuitType.loseAll : room.AutoQuit ? (int)EnumQuitType.normal : -1;
-		if (opt >= 0)
+		foreach (BattleSeat s in room.Seats.FindAll(s => s.IsHuman))
 		{
-			room.Session.Send(new rec_quit_player { nPlayerID = room.Human.PlayerID, nOpt = opt });
-			room.Session.Send(new rec_gambel_sta { nGambleSta = 1 });
+			int opt = s.Chips < room.Ante + room.Charge ? (int)EnumQuitType.loseAll : s.AutoQuit ? (int)EnumQuitType.normal : -1;
+			if (opt < 0)
+				continue;
+			Send(room, new rec_quit_player { nPlayerID = s.PlayerID, nOpt = opt });
+			SendTo(s, new rec_gambel_sta { nGambleSta = 1 });
+			room.Seats.Remove(s);
+			s.Player.Room = null;
+			s.Player.GameSta = 0;
 		}
-		else if (room.Seats.Count == 1)
+		if (!room.Seats.Exists(s => s.IsHuman))
+			return;
+		if (room.Seats.TrueForAll(s => s == room.Seats[0] || Mates(s, room.Seats[0])))
 		{
-			room.Session.Send(new rec_gambel_sta { nGambleSta = 1 });
-			room.Session.Send(new rec_finsh_game { nSta = 2 });
-		}
-		else
-		{
-			StartRound(room);
+			//没有对手了
+			Send(room, new rec_gambel_sta { nGambleSta = 1 });
+			Send(room, new rec_finsh_game { nSta = 2 });
+			foreach (BattleSeat s in room.Seats.FindAll(s => s.IsHuman))
+			{
+				s.Player.Room = null;
+				s.Player.GameSta = 0;
+			}
 			return;
 		}
-		room.Owner.Room = null;
-		room.Owner.GameSta = 0;
+		StartRound(room);
 	}
 
 	/// <summary>过一会儿在服务器状态锁内做一件事（替身对手的思考、阶段切换）</summary>
@@ -704,8 +830,8 @@ public class BattleHandlers : Handlers
 		{
 			lock (State)
 			{
-				if (room.Owner.Room != room || room.Owner.Session != room.Session)
-					return;     //离开了房间，或断线了（牌桌停下）
+				if (!room.Seats.Exists(s => s.IsHuman && s.Player.Room == room && s.Player.Session == s.Session))
+					return;     //真人都离开了房间，或断线了（牌桌停下）
 				try { action(); }
 				catch (Exception e) { Console.WriteLine("[GameServer] battle: {0}", e.Message); }
 			}

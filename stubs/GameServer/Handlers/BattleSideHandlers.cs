@@ -34,7 +34,7 @@ public class BattleSideHandlers : Handlers
 	{
 		BattleRoom room = session.Player.Room;
 		if (room != null)
-			room.Session.Send(msg);
+			BattleHandlers.Send(room, msg);
 	}
 
 	/// <summary>同一牌局中替身对手的信息（不是同桌的对手时返回 null）</summary>
@@ -67,7 +67,7 @@ public class BattleSideHandlers : Handlers
 		if (!Pay(session, cost))
 			return new rec_given_flower { nCode = CodeNoBeans, nTimes = done.Flowers };
 		done.Flowers++;
-		room.Session.Send(new rec_notify_interacting { nFrom = room.Human.PlayerID, nTo = req.nPlayerID, nAct = 1 });
+		BattleHandlers.Send(room, new rec_notify_interacting { nFrom = session.Player.PlayerID, nTo = req.nPlayerID, nAct = 1 });
 		return new rec_given_flower { nTimes = done.Flowers };
 	}
 
@@ -80,7 +80,7 @@ public class BattleSideHandlers : Handlers
 		if (!Pay(session, Cost(done.Dirts)))
 			return new rec_throw_dirty { nCode = CodeNoBeans, nTotal = done.Dirts };
 		done.Dirts++;
-		room.Session.Send(new rec_notify_interacting { nFrom = room.Human.PlayerID, nTo = req.nPlayerID, nAct = 2 });
+		BattleHandlers.Send(room, new rec_notify_interacting { nFrom = session.Player.PlayerID, nTo = req.nPlayerID, nAct = 2 });
 		return new rec_throw_dirty { nTotal = done.Dirts };
 	}
 

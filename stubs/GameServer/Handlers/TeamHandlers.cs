@@ -1,7 +1,8 @@
 // Stands in for the game's server: team rooms (组队) of RoomModel, PanelTeamRoom and PanelInvite. A team is made by
 // req_create_team (its maker leads it), others come in by req_join_team (after an invitation pushed as
 // rec_team_invition); every change of the members is pushed to each member as rec_get_team_inf. req_team_match is
-// only acknowledged to every member (all of them wait in PanelMatching); making the match itself belongs to the battle.
+// acknowledged to every member (all of them wait in PanelMatching), then the battle seats the team in one room
+// (BattleHandlers.TeamMatch; a stage team: StageHandlers.Match).
 using System.Collections.Generic;
 using protobuf;
 
@@ -141,6 +142,8 @@ public class TeamHandlers : Handlers
 		int code = team.Mode == (int)EnumGameMode.stage ? StageHandlers.Match(State, session) : 0;   //排位赛：按胜点入座（StageHandlers）
 		if (code != 0)
 			return new rec_team_match { nCode = code };
+		if (team.Mode != (int)EnumGameMode.stage)
+			new BattleHandlers { State = State }.TeamMatch(team);      //团队模式：全队坐进同一个房间（BattleHandlers）
 		foreach (Player o in team.Members)
 		{
 			if (o != p && o.Session != null)
