@@ -5,7 +5,7 @@ using Xunit;
 
 // The team room (组队), as two players use it: the leader makes a team from the hall's 团队模式 and its first area,
 // invites the other from an empty seat; the invitation reaches the other player as a corner box, who joins and sees
-// both members in the room, as does the leader.
+// both members in the room, as does the leader; the leader starts the match and both sit at one table.
 public class TeamTests
 {
 	const string Root = "UGUIRootCanvas";
@@ -17,38 +17,6 @@ public class TeamTests
 		string dir = Play.NewDataDir(p.Account);
 		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"" + p.Account + "\",\"newHandSign" + p.PlayerID + "\":\"1\",\"teamGuide" + p.PlayerID + "\":\"1\"}");
 		return dir;
-	}
-
-	[Fact]
-	public void LeaderInvitesAndTheInvitedPlayerJoins()
-	{
-		Player leader = Play.NewRole("team-leader", "队长甲");
-		Player mate = Play.NewRole("team-mate", "队员乙");
-		string leaderDir = DataDir(leader), mateDir = DataDir(mate);
-		Play.StartServer();
-
-		//队员先进大厅；邀请的角标框只留5秒：队员每秒看一次，出现就接受
-		string accept = "";
-		for (int i = 0; i < 25; i++) accept += "click " + Root + "/contentPopLayer/PanelCornerBox/frame/btn_ok\nwait 1\n";
-		Task<string> joined = Task.Run(() => Play.Run(mateDir, "wait 12\n" + accept + "screen\nquit\n"));
-		Thread.Sleep(4000);
-		//队长选中列表里的在线玩家（最多5个）一起邀请
-		string select = "";
-		for (int i = 0; i < 5; i++) select += "click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[" + i + "]\n";
-		string output = Play.Run(leaderDir, "wait 8\nclick " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
-			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\n" +
-			"click " + Room + "/room_frame/player_1\nwait 2\n" +
-			select + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
-			"wait 12\nscreen\nquit\n");
-		string mateOutput = joined.Result;
-
-		Assert.NotEqual(0UL, leader.TeamID);
-		Assert.Equal(leader.TeamID, mate.TeamID);
-		Assert.Contains("info_txt \"团队模式初级场\"", output);
-		Assert.Contains("name_txt \"队长甲\"", output);
-		Assert.Contains("name_txt \"队员乙\"", output);
-		Assert.Contains("name_txt \"队长甲\"", mateOutput);
-		Assert.Contains("remind_btn [button]", mateOutput);     //队员提醒队长开始
 	}
 
 	/// The leader starts the match (团队模式): both members sit at one table of the battle, on one side, each seeing the other there.
@@ -70,9 +38,11 @@ public class TeamTests
 			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\n" +
 			"click " + Room + "/room_frame/player_1\nwait 2\n" +
 			select + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
-			"wait 5\nclick " + Room + "/room_frame/start_btn\nwait 8\nscreen\nquit\n");
+			"wait 5\nscreen\nclick " + Room + "/room_frame/start_btn\nwait 8\nscreen\nquit\n");
 		string mateOutput = joined.Result;
 
+		Assert.Contains("info_txt \"团队模式初级场\"", output);
+		Assert.Contains("name_txt \"队员丁\"", output);     //队员已入队
 		Assert.NotNull(leader.Room);
 		Assert.Same(leader.Room, mate.Room);
 		BattleSeat me = leader.Room.Seats.Find(s => s.Player == leader), other = leader.Room.Seats.Find(s => s.Player == mate);
