@@ -4,12 +4,32 @@
 // back on the session; a handler that must send more (notifications) calls session.Send itself.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using UnityEngine;
 
 /// <summary>一个区域（登录、玩家、邮件……）的请求处理，共用服务器的状态</summary>
 public abstract class Handlers
 {
 	public GameState State;
+
+	static readonly Dictionary<Type, object> s_tables = new Dictionary<Type, object>();
+
+	/// <summary>一张配置表（src/Assets/Config 下与表类同名的明文表），整个服务器只读一次</summary>
+	protected static T Table<T>() where T : ScriptableObject, IConfig
+	{
+		lock (s_tables)
+		{
+			object table;
+			if (!s_tables.TryGetValue(typeof(T), out table))
+			{
+				T t = ScriptableObject.CreateInstance<T>();
+				t.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", typeof(T).Name + ".txt")));
+				s_tables[typeof(T)] = table = t;
+			}
+			return (T)table;
+		}
+	}
 }
 
 public class Dispatcher

@@ -110,24 +110,9 @@ public class BattleHandlers : Handlers
 	static readonly System.Random s_random = new System.Random();
 	static readonly string[] s_names = { "套路王", "大话骰王", "妹纸^o^", "色子王" };
 	static ulong s_nextRobotID = 900001;
-	static readonly Lazy<Configtb_game_reward> s_roundAwards = new Lazy<Configtb_game_reward>(() =>
-	{
-		Configtb_game_reward table = ScriptableObject.CreateInstance<Configtb_game_reward>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_game_reward.txt")));
-		return table;
-	});
-	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(() =>
-	{
-		Configtb_item table = ScriptableObject.CreateInstance<Configtb_item>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_item.txt")));
-		return table;
-	});
-	static readonly Lazy<Configtb_game> s_areas = new Lazy<Configtb_game>(() =>
-	{
-		Configtb_game table = ScriptableObject.CreateInstance<Configtb_game>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_game.txt")));
-		return table;
-	});
+	static readonly Lazy<Configtb_game_reward> s_roundAwards = new Lazy<Configtb_game_reward>(Table<Configtb_game_reward>);
+	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(Table<Configtb_item>);
+	static readonly Lazy<Configtb_game> s_areas = new Lazy<Configtb_game>(Table<Configtb_game>);
 
 	public rec_match_game Req_match_game(Session session, req_match_game req)
 	{

@@ -23,12 +23,7 @@ public class BattleSideHandlers : Handlers
 	/// <summary>一个牌局中送花、扔粑粑的次数</summary>
 	class Interacts { public int Flowers; public int Dirts; }
 	static readonly ConditionalWeakTable<BattleRoom, Interacts> s_interacts = new ConditionalWeakTable<BattleRoom, Interacts>();
-	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(() =>
-	{
-		Configtb_system_param table = ScriptableObject.CreateInstance<Configtb_system_param>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_system_param.txt")));
-		return table;
-	});
+	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(Table<Configtb_system_param>);
 	/// <summary>房间/队伍聊天：发给房间里在线的真人（不在牌局中时不发）</summary>
 	public static void RoomChat(Session session, rec_chat_msg msg)
 	{

@@ -18,19 +18,9 @@ public class BoxHandlers : Handlers
 
 	static readonly System.Random s_random = new System.Random();
 
-	static readonly Lazy<Configtb_box> s_box = new Lazy<Configtb_box>(() =>
-	{
-		Configtb_box table = ScriptableObject.CreateInstance<Configtb_box>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_box.txt")));
-		return table;
-	});
+	static readonly Lazy<Configtb_box> s_box = new Lazy<Configtb_box>(Table<Configtb_box>);
 
-	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(() =>
-	{
-		Configtb_system_param table = ScriptableObject.CreateInstance<Configtb_system_param>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_system_param.txt")));
-		return table;
-	});
+	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(Table<Configtb_system_param>);
 
 	static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
@@ -143,10 +133,10 @@ public class BoxHandlers : Handlers
 		}
 		switch ((EnumMallMoneyType)money)
 		{
-			case EnumMallMoneyType.coin: p.Gold += (uint)value; update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.coin, nValue = p.Gold }); break;
-			case EnumMallMoneyType.bean: p.Beans += value; update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.bean, nValue = p.Beans }); break;
-			case EnumMallMoneyType.flower: p.Flower += (uint)value; update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.flower, nValue = p.Flower }); break;
-			case EnumMallMoneyType.diamond: p.Diamond += value; update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.diamond, nValue = p.Diamond }); break;
+			case EnumMallMoneyType.coin:
+			case EnumMallMoneyType.bean:
+			case EnumMallMoneyType.flower:
+			case EnumMallMoneyType.diamond: update.nUpdateInf.Add(TaskHandlers.AddMoney(p, money, value)); break;
 		}
 		rec.nReward.Add(new CTimeBoxReward { nType = money, nVal = value });
 		if (box.Type == (int)EBoxType.TIME)

@@ -23,12 +23,7 @@ public class EnergyHandlers : Handlers
 	const int CodeNoSends = 249;        //今天回馈好友的次数已用完
 	const int CodeNoGift = 250;         //没有可以领取的能量
 
-	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(() =>
-	{
-		Configtb_system_param table = ScriptableObject.CreateInstance<Configtb_system_param>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_system_param.txt")));
-		return table;
-	});
+	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(Table<Configtb_system_param>);
 
 	/// <summary>按时间恢复精力，返回到下一点的秒数（满了是0）</summary>
 	public static uint Recover(Player p)

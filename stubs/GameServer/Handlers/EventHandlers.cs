@@ -11,12 +11,7 @@ public class EventHandlers : Handlers
 {
 	const int ActivityDays = 7;         //活动开放的天数
 
-	static readonly Lazy<Configtb_activities> s_activities = new Lazy<Configtb_activities>(() =>
-	{
-		Configtb_activities table = ScriptableObject.CreateInstance<Configtb_activities>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_activities.txt")));
-		return table;
-	});
+	static readonly Lazy<Configtb_activities> s_activities = new Lazy<Configtb_activities>(Table<Configtb_activities>);
 
 	public rec_activity_inf Req_activity_inf(Session session, req_activity_inf req)
 	{

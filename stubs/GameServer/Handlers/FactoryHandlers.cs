@@ -27,23 +27,8 @@ public class FactoryHandlers : Handlers
 
 	const int FixCostPerDamage = 100;   //修复每1%破坏的金豆
 
-	static string TableText(string name)
-	{
-		return File.ReadAllText(Path.Combine(Application.dataPath, "Config", name + ".txt"));
-	}
-
-	static readonly Lazy<Configtb_casting_workshop> s_workshop = new Lazy<Configtb_casting_workshop>(() =>
-	{
-		Configtb_casting_workshop table = ScriptableObject.CreateInstance<Configtb_casting_workshop>();
-		table.Load(TableText("Configtb_casting_workshop"));
-		return table;
-	});
-	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(() =>
-	{
-		Configtb_system_param table = ScriptableObject.CreateInstance<Configtb_system_param>();
-		table.Load(TableText("Configtb_system_param"));
-		return table;
-	});
+	static readonly Lazy<Configtb_casting_workshop> s_workshop = new Lazy<Configtb_casting_workshop>(Table<Configtb_casting_workshop>);
+	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(Table<Configtb_system_param>);
 
 	static int Param(int id)
 	{

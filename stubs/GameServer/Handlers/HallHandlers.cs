@@ -15,12 +15,7 @@ public class HallHandlers : Handlers
 	const int FirstNoticeDelay = 5000;      //进入游戏后第一轮公告（毫秒）
 	const int NoticeInterval = 60000;       //公告轮播间隔（毫秒）
 
-	static readonly Lazy<Configtb_notice> s_notices = new Lazy<Configtb_notice>(() =>
-	{
-		Configtb_notice table = ScriptableObject.CreateInstance<Configtb_notice>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_notice.txt")));
-		return table;
-	});
+	static readonly Lazy<Configtb_notice> s_notices = new Lazy<Configtb_notice>(Table<Configtb_notice>);
 
 	/// <summary>系统公告广播：进入游戏后按轮播出，每条公告播 times 轮</summary>
 	public static void SendNotices(Session session)

@@ -65,20 +65,10 @@ public class MailHandlers : Handlers
 			switch (item.nType)
 			{
 				case 1:
-					p.Gold += (uint)item.nCount;
-					update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.coin, nValue = p.Gold });
-					break;
 				case 2:
-					p.Beans += item.nCount;
-					update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.bean, nValue = p.Beans });
-					break;
 				case 3:
-					p.Flower += (uint)item.nCount;
-					update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.flower, nValue = p.Flower });
-					break;
-				case 7:
-					p.Diamond += item.nCount;
-					update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.diamond, nValue = p.Diamond });
+				case 7:     //金币、金豆、鲜花、钻石（EnumMallMoneyType）
+					update.nUpdateInf.Add(TaskHandlers.AddMoney(p, item.nType, item.nCount));
 					break;
 				case -1:
 					session.Send(AddItem(p, (int)item.nID, item.nCount, (int)item.nExpire));

@@ -21,15 +21,8 @@ public class MallHandlers : Handlers
 	const uint CodeNoPlayer = 182;       //赠送的玩家不存在
 	const uint CodeNoGift = 183;         //该商品不能赠送（商城表 gift 为 0）
 
-	static readonly Lazy<Configtb_mall> s_mall = new Lazy<Configtb_mall>(() => Load<Configtb_mall>("Configtb_mall.txt"));
-	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(() => Load<Configtb_item>("Configtb_item.txt"));
-
-	static T Load<T>(string file) where T : ScriptableObject, IConfig
-	{
-		T table = ScriptableObject.CreateInstance<T>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", file)));
-		return table;
-	}
+	static readonly Lazy<Configtb_mall> s_mall = new Lazy<Configtb_mall>(Table<Configtb_mall>);
+	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(Table<Configtb_item>);
 
 	public rec_get_shop_inf Req_get_shop_inf(Session session, req_get_shop_inf req)
 	{

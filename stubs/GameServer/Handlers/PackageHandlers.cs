@@ -11,12 +11,7 @@ public class PackageHandlers : Handlers
 	const uint CodeNoItem = 1;          //没有这个物品
 	const uint CodeCannotUse = 2;       //这个物品不能这样用
 
-	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(() =>
-	{
-		Configtb_item table = ScriptableObject.CreateInstance<Configtb_item>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_item.txt")));
-		return table;
-	});
+	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(Table<Configtb_item>);
 
 	/// <summary>新角色的背包：服务器在创建角色时送的道具（金豆月卡、限时骰盅、语音包）</summary>
 	public static void GiveNewRoleItems(Player p)
@@ -84,20 +79,10 @@ public class PackageHandlers : Handlers
 			switch ((EnumMallMoneyType)bonus.key)
 			{
 				case EnumMallMoneyType.bean:
-					p.Beans += bonus.value;
-					update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.bean, nValue = p.Beans });
-					break;
 				case EnumMallMoneyType.coin:
-					p.Gold += (uint)bonus.value;
-					update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.coin, nValue = p.Gold });
-					break;
 				case EnumMallMoneyType.flower:
-					p.Flower += (uint)bonus.value;
-					update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.flower, nValue = p.Flower });
-					break;
 				case EnumMallMoneyType.diamond:
-					p.Diamond += bonus.value;
-					update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.diamond, nValue = p.Diamond });
+					update.nUpdateInf.Add(TaskHandlers.AddMoney(p, bonus.key, bonus.value));
 					break;
 			}
 		}

@@ -30,18 +30,8 @@ public class SocialHandlers : Handlers
 	const int PhotoLimit = 10;          //相册最多的照片（PanelPersonalCenter、PanelGirlAuthentication 也这样检查）
 	static long s_nextPicture = 1000;   //照片ID（CDRoleHead：>=1000 是照片头像）
 
-	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(() =>
-	{
-		Configtb_item table = ScriptableObject.CreateInstance<Configtb_item>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_item.txt")));
-		return table;
-	});
-	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(() =>
-	{
-		Configtb_system_param table = ScriptableObject.CreateInstance<Configtb_system_param>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_system_param.txt")));
-		return table;
-	});
+	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(Table<Configtb_item>);
+	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(Table<Configtb_system_param>);
 
 	/// <summary>玩家的相册；nIsModifyed 是否换过头像</summary>
 	public rec_get_picture_inf Req_get_picture_inf(Session session, req_get_picture_inf req)

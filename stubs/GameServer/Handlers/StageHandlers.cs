@@ -36,17 +36,10 @@ public class StageHandlers : Handlers
 
 	const int HeroRankSize = 10;        //巅峰榜人数
 
-	static T Table<T, TLine>(string name) where T : ConfigBase<TLine> where TLine : class
-	{
-		T table = ScriptableObject.CreateInstance<T>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", name + ".txt")));
-		return table;
-	}
+	static readonly Lazy<Configtb_rank> s_rank = new Lazy<Configtb_rank>(Table<Configtb_rank>);
+	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(Table<Configtb_system_param>);
 
-	static readonly Lazy<Configtb_rank> s_rank = new Lazy<Configtb_rank>(() => Table<Configtb_rank, Configtb_rankLine>("Configtb_rank"));
-	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(() => Table<Configtb_system_param, Configtb_system_paramLine>("Configtb_system_param"));
-
-	static readonly Lazy<Configtb_game> s_areas = new Lazy<Configtb_game>(() => Table<Configtb_game, TDGameArea>("Configtb_game"));
+	static readonly Lazy<Configtb_game> s_areas = new Lazy<Configtb_game>(Table<Configtb_game>);
 
 	static int FreeTimes { get { return s_param.Value.GetLine(150).getInt; } }
 

@@ -24,18 +24,8 @@ public class TaskHandlers : Handlers
 
 	const int SignRound = 7;            //一轮签到的天数
 
-	static readonly Lazy<Configtb_task> s_tasks = new Lazy<Configtb_task>(() =>
-	{
-		Configtb_task table = ScriptableObject.CreateInstance<Configtb_task>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_task.txt")));
-		return table;
-	});
-	static readonly Lazy<Configtb_login_reward> s_signs = new Lazy<Configtb_login_reward>(() =>
-	{
-		Configtb_login_reward table = ScriptableObject.CreateInstance<Configtb_login_reward>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", "Configtb_login_reward.txt")));
-		return table;
-	});
+	static readonly Lazy<Configtb_task> s_tasks = new Lazy<Configtb_task>(Table<Configtb_task>);
+	static readonly Lazy<Configtb_login_reward> s_signs = new Lazy<Configtb_login_reward>(Table<Configtb_login_reward>);
 
 	/// <summary>玩家还没有任务时，发给他任务表的全部任务</summary>
 	public static void GiveTasks(Player p)

@@ -24,16 +24,9 @@ public class WheelHandlers : Handlers
 
 	static readonly System.Random s_random = new System.Random();
 
-	static T Load<T, L>(string name) where T : ConfigBase<L> where L : class
-	{
-		T table = ScriptableObject.CreateInstance<T>();
-		table.Load(File.ReadAllText(Path.Combine(Application.dataPath, "Config", name + ".txt")));
-		return table;
-	}
-
-	static readonly Lazy<Configtb_wheel> s_wheel = new Lazy<Configtb_wheel>(() => Load<Configtb_wheel, Configtb_wheelLine>("Configtb_wheel"));
-	static readonly Lazy<Configtb_wheel_box> s_box = new Lazy<Configtb_wheel_box>(() => Load<Configtb_wheel_box, Configtb_wheel_boxLine>("Configtb_wheel_box"));
-	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(() => Load<Configtb_system_param, Configtb_system_paramLine>("Configtb_system_param"));
+	static readonly Lazy<Configtb_wheel> s_wheel = new Lazy<Configtb_wheel>(Table<Configtb_wheel>);
+	static readonly Lazy<Configtb_wheel_box> s_box = new Lazy<Configtb_wheel_box>(Table<Configtb_wheel_box>);
+	static readonly Lazy<Configtb_system_param> s_param = new Lazy<Configtb_system_param>(Table<Configtb_system_param>);
 
 	static int TurnCost { get { return s_param.Value.GetLine(14).getInt; } }
 	static int StealRatio { get { return s_param.Value.GetLine(34).getListInt[0]; } }     //偷取对方金豆的百分比
