@@ -3,7 +3,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
-// The team room (组队), as two players use it: the leader makes a team from the hall's 团队模式 and its first area,
+// The team room (组队), as two players use it: the leader's first tap on the hall's 团队模式 plays the team guide (its
+// teaching battle, WorldManager.TeachingTeamStep) to its end; then the leader makes a team from 团队模式 and its first area,
 // invites the other from an empty seat; the invitation reaches the other player as a corner box, who joins and sees
 // both members in the room, as does the leader; the leader starts the match and both sit at one table.
 public class TeamTests
@@ -11,11 +12,11 @@ public class TeamTests
 	const string Root = "UGUIRootCanvas";
 	const string Room = Root + "/contentLayer/PanelTeamRoom";
 
-	/// A player's data folder after the new-player guide and the team guide (团队模式指引) are done, so the hall's team button opens the areas.
+	/// A player's data folder after the new-player guide is done.
 	static string DataDir(Player p)
 	{
 		string dir = Play.NewDataDir(p.Account);
-		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"" + p.Account + "\",\"newHandSign" + p.PlayerID + "\":\"1\",\"teamGuide" + p.PlayerID + "\":\"1\"}");
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"" + p.Account + "\",\"newHandSign" + p.PlayerID + "\":\"1\"}");
 		return dir;
 	}
 
@@ -30,17 +31,23 @@ public class TeamTests
 
 		string accept = "";
 		for (int i = 0; i < 20; i++) accept += "click " + Root + "/contentPopLayer/PanelCornerBox/frame/btn_ok\nwait 1\n";
-		Task<string> joined = Task.Run(() => Play.Run(mateDir, "wait 12\n" + accept + "wait 4\nscreen\nquit\n"));
+		Task<string> joined = Task.Run(() => Play.Run(mateDir, "wait 52\n" + accept + "wait 4\nscreen\nquit\n"));
 		Thread.Sleep(4000);
 		string select = "";
 		for (int i = 0; i < 5; i++) select += "click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[" + i + "]\n";
+		string guide = Root + "/guideLayer/";
 		string output = Play.Run(leaderDir, "wait 8\nclick " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
+			//团队教程：摇出的骰子 → 重摇 → 对手喊了12个6，点队友蓝队C的骰子提醒他开 → 赢了 → 回大厅
+			"click " + guide + "PanelGuide/frame/btnNext\nwait 9\nclick " + guide + "Guide_mask\nwait 4\nclick " + guide + "Guide_mask\nwait 11\n" +
+			"click " + Root + "/contentLayer/PanelBattle/OtherPlayerList/ItemPlayer6/Dice\nwait 9\nscreen\nclick " + guide + "PanelGuide/frame/btnNext\nwait 6\n" +
+			"click " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
 			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\n" +
 			"click " + Room + "/room_frame/player_1\nwait 2\n" +
 			select + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
 			"wait 5\nscreen\nclick " + Room + "/room_frame/start_btn\nwait 8\nscreen\nquit\n");
 		string mateOutput = joined.Result;
 
+		Assert.Contains("txtContent \"队友开对了，你们队赢了这一局！", output);
 		Assert.Contains("info_txt \"团队模式初级场\"", output);
 		Assert.Contains("name_txt \"队员丁\"", output);     //队员已入队
 		Assert.NotNull(leader.Room);

@@ -106,7 +106,7 @@ public class BattleHandlers : Handlers
 
 	const int CallTime = 15;                    //叫点时限（秒，Configtb_system_param SingleCallTime）
 	const int AddAntesTime = 10;                //加倍时限（秒，Configtb_system_param SingleAddAntesTime）
-	const int TeamSeats = 6;                    //团队模式房间的座位（Configtb_system_param TeamMaxPersons）
+	const int TeamSeats = 8;                    //团队模式房间的座位（Configtb_system_param TeamMaxPersons）
 	static readonly System.Random s_random = new System.Random();
 	static readonly string[] s_names = { "套路王", "大话骰王", "妹纸^o^", "色子王" };
 	static ulong s_nextRobotID = 900001;
