@@ -100,7 +100,8 @@ namespace UnityEngine.EventSystems
 		public static GameObject ExecuteHierarchy<T>(GameObject go, BaseEventData data, Action<T, BaseEventData> f) where T : IEventSystemHandler
 		{
 			GameObject h = GetEventHandler<T>(go);
-			if (h != null) foreach (T c in Handlers<T>(h).ToArray()) f(c, data);
+			// as Unity's event system: a handler's exception is logged, and the other handlers still run
+			if (h != null) foreach (T c in Handlers<T>(h).ToArray()) try { f(c, data); } catch (Exception e) { Debug.LogException(e); }
 			return h;
 		}
 

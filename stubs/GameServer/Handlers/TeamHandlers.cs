@@ -2,7 +2,8 @@
 // req_create_team (its maker leads it), others come in by req_join_team (after an invitation pushed as
 // rec_team_invition); every change of the members is pushed to each member as rec_get_team_inf. req_team_match is
 // acknowledged to every member (all of them wait in PanelMatching), then the battle seats the team in one room
-// (BattleHandlers.TeamMatch; a stage team: StageHandlers.Match).
+// (BattleHandlers.TeamMatch; a stage team: StageHandlers.Match). From a player in no team it is the person match
+// (个人模式, the hall's BtnPerson), which seats him alone in a person-mode room (Configtb_game 300 + area).
 using System.Collections.Generic;
 using protobuf;
 
@@ -136,7 +137,12 @@ public class TeamHandlers : Handlers
 		Player p = session.Player;
 		Team team;
 		if (!State.Teams.TryGetValue(p.TeamID, out team))
-			return new rec_team_match { nCode = CodeNoTeam };
+		{
+			//个人模式（PanelHallBattle 的 BtnPerson：CheckEnterGameMode(single) 的 PanelMatching 不带队伍来匹配）：独自入座锦标赛房间；
+			//不回 rec_team_match（那会打开队伍房间）
+			session.Send(new BattleHandlers { State = State }.Req_match_game(session, new req_match_game { nMode = (uint)EnumGameMode.single }));
+			return null;
+		}
 		if (team.Members[0] != p)
 			return new rec_team_match { nCode = CodeNotLeader };
 		int code = team.Mode == (int)EnumGameMode.stage ? StageHandlers.Match(State, session) : 0;   //排位赛：按胜点入座（StageHandlers）

@@ -90,6 +90,10 @@ public class Configtb_game : ConfigBase<TDGameArea>
 		{
 			modeId = 3000 + value;
 		}
+		else if (EnumGameMode.single == mode)
+		{
+			modeId = 300 + value;
+		}
 
 		if(modeId <= 0)
 		{

@@ -66,6 +66,7 @@ public class PanelModeRules : BasePanel
     void OnConfirmClickHandler(GameObject target, PointerEventData eventData)
     {
         HidePanel();
+        if (CallBack != null) CallBack();
     }
 
     public override void OnShow()
