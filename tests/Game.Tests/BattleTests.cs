@@ -15,6 +15,7 @@ public class BattleTests
 {
 	const string Battle = "UGUIRootCanvas/contentLayer/PanelBattle";
 	const string Dice = Battle + "/MainPlayer/Dice";
+	const string Control = Battle + "/MainPlayer/PlayerControl";
 
 	//每0.25秒看一眼（数点和胜负提示只停留片刻）
 	static string Looks(int seconds)
@@ -67,7 +68,8 @@ public class BattleTests
 			"click UGUIRootCanvas/popLayer/PanelSelectAreaMini/quick_btn\nwait 8\n" +
 			"click " + Battle + "/MainPlayer/PlayerAdd/BtnYes\nwait 1.5\n" +
 			"click " + Dice + "\nclick " + Dice + "\nwait 0.5\nscreen\n" +
-			"click " + Battle + "/MainPlayer/PlayerControl/BtnCall\n" +
+			"click " + Control + "/BtnPoint\nclick " + Control + "/BtnPoint\nclick " + Control + "/BtnPoint\nclick " + Control + "/ListMask/ListPoint/ItemPoint[4]\n" +
+			"click " + Control + "/BtnNum\nclick " + Control + "/BtnNum\nclick " + Control + "/BtnCall\n" +
 			"click " + Battle + "/TopFrame/TopLeft/BtnBack\nwait 0.3\nclick UGUIRootCanvas/popLayer/PanelBattleExitTips/frame/WindowBG/btnExit\nwait 0.3\nscreen\n" +
 			"click UGUIRootCanvas/tipLayer/PanelTip/frame/btnOk\n" + Looks(4) +
 			"click " + Dice + "\nclick " + Dice + "\nwait 1\nclick UGUIRootCanvas/tipLayer/PanelTip/frame/btnCancel\n" +
@@ -77,6 +79,7 @@ public class BattleTests
 
 		Assert.Contains("Text \"还没有人叫点，不能开\"", output);
 		Assert.Contains("游戏正在进行中，暂时无法退出", output);     //the exit tips while the round is on
+		Assert.Contains("DiceIcon [point_s_6]", output);     //the face pressed and picked (6) is the one called
 
 		Assert.NotNull(settled);
 		int total = settled.Dice.Values.Sum(d => BattleHandlers.CountDice(d, settled.CurPoint, settled.OnesCalled));
@@ -98,5 +101,18 @@ public class BattleTests
 		Assert.Matches(new Regex("^ +PanelHallBattle$", RegexOptions.Multiline), last);
 		Assert.DoesNotMatch(new Regex("^ +PanelBattle$", RegexOptions.Multiline), last);
 		Assert.Null(p.Room);
+	}
+
+	[Fact]
+	public void ThePersonModeRulesConfirmSeatsThePlayerInATournament()
+	{
+		Player p = Play.NewRole("person-mode", "独行侠");
+		string dir = Play.NewDataDir();
+		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"person-mode\",\"newHandSign" + p.PlayerID + "\":\"1\"}");
+		string output = Play.Run(dir, "wait 8\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnPerson\nwait 1\n" +
+			"click UGUIRootCanvas/popLayer/PanelModeRules/frame/Button\nwait 3\nscreen\nquit\n");
+
+		Assert.Contains("Text \"锦标赛模式 当前局数", output);     //PanelBattle in the person mode (EnumGameMode.single)
+		Assert.Equal((uint)EnumGameMode.single, p.GameMode);     //seated by the server stand-in in a person-mode room
 	}
 }

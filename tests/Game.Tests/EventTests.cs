@@ -19,7 +19,7 @@ public class EventTests
 			"click UGUIRootCanvas/popLayer/PanelMysteryShop/frame/btnClose\nwait 1\n" +
 			"click " + List + "Render[1]\nwait 1.5\nscreen\nclick UGUIRootCanvas/popLayer/PanelFirstRecharge/frame/confirm_btn\nwait 1.5\nscreen\nquit\n");
 		string hall = output.Substring(0, output.IndexOf("> click", StringComparison.Ordinal));
-		Assert.Contains("ActiveList\n            content\n              Render\n                Image\n              Render\n                Image\n", hall);
+		Assert.Contains("ActiveList\n            content\n              Render\n                Image [icon_mysteryshop]\n              Render\n                Image [icon_firstrecharge]\n", hall);
 		Assert.DoesNotContain("PanelGuide", hall);
 		Assert.Contains("desc_txt \"金豆x60000\"", output);
 		Assert.Contains("desc_txt \"小喇叭x5\"", output);

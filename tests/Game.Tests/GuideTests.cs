@@ -41,7 +41,7 @@ public class GuideTests
 		Assert.DoesNotContain("btnSkip", screens[2]);
 		Assert.Contains("Guide_mask\n      Bean", screens[3]);
 		Assert.Contains("txtContent \"这是你的金豆，\\n比赛的输赢都用金豆结算。\"\n          txtTipsClick \"点击屏幕继续\"", screens[3]);
-		Assert.Contains("btnMore\n            Text \"更多\"\n            Image\n            imgGuide_4\n              imgArrow\n              txtTip \"新手教程可在这里重看\"", screens[4]);
+		Assert.Contains("btnMore\n            Text \"更多\"\n            Image\n            imgGuide_4\n              imgArrow [guideArrow]\n              txtTip \"新手教程可在这里重看\"", screens[4]);
 		Assert.Contains("txtName \"教学对局\"", screens[5]);
 		Assert.DoesNotContain("imgGuide_4", screens[5]);
 
@@ -49,8 +49,8 @@ public class GuideTests
 		Assert.Contains("Guide_mask\n      Dice\n", screens[6]);
 		Assert.Contains("          Point1 [point_6]\n          Point2 [point_6]\n          Point3 [point_1]\n          Point4 [point_6]\n          Point5 [point_6]", screens[6]);
 		Assert.Contains("txtContent \"这是你摇出的骰子，只有你自己看得到。\\n1点是万能点，可以当任意点数。\"", screens[6]);
-		Assert.Contains("BtnCall\n            Text \"叫点\"\n            imgGuide_10\n              imgArrow\n              txtTip \"套路王喊了4个2，轮到你：喊6个6！\"", screens[7]);
-		Assert.Contains("CallPointInfo\n          DiceIcon\n          TxtNum \"7\"", screens[8]);
+		Assert.Contains("BtnCall\n            Text \"叫点\"\n            imgGuide_10\n              imgArrow [guideArrow]\n              txtTip \"套路王喊了4个2，轮到你：喊6个6！\"", screens[7]);
+		Assert.Contains("CallPointInfo\n          DiceIcon [point_s_4]\n          TxtNum \"7\"", screens[8]);
 		Assert.Contains("txtTip \"妹纸喊7个4？桌上没那么多4，双击骰子开她！\"", screens[8]);
 		Assert.Contains("txtContent \"开对了，你赢了这一局！\\n教学到此结束，去大厅开始真正的比赛吧。\"", screens[9]);
 		Assert.DoesNotContain("PanelBattle", screens[10]);

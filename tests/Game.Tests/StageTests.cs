@@ -75,10 +75,10 @@ public class StageTests
 	}
 
 	//星的列表（ListStar 在第 depth 层）
-	static string Stars(int n, int depth = 4)
+	static string Stars(int n, int grade, int depth = 4)
 	{
 		string pad = new string(' ', depth * 2);
-		return "ListStar\n" + string.Concat(Enumerable.Repeat(pad + "  Item\n" + pad + "    ImgStar\n", n));
+		return "ListStar\n" + string.Concat(Enumerable.Repeat(pad + "  Item\n" + pad + "    ImgStar [grade_star_" + grade + "]\n", n));
 	}
 
 	//上赛季王者3的玩家打开排位赛：先看到赛季结算（胜点、巅峰榜名次、奖金池的一份、星），再看到新旧赛季的段位；
@@ -110,9 +110,9 @@ public class StageTests
 		BattleTests.Settled settled = BattleTests.Settled.Watch(p, run);
 		string output = run.Result;
 
-		Assert.Contains(Stars(3) + "        TxtPoint \"2800\"\n        TxtRank \"1\"\n        TxtBean \"" + share + "\"", output);
-		Assert.Contains("TxtSeason \"第" + (season - 1) + "赛季\"\n          " + Stars(3, 5), output);
-		Assert.Contains("TxtSeason \"第" + season + "赛季\"\n          " + Stars(1, 5), output);
+		Assert.Contains(Stars(3, 6) + "        TxtPoint \"2800\"\n        TxtRank \"1\"\n        TxtBean \"" + share + "\"", output);
+		Assert.Contains("TxtSeason \"第" + (season - 1) + "赛季\"\n          " + Stars(3, 6, 5), output);
+		Assert.Contains("TxtSeason \"第" + season + "赛季\"\n          " + Stars(1, 4, 5), output);
 		Assert.Contains("TxtPoint \"1900\"\n          TxtFreeTime \"0/1\"", output);
 
 		Assert.NotNull(settled);
@@ -130,7 +130,7 @@ public class StageTests
 			if (win && times == 1)
 			{
 				//升到铂金2：段位达成奖励12000金豆，两颗星
-				Assert.Contains("PanelStageReach\n      frame\n        Light\n        Effect\n          UI_shanguang\n        ImgGrade\n        ImgLv\n        ImgText\n        " + Stars(2), output);
+				Assert.Contains("PanelStageReach\n      frame\n        Light\n        Effect\n          UI_shanguang\n        ImgGrade [grade_4_s]\n        ImgLv [grade_4_2]\n        ImgText [ART_grade_4]\n        " + Stars(2, 4), output);
 				Assert.Equal(10000 + share + 12000, p.Beans);
 				Assert.Contains(402, p.StageRewards);
 			}

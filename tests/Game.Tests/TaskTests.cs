@@ -82,7 +82,7 @@ public class TaskTests
 
 		string before = output.Substring(0, output.IndexOf("> click " + TaskPanel, StringComparison.Ordinal));
 		Assert.Contains("desc_txt \"在商城购买1次道具\"\n              reward_txt \"x300\"\n              pb\n                value [fill 0.00]\n                progress_txt \"0/1\"", before);
-		Assert.Contains("desc_txt \"在商城购买1次道具\"\n              reward_txt \"x300\"\n              pb\n                value [fill 1.00]\n                progress_txt \"1/1\"\n              action_btn [button]\n                Text \"领取\"", output);
+		Assert.Contains("desc_txt \"在商城购买1次道具\"\n              reward_txt \"x300\"\n              pb\n                value [fill 1.00]\n                progress_txt \"1/1\"\n              action_btn [Button_G_s] [button]\n                Text \"领取\"", output);
 		Assert.Contains("PanelGetItemTips", output);
 		CTaskInf mall = p.Tasks.Find(t => t.nTaskID == 3);
 		Assert.Equal(3, mall.nSta);

@@ -92,8 +92,8 @@ public class WheelTests
 			"wait 1\nclick " + Box + "/Content/Grid/Item[1]\nwait 0.3\nscreen\nclick " + Box + "/TipFrame/BtnSure\nwait 1\n" +
 			"click " + Box + "/BtnRecord\nwait 1\nscreen\nquit\n");
 		Assert.Contains("Text \"<color='#FFEC17'>2 </color>翻开？\"", output);
-		Assert.Contains("Text \"20000\"\n              LevelBg\n              Step\n                Text \"第1步\"", output);
-		Assert.Contains("Text \"500\"\n              LevelBg\n              Step\n                Text \"第2步\"", output);
+		Assert.Contains("Text \"20000\"\n              LevelBg [level_item_o]\n              Step\n                Text \"第1步\"", output);
+		Assert.Contains("Text \"500\"\n              LevelBg [level_item_g]\n              Step\n                Text \"第2步\"", output);
 		Assert.Equal(beans + 20000 + 500, p.Beans);
 		Assert.Equal(gold - 2, p.Gold);
 		Assert.Equal(2, p.WheelBoxes.Count);
