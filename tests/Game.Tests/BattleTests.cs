@@ -10,7 +10,8 @@ using Xunit;
 // opponents; the player doubles, opening before anyone has called is refused, then a call; the player asks to leave
 // (the exit tips: the round is on, so it is "leave when the round ends"), opens when the turn comes back (or the
 // opponents open, and the player backs the call in the guessing), and the round ends in the win or loss that the dice
-// on the table give; when the table's next round begins the player is back in the hall.
+// on the table give; when the table's next round begins the player is back in the hall. The settled round's experience
+// takes the player past the level table's threshold: the hall shows the next level.
 public class BattleTests
 {
 	const string Battle = "UGUIRootCanvas/contentLayer/PanelBattle";
@@ -61,6 +62,7 @@ public class BattleTests
 		Player p = Play.State.GetPlayer("battler");
 		p.HasRole = true;
 		p.Name = "骰王";
+		p.Exp = 10;     //LV.2 要20点经验（Configtb_level），一局给20点
 		string dir = Play.NewDataDir();
 		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"battler\",\"newHandSign" + p.PlayerID + "\":\"1\"}");   //the new-player guide is done
 		Task<string> run = Task.Run(() => Play.Run(dir, "wait 8\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree\nwait 1\n" +
@@ -98,5 +100,8 @@ public class BattleTests
 		Assert.Matches(new Regex("^ +PanelHallBattle$", RegexOptions.Multiline), last);
 		Assert.DoesNotMatch(new Regex("^ +PanelBattle$", RegexOptions.Multiline), last);
 		Assert.Null(p.Room);
+		Assert.Contains("TxtLevel \"LV.1\"", output);
+		Assert.Contains("TxtLevel \"LV.2\"", last);
+		Assert.Equal(10u, p.Exp);       //超过的10点留在新的等级里
 	}
 }

@@ -19,7 +19,8 @@
 // Round award (对局奖励): the rounds a player finishes in a day count towards the rows of Configtb_game_reward, one
 // after another (row n: after `number` rounds, `reward` beans), taken with req_fetch_round_award. A finished round also
 // counts for the player's tasks that lead to this mode's matches (Configtb_task link "match" for the free mode,
-// "match,team" for the team mode, as TaskModel.HandleLink opens them): rec_task_update.
+// "match,team" for the team mode, as TaskModel.HandleLink opens them): rec_task_update; and experience, maybe a new
+// level (PlayerHandlers.AddRoundExp).
 // Record points (记点器, PanelBattleRecordPoint): the uses of the player's record-point items (Configtb_item Type 8,
 // SubType 1: counted uses) are the room's nRecordPointTimes; each finished round uses one, as the client counts it.
 // Team mode (团队模式, PanelTeamRoom's start → TeamHandlers.Req_team_match → TeamMatch): the team's members sit in one
@@ -756,6 +757,7 @@ public class BattleHandlers : Handlers
 			NewRoundDay(s.Player);
 			s.Player.RoundsToday++;
 			TaskHandlers.RoundPlayed(s.Player, room.Mode);
+			PlayerHandlers.AddRoundExp(s.Player);
 			UseRecordPoint(s);
 		}
 		//亮骰、数点、输赢和付筹码的动画之后进入可退出阶段，再开下一局

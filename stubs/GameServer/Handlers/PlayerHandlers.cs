@@ -1,9 +1,43 @@
 // Stands in for the game's server: the player's own data (PlayerSystem, PackageModel).
+// Experience: each settled round gives every player at the table RoundExp; nExp is the experience within the level
+// (the client fills the bar with nExp / exp_level of the next level's row of Configtb_level), and when it reaches that
+// row's exp_level the player goes up a level, the rest carried over; the level's row gives the energy limit.
 using System;
 using protobuf;
 
 public class PlayerHandlers : Handlers
 {
+	const uint RoundExp = 20;       //一局结算给的经验（代码里没有说一局给多少：输赢一样，取一个简单的数）
+
+	static readonly Lazy<Configtb_level> s_levels = new Lazy<Configtb_level>(Table<Configtb_level>);
+
+	/// <summary>打完一局：加经验，够了就升级（Configtb_level），推送 rec_update_player（升级时还有精力上限）</summary>
+	public static void AddRoundExp(Player p)
+	{
+		p.Exp += RoundExp;
+		uint level = p.Level;
+		for (TDLevel next = s_levels.Value.GetLine((int)p.Level + 1); next != null && p.Exp >= next.exp_level; next = s_levels.Value.GetLine((int)p.Level + 1))
+		{
+			p.Exp -= (uint)next.exp_level;
+			p.Level++;
+		}
+		rec_update_player rec = new rec_update_player();
+		rec.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.exp, nValue = p.Exp });
+		rec_energy_recover energy = null;
+		if (p.Level > level)
+		{
+			rec.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.level, nValue = p.Level });
+			EnergyHandlers.Recover(p);
+			p.EnergyLimit = (uint)s_levels.Value.GetLine((int)p.Level).energy_limit;
+			energy = new rec_energy_recover { nEnergy = p.Energy, nEnergyLimit = p.EnergyLimit, nNext = EnergyHandlers.Recover(p) };
+		}
+		if (p.Session == null)
+			return;
+		p.Session.Send(rec);
+		if (energy != null)
+			p.Session.Send(energy);
+	}
+
 	public rec_get_personal_inf Req_get_personal_inf(Session session, req_get_personal_inf req)
 	{
 		Player p = session.Player;
