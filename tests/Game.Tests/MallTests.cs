@@ -107,8 +107,8 @@ public class MallTests
 		Assert.Empty(p.Items);
 	}
 
-	// Quick buy in a battle: the record button with no record points opens the quick buy of record points; they are bought
-	// with beans into the package and count on the record button.
+	// Quick buy in a battle (after the day's sign-in): the record button with no record points opens the quick buy of record
+	// points; they are bought with beans into the package, count on the record button, and a finished round uses one.
 	[Fact]
 	public void QuickBuyInABattleGivesRecordPoints()
 	{
@@ -116,15 +116,16 @@ public class MallTests
 		Player p = Play.NewRole(account, "快买者");
 		string dir = Play.NewDataDir();
 		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"" + account + "\",\"newHandSign" + p.PlayerID + "\":\"1\"}");   //the new-player guide is done
-		string screen = Play.Run(dir, "wait 8\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree\nwait 1\n" +
+		string screen = Play.Run(dir, "wait 8\nclick UGUIRootCanvas/popLayer/PanelSignReward/frame/confirm_btn\nwait 1\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree\nwait 1\n" +
 			"click UGUIRootCanvas/popLayer/PanelSelectAreaMini/quick_btn\nwait 8\nclick UGUIRootCanvas/contentLayer/PanelBattle/TopFrame/TopRight/BtnRecord\nwait 1\n" +
 			"click UGUIRootCanvas/popLayer/PanelBuyItemQuick/frame/Content/Grid/Item[0]/BtnRent\nwait 1\nscreen\n" +
-			"click UGUIRootCanvas/tipLayer/PanelTip/frame/btnOk\nwait 1\nscreen\nquit\n");
+			"click UGUIRootCanvas/tipLayer/PanelTip/frame/btnOk\nwait 1\nscreen\nwait 36\n" + string.Concat(Enumerable.Repeat("wait 3\nscreen\n", 8)) + "quit\n");
 		Assert.Contains("TxtName \"记点器(10局)\"\n              BtnRent\n                Text \"1000\"", screen);
 		Assert.Contains("BtnRecord\n            TxtNum \"10\"", screen);
 		Assert.Contains("Text \"购买成功\"", screen);
+		Assert.Contains("BtnRecord\n            TxtNum \"9\"", screen);    //the round that was on when they were bought has finished
 		CPackageItemInf item = p.Items.Single();
 		Assert.Equal(80001, item.nItemID);
-		Assert.Equal(10, item.nCount);
+		Assert.Equal(9, item.nCount);
 	}
 }

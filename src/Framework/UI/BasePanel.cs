@@ -391,7 +391,8 @@ public class BasePanel
 	/// </summary>
 	public void DestroyPanel()
 	{
-		HidePanel(false);
+		m_wantShow = false;
+		m_isOpen = false;
 		m_loadVersion++;
 		m_loading = false;
 		if (m_isInited)

@@ -18,7 +18,7 @@ public enum EnumPayChipEndType
 	normal = 0,
 	payPot = 1,
 	payLeapard = 2,
-	payPlayer = 3,
+	payPlayer = normal,
 }
 
 public enum EnumTvType
