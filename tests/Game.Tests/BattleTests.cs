@@ -66,7 +66,7 @@ public class BattleTests
 		p.Exp = 10;     //LV.2 要20点经验（Configtb_level），一局给20点
 		string dir = Play.NewDataDir();
 		System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"battler\",\"newHandSign" + p.PlayerID + "\":\"1\"}");   //the new-player guide is done
-		Task<string> run = Task.Run(() => Play.Run(dir, "wait 8\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree\nwait 1\n" +
+		Task<string> run = Task.Run(() => Play.Run(dir, "wait 8\nscreen\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree\nwait 1\n" +
 			"click UGUIRootCanvas/popLayer/PanelSelectAreaMini/quick_btn\nwait 8\n" +
 			"click " + Battle + "/MainPlayer/PlayerAdd/BtnYes\nwait 1.5\n" +
 			"click " + Dice + "\nclick " + Dice + "\nwait 0.5\nscreen\n" +

@@ -17,7 +17,7 @@ public class HallTests
 		p.Beans = 23456;
 		p.Diamond = 35;
 		string output = Play.Run(Play.NewDataDir("hall-visitor"), "wait 8\nscreen\n" +
-			"click " + Battle + "MatchFrame/BtnPerson\nwait 1\nscreen\nclick UGUIRootCanvas/popLayer/PanelModeRules/frame/Button\nwait 1\n" +
+			"click " + Battle + "MatchFrame/BtnPerson\nwait 1\nscreen\nclick UGUIRootCanvas/popLayer/PanelModeRules/frame/btn_close\nwait 1\n" +
 			"click " + Hall + "bFrame/bottom/btnMore\nwait 1\nclick " + Hall + "moreFrame/Canvas/btnHelp\nwait 1\nscreen\n" +
 			"click " + Battle + "MatchFrame/BtnStage\nwait 0.5\nscreen\nwait 3\nscreen\nquit\n");
 

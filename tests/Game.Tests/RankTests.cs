@@ -23,9 +23,9 @@ public class RankTests
 		Assert.Contains("TxtTipsNo \"暂无数据\"", output);
 		string beansTab = output.Substring(output.LastIndexOf("> screen", StringComparison.Ordinal));
 		Assert.Contains("2 [on]", beansTab);
-		int a = beansTab.IndexOf("TxtPlayer \"甲等\"\n              ImgSex\n              TxtLevel \"LV.1 \"\n              ImgCup\n              TxtCup \"90万\"", StringComparison.Ordinal);
+		int a = beansTab.IndexOf("TxtPlayer \"甲等\"\n              ImgSex [icon_s_girl]\n              TxtLevel \"LV.1 \"\n              ImgCup [icon_bean]\n              TxtCup \"90万\"", StringComparison.Ordinal);
 		int c = beansTab.IndexOf("TxtPlayer \"丙等\"", StringComparison.Ordinal);
-		int b = beansTab.IndexOf("BgSelect\n              ImgRank\n              avatar\n                Image\n              TxtPlayer \"乙等\"", StringComparison.Ordinal);
+		int b = beansTab.IndexOf("BgSelect [delect_List_n]\n              ImgRank [rank_ON3]\n              avatar\n                Image [role_1]\n              TxtPlayer \"乙等\"", StringComparison.Ordinal);
 		Assert.True(a >= 0 && a < c && c < b, beansTab);
 	}
 }

@@ -4,8 +4,8 @@
 // world channel). A private message (nType 4) goes to its target (nTargetUID, the target's account) and back to the
 // sender, who files it under the target; a target who is not online finds it at the next login
 // (rec_push_personal_msg, then req_read_personal_msg takes them). The club channel (nType 5) goes to the online members
-// of the sender's club. Room and team talk (nType 1, 2) belong to a battle room, which this stand-in does not keep here;
-// team talk (nType 2) from a team room, outside a battle, goes to the online members of the sender's team, the sender too.
+// of the sender's club. Team talk (nType 2) from a member of a team goes to the online members of the team, the sender
+// too; room talk (nType 1), and team talk from no team, belong to a battle room (BattleSideHandlers).
 using System;
 using System.Collections.Generic;
 using protobuf;
@@ -77,8 +77,8 @@ public class ChatHandlers : Handlers
 			}
 			session.Send(msg);
 		}
-		else if (req.nType == (int)EChatChannel.TEAM && session.Player.Room == null && State.Teams.TryGetValue(session.Player.TeamID, out Team team))
-			team.Members.ForEach(p => Push(p, msg));       //队伍房间里的聊天（PanelTeamRoom）：发给每个队员，自己也在内
+		else if (req.nType == (int)EChatChannel.TEAM && State.Teams.TryGetValue(session.Player.TeamID, out Team team))
+			team.Members.ForEach(p => Push(p, msg));       //队伍的聊天（队伍房间 PanelTeamRoom、牌局中）：发给每个队员，自己也在内
 		else if (req.nType == (int)EChatChannel.ROOM || req.nType == (int)EChatChannel.TEAM)
 			BattleSideHandlers.RoomChat(session, msg);     //牌局中的房间聊天（BattleSideHandlers）
 		return new rec_send_chat();
