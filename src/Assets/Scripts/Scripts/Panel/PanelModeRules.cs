@@ -65,8 +65,9 @@ public class PanelModeRules : BasePanel
 
     void OnConfirmClickHandler(GameObject target, PointerEventData eventData)
     {
+        System.Action callBack = CallBack;
         HidePanel();
-        if (CallBack != null) CallBack();
+        if (callBack != null) callBack();
     }
 
     public override void OnShow()
@@ -115,7 +116,7 @@ public class PanelModeRules : BasePanel
 
     public override void OnHide()
     {
-  
+        CallBack = null;
     }
 
     public override void OnBack()
