@@ -119,8 +119,8 @@ public class BattleHandlers : Handlers
 	{
 		Player p = session.Player;
 		BattleRoom room = new BattleRoom { Session = session, Owner = p, Mode = req.nMode, Chose = Math.Max(req.nChose, 1) };
-		room.Ante = AreaAnte(req.nMode, room.Chose);
-		TDGameArea area = s_areas.Value.GetLine((req.nMode == 3 ? 200 : req.nMode == 1 ? 300 : 100) + room.Chose);
+		TDGameArea area = Area(req.nMode, room.Chose);
+		room.Ante = area != null ? area.ante : 100;
 		if (area != null)
 		{
 			room.OneAnte = area.call_one_ante;
@@ -500,12 +500,10 @@ public class BattleHandlers : Handlers
 		p.RoundAwardsTaken = 0;
 	}
 
-	/// <summary>场次的底注（Configtb_game：自由场 100+场次，团队场 200+场次，个人模式 300+场次）</summary>
-	static int AreaAnte(uint mode, int chose)
+	/// <summary>场次（Configtb_game：自由场 100+场次，团队场 200+场次，个人模式 300+场次）</summary>
+	static TDGameArea Area(uint mode, int chose)
 	{
-		int id = (mode == 3 ? 200 : mode == 1 ? 300 : 100) + chose;
-		TDGameArea area = s_areas.Value.GetLine(id);
-		return area != null ? area.ante : 100;
+		return s_areas.Value.GetLine((mode == 3 ? 200 : mode == 1 ? 300 : 100) + chose);
 	}
 
 	/// <summary>叫点是否合法（与 WorldManager.IsCallPointWithLawful 一致）</summary>
