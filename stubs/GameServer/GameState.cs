@@ -19,6 +19,7 @@ public class Player
 	public long Beans = 10000;      //金豆
 	public int Diamond;             //钻石
 	public uint Flower;             //玫瑰
+	public int Medal;               //勋章（兑换勋章宝箱）
 	public uint Energy = 20;        //精力
 	public uint EnergyLimit = 20;
 	public uint Cup;                //奖杯
@@ -70,6 +71,8 @@ public class Player
 	public DateTime RoundDay;       //下面两项所属的日期（BattleHandlers：对局奖励）
 	public int RoundsToday;         //今天打完的局数
 	public int RoundAwardsTaken;    //今天已领的对局奖励个数（下一个是 Configtb_game_reward 的第 RoundAwardsTaken+1 行）
+	public int Rounds, Wins;        //打完的局数、赢的局数（本局筹码有进账为赢，个人中心的战绩）
+	public int WinStreak, TopWins;  //当前连胜、最高连胜（WorldManager 的算法：输了筹码才断，团队模式没赢就断）
 
 	//排位赛（StageHandlers）：胜点与每天的免费局，对局结算时由对局更新
 	public int? StagePoint;             //胜点（null: 还没参加过，按段位表第一行的胜点）

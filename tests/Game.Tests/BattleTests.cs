@@ -11,7 +11,8 @@ using Xunit;
 // (the exit tips: the round is on, so it is "leave when the round ends"), opens when the turn comes back (or the
 // opponents open, and the player backs the call in the guessing), and the round ends in the win or loss that the dice
 // on the table give; when the table's next round begins the player is back in the hall. The settled round's experience
-// takes the player past the level table's threshold: the hall shows the next level.
+// takes the player past the level table's threshold: the hall shows the next level, and the personal centre's 游戏 tab
+// shows the round in the player's record.
 public class BattleTests
 {
 	const string Battle = "UGUIRootCanvas/contentLayer/PanelBattle";
@@ -75,7 +76,8 @@ public class BattleTests
 			"click " + Battle + "/TopFrame/TopLeft/BtnBack\nwait 0.3\nclick UGUIRootCanvas/popLayer/PanelBattleExitTips/frame/WindowBG/btnExit\nwait 0.3\nscreen\n" +
 			"click UGUIRootCanvas/tipLayer/PanelTip/frame/btnOk\n" + Looks(4) +
 			"click " + Dice + "\nclick " + Dice + "\nwait 1\nclick UGUIRootCanvas/tipLayer/PanelTip/frame/btnCancel\n" +
-			"click UGUIRootCanvas/popLayer/PanelBattleGuess/frame/Content/BtnYes\n" + Looks(6) + "wait 7\nscreen\nquit\n"));
+			"click UGUIRootCanvas/popLayer/PanelBattleGuess/frame/Content/BtnYes\n" + Looks(6) + "wait 7\nscreen\n" +
+			"click UGUIRootCanvas/popLayer/PanelHall/tlFrame/topLeft/PlayerInfo\nwait 2\nclick UGUIRootCanvas/popLayer/PanelPersonalCenter/frame/tab/game\nwait 2\nscreen\nquit\n"));
 		Settled settled = Settled.Watch(p, run);
 		string output = run.Result;
 
@@ -88,24 +90,30 @@ public class BattleTests
 		Assert.Contains("TxtNum \"总共" + total + "\"", output);     //客户端自己数的桌上个数
 		bool callerWins = total >= settled.CurNum;
 		ulong me = settled.Me, winner = callerWins ? settled.CalledID : settled.OpenerID;
+		bool won = false;
 		if (me == settled.OpenerID || me == settled.CalledID || settled.Guesses.ContainsKey(me))
 		{
 			//开牌的一方，或竞猜时支持了一方
 			bool win = (me == settled.OpenerID || me == settled.CalledID ? me : settled.Guesses[me]) == winner;
 			Assert.Contains(win ? "PanelBattleTipsWin" : "PanelBattleTipsLose", output);
 			Assert.DoesNotContain(win ? "PanelBattleTipsLose" : "PanelBattleTipsWin", output);
+			won = win;
 		}
 		else
 			Assert.DoesNotContain("PanelBattleTips", output);
 
 		//本局结束后自动退出：回到大厅
-		string last = output.Substring(output.LastIndexOf("> screen"));
+		string last = output.Substring(output.LastIndexOf("> wait 7"));
 		Assert.Matches(new Regex("^ +PanelHallBattle$", RegexOptions.Multiline), last);
 		Assert.DoesNotMatch(new Regex("^ +PanelBattle$", RegexOptions.Multiline), last);
 		Assert.Null(p.Room);
 		Assert.Contains("TxtLevel \"LV.1\"", output);
 		Assert.Contains("TxtLevel \"LV.2\"", last);
 		Assert.Equal(10u, p.Exp);       //超过的10点留在新的等级里
+		//个人中心的游戏页：这一局的战绩（筹码有进账为赢）
+		Assert.Contains("Text \"局        数: 1\"", last);
+		Assert.Contains("Text \"胜        率: " + (won ? 100 : 0) + "%\"", last);
+		Assert.Contains("Text \"最高连胜: " + (won ? 1 : 0) + "\"", last);
 	}
 
 	[Fact]

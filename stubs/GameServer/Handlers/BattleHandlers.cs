@@ -20,7 +20,8 @@
 // after another (row n: after `number` rounds, `reward` beans), taken with req_fetch_round_award. A finished round also
 // counts for the player's tasks that lead to this mode's matches (Configtb_task link "match" for the free mode,
 // "match,team" for the team mode, as TaskModel.HandleLink opens them): rec_task_update; and experience, maybe a new
-// level (PlayerHandlers.AddRoundExp).
+// level (PlayerHandlers.AddRoundExp); and the player's record (rounds, wins, longest run of wins) for the personal
+// centre's 游戏 tab (SocialHandlers.Req_get_personal_game_inf).
 // Record points (记点器, PanelBattleRecordPoint): the uses of the player's record-point items (Configtb_item Type 8,
 // SubType 1: counted uses) are the room's nRecordPointTimes; each finished round uses one, as the client counts it.
 // Team mode (团队模式, PanelTeamRoom's start → TeamHandlers.Req_team_match → TeamMatch): the team's members sit in one
@@ -754,6 +755,14 @@ public class BattleHandlers : Handlers
 		{
 			NewRoundDay(s.Player);
 			s.Player.RoundsToday++;
+			s.Player.Rounds++;      //战绩：筹码有进账为赢；连胜像 WorldManager 那样，输了筹码（团队模式没赢）才断
+			if (gain[s] > 0)
+			{
+				s.Player.Wins++;
+				s.Player.TopWins = Math.Max(s.Player.TopWins, ++s.Player.WinStreak);
+			}
+			else if (gain[s] < 0 || room.Mode == (uint)EnumGameMode.team)
+				s.Player.WinStreak = 0;
 			TaskHandlers.RoundPlayed(s.Player, room.Mode);
 			PlayerHandlers.AddRoundExp(s.Player);
 			UseRecordPoint(s);

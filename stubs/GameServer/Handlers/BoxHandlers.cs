@@ -1,8 +1,8 @@
 // Stands in for the game's server: the hall's boxes (BoxModel, PanelBox), from the game's box table
-// (src/Assets/Config/Configtb_box.txt: type 1 时间宝箱, 2 玫瑰宝箱; cost [money, count]; time in seconds; reward
+// (src/Assets/Config/Configtb_box.txt: type 1 时间宝箱, 2 玫瑰宝箱, 3 勋章宝箱; cost [money, count]; time in seconds; reward
 // [[EnumMallMoneyType, [[value, weight], ...]]]). A box is nSta 0 while counting down (nLeftTime), 1 ready to take,
-// 2 waiting to be bought (玫瑰宝箱 with roses). Taking a box draws one of its reward values with System.Random; the time
-// box then starts again, a rose box waits to be bought again.
+// 2 waiting to be bought (玫瑰宝箱 with roses, 勋章宝箱 with medals). Taking a box draws one of its reward values with
+// System.Random; the time box then starts again, a bought box waits to be bought again.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +13,7 @@ using UnityEngine;
 public class BoxHandlers : Handlers
 {
 	const int CodeNoFlower = 26;        //玫瑰不足（客户端自己也用这个码）
+	const int CodeNoMedal = 45;         //勋章不足（客户端自己也用这个码）
 	const int CodeNotReady = 263;       //宝箱还不能领取（Configtb_ncode_tips）
 	const int CodeNoDiamond = 264;      //钻石不足（Configtb_ncode_tips）
 
@@ -32,7 +33,7 @@ public class BoxHandlers : Handlers
 		return null;
 	}
 
-	/// <summary>玩家的宝箱：第一次查看时给出（时间宝箱开始倒计时，玫瑰宝箱等待兑换），倒计时到了就可领取</summary>
+	/// <summary>玩家的宝箱：第一次查看时给出（时间宝箱开始倒计时，玫瑰、勋章宝箱等待兑换），倒计时到了就可领取</summary>
 	static List<Player.Box> Boxes(Player p)
 	{
 		if (p.Boxes.Count == 0)
@@ -40,6 +41,7 @@ public class BoxHandlers : Handlers
 			BoxLine time = Line((int)EBoxType.TIME, -1);
 			p.Boxes.Add(new Player.Box { Type = (int)EBoxType.TIME, ID = time.id, ReadyAt = Now + time.time });
 			p.Boxes.Add(new Player.Box { Type = (int)EBoxType.FLOWER });
+			p.Boxes.Add(new Player.Box { Type = (int)EBoxType.MEDAL });
 		}
 		return p.Boxes;
 	}
@@ -60,7 +62,7 @@ public class BoxHandlers : Handlers
 		return rec;
 	}
 
-	/// <summary>nOpt 1:用玫瑰兑换第 nGrade 档宝箱（开始倒计时） 2:领取倒计时完的宝箱 3:花钻石跳过等待并领取</summary>
+	/// <summary>nOpt 1:用玫瑰（勋章）兑换第 nGrade 档宝箱（开始倒计时） 2:领取倒计时完的宝箱 3:花钻石跳过等待并领取</summary>
 	public rec_fetch_time_box_reward Req_fetch_time_box_reward(Session session, req_fetch_time_box_reward req)
 	{
 		Player p = session.Player;
@@ -75,17 +77,21 @@ public class BoxHandlers : Handlers
 		if (req.nOpt == 1)
 		{
 			BoxLine line = Line(req.nType, req.nGrade);
-			if (box.ID != 0 || line == null || req.nType != (int)EBoxType.FLOWER)
+			bool medal = req.nType == (int)EBoxType.MEDAL;
+			if (box.ID != 0 || line == null || req.nType == (int)EBoxType.TIME)
 				rec.nCode = CodeNotReady;
-			else if (p.Flower < line.cost[1])
-				rec.nCode = CodeNoFlower;
+			else if (medal ? p.Medal < line.cost[1] : p.Flower < line.cost[1])
+				rec.nCode = medal ? CodeNoMedal : CodeNoFlower;
 			else
 			{
-				p.Flower -= (uint)line.cost[1];
+				if (medal)
+					p.Medal -= line.cost[1];
+				else
+					p.Flower -= (uint)line.cost[1];
 				box.ID = line.id;
 				box.ReadyAt = Now + line.time;
 				rec.nID = line.id;
-				update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.flower, nValue = p.Flower });
+				update.nUpdateInf.Add(new CUpdateInf { nType = (uint)(medal ? EnumResType.medal : EnumResType.flower), nValue = medal ? p.Medal : (long)p.Flower });
 				session.Send(update);
 			}
 			return rec;

@@ -460,6 +460,15 @@ public class SocialHandlers : Handlers
 		return rec;
 	}
 
+	/// <summary>个人中心的游戏页：对局结算时记下的局数、胜率（千分比，客户端除以10显示%）和最高连胜</summary>
+	public rec_get_personal_game_inf Req_get_personal_game_inf(Session session, req_get_personal_game_inf req)
+	{
+		Player x = Find(req.nUID, req.nPlayerID);
+		if (x == null)
+			return new rec_get_personal_game_inf { nCode = CodeNoPlayer };
+		return new rec_get_personal_game_inf { nPlayTotal = x.Rounds, nWRate = x.Rounds == 0 ? 0 : x.Wins * 1000 / x.Rounds, nTopWins = x.TopWins };
+	}
+
 	/// <summary>今天我给 x 点的赞</summary>
 	static int LikesToday(Player me, Player x)
 	{
