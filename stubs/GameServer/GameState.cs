@@ -62,6 +62,7 @@ public class Player
 	public int Protector;           //警卫（转盘转到，最多3个）
 	public int WheelEvent;          //转盘转到、还没做的操作（Configtb_wheel 的 id，0:没有）
 	public List<Player> WheelTargets = new List<Player>();  //转盘偷取、打砸时给出的目标
+	public Player WheelRich;        //转盘偷取给出的目标里的富豪（按列出时的金豆）
 	public class Box { public int Type; public int ID; public long ReadyAt; }      //大厅宝箱：类型、Configtb_box 的 id（0:待兑换）、可领取的时刻
 	public List<Box> Boxes = new List<Box>();
 	public List<CLukyBoxInf> WheelBoxes = new List<CLukyBoxInf>();     //转盘幸运宝箱里已开的箱子

@@ -1,9 +1,12 @@
 using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using protobuf;
 using Xunit;
 
 // The lucky wheel, as a player uses it: the hall's 转盘 button, one spin that costs energy and whose drawn row is
-// applied to the player; and an exchange that the player cannot pay.
+// applied to the player; and an exchange that the player cannot pay. Steal and destroy are written in the target's bank record.
 public class WheelTests
 {
 	const string Hall = "UGUIRootCanvas/contentLayer/PanelHallBattle/BtnWheelBonus";
@@ -56,24 +59,36 @@ public class WheelTests
 	}
 
 	// A spin left a steal to do: the wheel offers it on opening with (up to three of) the other players as targets;
-	// stealing before choosing one gets the game's message, then the chosen target's beans go to the thief.
+	// stealing before choosing one gets the game's message, then the chosen target's beans go to the thief, and its bank
+	// records it. While the thief chooses, another listed player's beans pass the listed rich one's: guessing the rich one
+	// (x2) is still judged from the beans listed, as the panel judges it.
 	[Fact]
 	public void StealingTakesFromTheChosenTarget()
 	{
 		Player rich = NewRole("wheel-rich");
 		rich.Name = "富豪";
 		rich.Beans = 200000;
+		NewRole("wheel-mark");
 		Player p = NewRole("wheel-thief");
 		p.WheelEvent = 3;
 		const string Steal = "UGUIRootCanvas/popLayer/PanelWheelSteal/frame";
-		string output = Play.Run(Play.NewDataDir("wheel-thief"), "wait 8\nclick " + Hall + "\nwait 2\nscreen\n" +
+		Task<string> run = Task.Run(() => Play.Run(Play.NewDataDir("wheel-thief"), "wait 8\nclick " + Hall + "\nwait 2\nscreen\n" +
 			"click " + Steal + "/BtnSteal\nwait 0.3\nscreen\n" +
-			"click " + Steal + "/List/Person1\nwait 1.2\nclick " + Steal + "/BtnSteal\nwait 2\nscreen\nquit\n");
+			"click " + Steal + "/List/Person1\nwait 1.2\nclick " + Steal + "/BtnSteal\nwait 2\nscreen\nquit\n"));
+		Assert.True(SpinWait.SpinUntil(() => p.WheelTargets.Count >= 2, 30000));
+		Thread.Sleep(300);
+		Player first = p.WheelTargets[0], listedRich = p.WheelTargets.Find(o => o.Beans == p.WheelTargets.Max(t => t.Beans));
+		first.Protector = 0;
+		p.WheelTargets.ForEach(o => o.Beans += 100000);
+		(listedRich == first ? p.WheelTargets[1] : first).Beans = listedRich.Beans + 1000;
+		string output = run.Result;
 
 		Assert.Contains("Text \"请选择要偷取的目标\"", output);
 		Assert.Contains("        Result\n          BtnSure", output);
 		Assert.Equal(0, p.WheelEvent);
-		Assert.True(p.Beans > 10000);       //偷到了金豆（或目标有警卫时得到补偿）
+		Assert.Contains(listedRich == first ? "TextTip \"恭喜您猜到了富豪！偷取到\"" : "TextTip \"很遗憾！你猜错了富豪，仅偷取到\"", output);
+		Assert.Equal(listedRich == first, output.Contains("x2"));
+		Assert.Equal((int)EnumFactoryRecordType.steal, first.FactoryGuests.Last().nMsgType);
 	}
 
 	// A spin left the lucky box: its nine boxes are shown, shuffled, and the first one turned is free; the next costs
@@ -105,6 +120,7 @@ public class WheelTests
 	{
 		NewRole("wheel-victim");
 		Player p = NewRole("wheel-smasher");
+		p.Name = "砸场子";
 		p.WheelEvent = 7;
 		long beans = p.Beans;
 		const string Destroy = "UGUIRootCanvas/popLayer/PanelWheelDestroy/frame";
@@ -114,5 +130,11 @@ public class WheelTests
 		Assert.Contains("TxtBean \"<color='#FFEC17'>1000金豆</color>\"", output);
 		Assert.Equal(beans + 1000, p.Beans);     //打砸成功或被警卫挡住都得1000金豆
 		Assert.Equal(0, p.WheelEvent);
+
+		//被打砸的玩家在银行记录里看到
+		Player victim = Play.State.Players.Values.Single(o => o.FactoryGuests.Exists(g => g.nName == "砸场子"));
+		string record = Play.Run(Play.NewDataDir(victim.Account), "wait 8\nclick UGUIRootCanvas/contentLayer/PanelHallBattle/BtnCastingFactory\nwait 2\n" +
+			"click UGUIRootCanvas/contentLayer/PanelFactory/frame/BtnRecord\nwait 2\nscreen\nquit\n");
+		Assert.Matches("【砸场子】</color>(打砸了您的银行；抢走{@@@,icon_coin}10,并造成20%破坏|意图打砸您的银行，警卫顽强抵抗，没有造成损失！)", record);
 	}
 }

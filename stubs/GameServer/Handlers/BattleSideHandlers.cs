@@ -8,7 +8,8 @@
 // req_throw_dirty), paid in beans as the client's confirm tip says (Configtb_system_param 44–46: a flower costs
 // GiveFlowerCost up to GiveFlowerUpper flowers in the room, then ThrowDirtyCost[0]*ThrowDirtyCost[1]^(more); dirt
 // costs ThrowDirtyCost[0]*ThrowDirtyCost[1]^(thrown before)); no free flowers are given here. The room sees it as
-// rec_notify_interacting (nAct 1 flower, 2 dirt).
+// rec_notify_interacting (nAct 1 flower, 2 dirt). Dirt on a real player (a teammate in the team mode) pollutes his bank
+// by one 坨, is written in its record and makes the thrower his enemy (复仇名单); stand-in opponents have no bank.
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
@@ -75,6 +76,13 @@ public class BattleSideHandlers : Handlers
 		if (!Pay(session, Cost(done.Dirts)))
 			return new rec_throw_dirty { nCode = CodeNoBeans, nTotal = done.Dirts };
 		done.Dirts++;
+		BattleSeat target = room.Seats.Find(s => s.PlayerID == req.nPlayerID);
+		if (target.IsHuman)
+		{
+			target.Player.FactoryPollute++;
+			FactoryHandlers.AddRecord(target.Player, session.Player, EnumFactoryRecordType.pollute, 1, 0);
+			SocialHandlers.AddEnemy(target.Player, session.Player, 1, null);
+		}
 		BattleHandlers.Send(room, new rec_notify_interacting { nFrom = session.Player.PlayerID, nTo = req.nPlayerID, nAct = 2 });
 		return new rec_throw_dirty { nTotal = done.Dirts };
 	}

@@ -5,8 +5,9 @@
 // ones (FactoryWorkSpaceBuy: 点券 of the 1st, 2nd… bought window). One casting works at a time, the others wait
 // (nSta 1 办理中, 2 等待中, 3 空闲); a finished casting adds its 点券 to the cache that the player collects.
 // The fee on the 金豆 is FactoryServerBase + FactoryServerAdd × pollution %, at most 100 (FactoryModel.getServerCost).
-// Cleaning another player's bank costs FactoryCleanCost 金豆, takes one of its pollution, gives 1 玫瑰 and is written in
-// that player's record.
+// Pollution comes from dirt thrown at the player in a battle (BattleSideHandlers: one 坨 a throw). Cleaning another
+// player's bank costs FactoryCleanCost 金豆, takes one of its pollution, gives 1 玫瑰. The bank's record (PanelFactoryRecord)
+// holds what others did to it: dirt, cleaning, and the wheel's steal and destroy (WheelHandlers), or their defeat by a guard.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -276,15 +277,21 @@ public class FactoryHandlers : Handlers
 		{
 			o.FactoryPollute--;
 			p.FactoryCleanRequests.Remove(o.Account);
-			o.FactoryGuests.Add(new CFactoryGuestInf
-			{
-				nName = p.Name, nIcon = (int)p.Icon, nSex = (int)p.Sex, nLevel = (int)p.Level, nMsgType = (int)EnumFactoryRecordType.clean, nVal1 = 1,
-			});
+			AddRecord(o, p, EnumFactoryRecordType.clean, 1, 0);
 		}
 		rec_update_player update = Update(EnumResType.bean, p.Beans);
 		update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumUpdatePlayerType.FLOWER, nValue = p.Flower });
 		session.Send(update);
 		return new rec_factory_clean { nUID = req.nUID, nOnekey = req.nOnekey, nPollute = targets[0].FactoryPollute };
+	}
+
+	/// <summary>写进 owner 的银行记录：actor 做了什么（PanelFactoryRecord 的文字：清理、污染的坨数，偷取的金豆，打砸抢走的点券与破坏%）</summary>
+	public static void AddRecord(Player owner, Player actor, EnumFactoryRecordType type, int val1, int val2)
+	{
+		owner.FactoryGuests.Add(new CFactoryGuestInf
+		{
+			nName = actor.Name, nIcon = (int)actor.Icon, nSex = (int)actor.Sex, nLevel = (int)actor.Level, nMsgType = (int)type, nVal1 = val1, nVal2 = val2,
+		});
 	}
 
 	//银行记录（旧的在前，客户端倒序显示）

@@ -166,18 +166,22 @@ public class WheelHandlers : Handlers
 		List<Player> others = OtherRoles(State, p);
 		rec_get_steal_target_inf rec = new rec_get_steal_target_inf();
 		p.WheelTargets.Clear();
+		p.WheelRich = null;
 		while (others.Count > 0 && rec.nTargetInf.Count < 3)
 		{
 			int i = s_random.Next(others.Count);
 			rec.nTargetInf.Add(FactoryInf(others[i]));
 			p.WheelTargets.Add(others[i]);
+			//富豪：列出时金豆最多的（相同时先列出的），同 PanelWheelSteal 的判断
+			if (p.WheelRich == null || others[i].Beans > p.WheelRich.Beans)
+				p.WheelRich = others[i];
 			others.RemoveAt(i);
 		}
 		return rec;
 	}
 
-	/// <summary>偷取选中的目标：偷到它金豆的 WheelStealRatio[0]%，猜中给出的目标里的富豪（金豆最多）翻倍；
-	/// 对方有警卫（用掉一个，nFail 1）或没有金豆（nFail 2）时失败，系统补偿 WheelStealCalm 金豆</summary>
+	/// <summary>偷取选中的目标：偷到它金豆的 WheelStealRatio[0]%，猜中给出目标时列出的富豪翻倍；
+	/// 对方有警卫（用掉一个，nFail 1）或没有金豆（nFail 2）时失败，系统补偿 WheelStealCalm 金豆。偷到、被警卫发现都写进对方的银行记录</summary>
 	public rec_steal_target Req_steal_target(Session session, req_steal_target req)
 	{
 		Player p = session.Player;
@@ -192,6 +196,7 @@ public class WheelHandlers : Handlers
 		{
 			target.Protector--;
 			rec.nFail = 1;
+			FactoryHandlers.AddRecord(target, p, EnumFactoryRecordType.defSteal, 0, 0);
 		}
 		else if (beans <= 0)
 			rec.nFail = 2;
@@ -199,8 +204,9 @@ public class WheelHandlers : Handlers
 			p.Beans += StealCalm;
 		else
 		{
-			rec.nDouble = p.WheelTargets.TrueForAll(o => o.Beans <= target.Beans);
+			rec.nDouble = target == p.WheelRich;
 			target.Beans -= beans;
+			FactoryHandlers.AddRecord(target, p, EnumFactoryRecordType.steal, beans, 0);
 			rec.nBeans = rec.nDouble ? beans * 2 : beans;
 			SocialHandlers.AddEnemy(target, p, 2, beans.ToString());
 			p.Beans += rec.nBeans;
@@ -272,7 +278,8 @@ public class WheelHandlers : Handlers
 			nDamage = target.FactoryDamage, nFactroyLevel = 1 };
 	}
 
-	/// <summary>打砸给出的玩家的银行：对方有警卫（用掉一个，nFail 1）或已破坏到100（nFail 2）时失败只得补偿的金豆</summary>
+	/// <summary>打砸给出的玩家的银行：对方有警卫（用掉一个，nFail 1）或已破坏到100（nFail 2）时失败只得补偿的金豆；
+	/// 打砸成功、被警卫挡住都写进对方的银行记录</summary>
 	public rec_destory_factory Req_destory_factory(Session session, req_destory_factory req)
 	{
 		Player p = session.Player;
@@ -286,14 +293,17 @@ public class WheelHandlers : Handlers
 		{
 			target.Protector--;
 			rec.nFail = 1;
+			FactoryHandlers.AddRecord(target, p, EnumFactoryRecordType.defense, 0, 0);
 		}
 		else if (target.FactoryDamage >= 100)
 			rec.nFail = 2;
 		else
 		{
-			target.FactoryDamage = Math.Min(100, target.FactoryDamage + DestroyDamage);
+			int damage = Math.Min(100 - target.FactoryDamage, DestroyDamage);
+			target.FactoryDamage += damage;
 			SocialHandlers.AddEnemy(target, p, 3, null);
 			rec.nGold = DestroyGold;
+			FactoryHandlers.AddRecord(target, p, EnumFactoryRecordType.destroy, rec.nGold, damage);
 		}
 		p.Beans += rec.nBeans;
 		p.Gold += (uint)rec.nGold;
