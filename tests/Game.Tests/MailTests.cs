@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using protobuf;
 using Xunit;
@@ -57,5 +58,21 @@ public class MailTests
 		Assert.Contains("Text \"邮件已经领取过了！\"", second);
 		Assert.DoesNotContain("领取成功", second);
 		Assert.Equal(beans + 5000, p.Beans);
+	}
+
+	// A rented item taken from a mail while one is held: its time is extended, as the mall's re-rent does.
+	[Fact]
+	public void ARentedItemFromAMailExtendsItsTime()
+	{
+		Player p = NewRole("mail-rent");
+		p.Items.Add(new CPackageItemInf { nItemID = 20001, nCount = 1, nTick = 3600 });
+		MailHandlers.SendMail(p, "系统", "补偿", "青铜骰盅（7天）", new CMailItems { nType = -1, nID = 20001, nCount = 1, nExpire = 604800 });
+		string output = Play.Run(Play.NewDataDir("mail-rent"), "wait 8\nclick " + Hall + "\nwait 2\nclick " + Mail + "/mail_list/content/Render[0]\nwait 1\n" +
+			"click " + Mail + "/mail_content/content/get_btn\nwait 0.5\nscreen\nquit\n");
+
+		Assert.Contains("Text \"领取成功\"", output);
+		CPackageItemInf item = p.Items.Single();
+		Assert.Equal(1, item.nCount);
+		Assert.Equal(3600 + 604800, item.nTick);
 	}
 }

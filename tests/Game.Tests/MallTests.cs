@@ -37,7 +37,8 @@ public class MallTests
 	}
 
 	// A gift as a player sends it: the item's "赠送" button, the search by the ID that the other player shows (first typed
-	// wrongly: the game's own message), the found player's "赠送", the confirmation; the gift comes to the other player by mail.
+	// wrongly: the game's own message), the found player's "赠送", the confirmation; the gift comes to the other player by mail,
+	// who takes it there and thanks the giver.
 	[Fact]
 	public void AGiftGoesToThePlayerFoundByID()
 	{
@@ -57,8 +58,16 @@ public class MallTests
 		Assert.Equal(9500, p.Beans);
 		Assert.Empty(p.Items);
 		CMailItems gift = q.MailDetails[q.Mails.Single().nMailID].nItems.Single();
-		Assert.Equal(40101u, gift.nID);
-		Assert.Equal(1, gift.nCount);
+		Assert.Equal(-2, gift.nType);       //商城的一行（小喇叭）
+		Assert.Equal(3u, gift.nID);
+
+		//the other player takes it from the mail: the item comes, and the game thanks the sender it reads from the mail
+		string mail = "UGUIRootCanvas/popLayer/PanelMail/";
+		string taken = Play.Run(Play.NewDataDir(q.Account), "wait 8\nclick " + Hall + "bFrame/bottom/btnMail\nwait 2\nclick " + mail + "mail_list/content/Render[0]\nwait 1\n" +
+			"click " + mail + "mail_content/content/get_btn\nwait 1\nscreen\nquit\n");
+		Assert.Contains("Text \"领取成功\"", taken);
+		Assert.Equal(1, q.Items.Single(i => i.nItemID == 40101).nCount);
+		Assert.Contains(p.PrivateMsgs, m => m.Contains("我领取了你的礼物，感谢你的馈赠！"));
 	}
 
 	// Renewing as the game offers it after the day's sign-in: two rented items run out within a day; renewing both with

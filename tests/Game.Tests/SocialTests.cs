@@ -22,7 +22,7 @@ public class SocialTests
 			"click " + Social + "/follow_list/content/Render\nwait 2\nscreen\nquit\n");
 
 		Assert.Contains("Text \"输入ID格式错误！\"", output);
-		Assert.Contains("TxtPlayer \"骰友乙\"", output);
+		Assert.Contains("TxtPlayer \"骰友乙\"\n              TxtDec \"LV.1 青铜1\"", output);
 		Assert.Contains("Text \"关注成功\"", output);
 		Assert.Contains("info_txt \"骰友乙\"", output);
 		Assert.Contains("TxtName \"骰友乙 [离线]\"", output);

@@ -1,8 +1,10 @@
 // Stands in for the game's server: mail (MailModel, PanelMail). A mail is its list entry (CMailListInf: nSta 1 once
 // read, i.e. once its detail was asked for) and its detail (rec_get_mail_detail: content, attachments CMailItems, nSta 1
 // once the attachments were taken). Attachments as PanelMail reads them: nType > 0 with nID 0 is money (1 金币, 2 金豆,
-// 3 玫瑰, 7 钻石), nType -1 is the item nID of Configtb_item (nExpire: its time in seconds). Taking them adds them to
-// the player and pushes the changes as the client takes them (rec_update_player, rec_update_package).
+// 3 玫瑰, 7 钻石), nType -1 is the item nID of Configtb_item (nExpire: its time in seconds), nType -2 a gift bought
+// in the mall, the row nID of Configtb_mall (its sender the buyer as PanelMail parses it, CDUser's JSON). Taking them
+// adds them to the player as the mall gives goods (a rented item already held has its time extended) and pushes the
+// changes as the client takes them (rec_update_player, rec_update_package).
 using System;
 using System.Collections.Generic;
 using protobuf;
@@ -11,6 +13,8 @@ public class MailHandlers : Handlers
 {
 	const int CodeNoMail = 60;          //邮件不存在（Configtb_ncode_tips）
 	const int CodeTaken = 61;           //邮件已经领取过了（Configtb_ncode_tips）
+
+	static readonly Lazy<Configtb_item> s_items = new Lazy<Configtb_item>(Table<Configtb_item>);
 
 	/// <summary>给玩家发一封邮件（系统邮件的发件人是"系统"）</summary>
 	public static void SendMail(Player p, string sender, string title, string content, params CMailItems[] items)
@@ -73,6 +77,9 @@ public class MailHandlers : Handlers
 				case -1:
 					session.Send(AddItem(p, (int)item.nID, item.nCount, (int)item.nExpire));
 					break;
+				case -2:    //商城里买来送的礼物
+					MallHandlers.Deliver(session, p, (int)item.nID);
+					break;
 			}
 		}
 		if (update.nUpdateInf.Count > 0)
@@ -80,17 +87,23 @@ public class MailHandlers : Handlers
 		return new rec_get_mail_items();
 	}
 
-	/// <summary>道具放进背包（已有则加数量），返回给客户端的背包变化（nOpt 2:新增 0:更新）</summary>
+	/// <summary>道具放进背包：tick 秒的限时物品已有则续期，永久物品（tick 0，背包里 nTick -1）已有则加数量（有了永久的就不再限时）；
+	/// 返回给客户端的背包变化（nOpt 2:新增 0:更新）</summary>
 	public static rec_update_package AddItem(Player p, int id, int count, int tick)
 	{
-		CPackageItemInf have = p.Items.Find(i => i.nItemID == id);
+		CPackageItemInf have = p.Items.Find(i => i.nItemID == id && i.nCount > 0);
 		if (have == null)
 		{
-			have = new CPackageItemInf { nItemID = id, nCount = count, nTick = tick };
+			have = new CPackageItemInf { nItemID = id, nCount = count, nTick = tick > 0 ? tick : -1, nSta = s_items.Value.GetLine(id).Use == 4 ? 2 : 0 };
 			p.Items.Add(have);
 			return new rec_update_package { nOpt = 2, nItemID = id, nCount = have.nCount, nTick = have.nTick, nSta = have.nSta };
 		}
-		have.nCount += count;
+		if (have.nTick == -1)
+			have.nCount += count;
+		else if (tick > 0)
+			have.nTick += tick;
+		else
+			have.nTick = -1;
 		return new rec_update_package { nOpt = 0, nItemID = id, nCount = have.nCount, nTick = have.nTick, nSta = have.nSta };
 	}
 }

@@ -2,7 +2,9 @@
 // (src/Assets/Config/Configtb_mall.txt): cost in moneyType (EnumMallMoneyType), number of the item itemId, date its
 // time in seconds (0: for good, kept in the package by count as nTick -1). Buying takes the cost from the buyer's
 // money and adds the goods to the package (an item of Configtb_item Type 1 is beans: its value is added to the beans);
-// buying for another player (only the rows whose gift is 1) sends the goods to that player by mail. Changes are pushed as the client takes them (rec_update_player, rec_update_package).
+// buying for another player (only the rows whose gift is 1) sends the row to that player by mail (an attachment of
+// nType -2, its sender the buyer as PanelMail parses it), which gives the goods when taken. Changes are pushed as the
+// client takes them (rec_update_player, rec_update_package).
 // Too little money answers with the game's own codes that the client handles (ProtoBufUtil.CheckNcode: 18 beans,
 // 26 roses, 45 medals, 48 diamonds).
 using System;
@@ -68,41 +70,27 @@ public class MallHandlers : Handlers
 			return new rec_buy_tool { nCode = code, nID = req.nID, nUID = req.nUID };
 
 		if (to != p)
-		{
-			MailHandlers.SendMail(to, p.Name, "好友赠送", string.Format("{0}送给你{1}，请查收。", p.Name, line.name),
-				item.Type == (int)EItemCategory.CURRENCY
-					? new CMailItems { nType = (int)EnumMallMoneyType.bean, nCount = item.value * line.number }
-					: new CMailItems { nType = -1, nID = (uint)item.ID, nCount = line.number, nExpire = (uint)line.date });
-		}
-		else if (item.Type == (int)EItemCategory.CURRENCY)
+			MailHandlers.SendMail(to, JsonUtility.ToJson(new CDUser { uid = p.Account, name = p.Name, sex = (int)p.Sex, icon = p.Icon, stage = StageHandlers.Stage(p), girl_privil = p.GirlPrivil }),
+				"好友赠送", string.Format("{0}送给你{1}，请查收。", p.Name, line.name),
+				new CMailItems { nType = -2, nID = (uint)line.id, nCount = line.number, nExpire = (uint)line.date });
+		else
+			Deliver(session, p, line.id);
+		TaskHandlers.Advance(p, "mall");
+		return new rec_buy_tool { nID = req.nID, nUID = to.Account, nName = to.Name };
+	}
+
+	/// <summary>把商城的一行商品交给玩家：金豆加到金豆，其余放进背包（限时物品续期，永久物品加数量）</summary>
+	public static void Deliver(Session session, Player p, int id)
+	{
+		Configtb_mallLine line = s_mall.Value.GetLine(id);
+		Configtb_itemLine item = s_items.Value.GetLine(line.itemId);
+		if (item.Type == (int)EItemCategory.CURRENCY)
 		{
 			p.Beans += (long)item.value * line.number;
 			session.Send(Update(EnumResType.bean, p.Beans));
 		}
 		else
-		{
-			CPackageItemInf have = p.Items.Find(i => i.nItemID == item.ID && i.nCount > 0);
-			if (have == null)
-			{
-				//nTick：限时物品的剩余秒数，-1 为按个数的永久物品
-				have = new CPackageItemInf { nItemID = item.ID, nCount = line.number, nTick = line.date > 0 ? line.date : -1, nSta = item.Use == 4 ? 2 : 0 };
-				p.Items.Add(have);
-				session.Send(new rec_update_package { nOpt = 2, nItemID = have.nItemID, nCount = have.nCount, nTick = have.nTick, nSta = have.nSta });
-			}
-			else
-			{
-				//限时物品续期，永久物品加数量（买了永久的就不再限时）
-				if (have.nTick == -1)
-					have.nCount += line.number;
-				else if (line.date > 0)
-					have.nTick += line.date;
-				else
-					have.nTick = -1;
-				session.Send(new rec_update_package { nOpt = 0, nItemID = have.nItemID, nCount = have.nCount, nTick = have.nTick, nSta = have.nSta });
-			}
-		}
-		TaskHandlers.Advance(p, "mall");
-		return new rec_buy_tool { nID = req.nID, nUID = to.Account, nName = to.Name };
+			session.Send(MailHandlers.AddItem(p, item.ID, line.number, line.date));
 	}
 
 	/// <summary>从玩家的钱里扣除花费，不够时返回错误码</summary>

@@ -265,6 +265,7 @@ public class SocialHandlers : Handlers
 			nIcon = x.Icon,
 			nSex = (int)x.Sex,
 			nCup = (int)x.Cup,
+			nStage = StageHandlers.Stage(x),
 		}));
 		return rec;
 	}
