@@ -22,6 +22,7 @@ public class Player
 	public uint Energy = 20;        //精力
 	public uint EnergyLimit = 20;
 	public uint Cup;                //奖杯
+	public int Medal;               //勋章
 	public ulong Icon;              //头像（0:按性别的默认头像）
 
 	public ulong GangID;            //宗族（0:没有）

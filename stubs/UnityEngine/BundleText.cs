@@ -112,7 +112,9 @@ namespace UnityEngine
 		public static Type FindType(string name)
 		{
 			if (s_types.TryGetValue(name, out Type t)) return t;
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies().OrderBy(a => a == typeof(BundleText).Assembly ? 0 : 1))
+			// this engine's own load context first: a test may hold a second copy of the player in a context of its own
+			System.Runtime.Loader.AssemblyLoadContext own = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(BundleText).Assembly);
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies().OrderBy(a => a == typeof(BundleText).Assembly ? 0 : System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(a) == own ? 1 : 2))
 			{
 				Type[] types;
 				try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }

@@ -1,12 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using System.Text.RegularExpressions;
 using Xunit;
 
 // The hall's 设置 (in the 更多 menu) opens PanelSetting; its switches are kept in PlayerPrefs and a restart keeps them.
-// Behind the developer switch, the GM panel's command reaches the server stand-in, which carries it out.
+// Behind the developer switch, the GM panel's command reaches the server stand-in, which carries it out: in the hall
+// on the player's own values, in a battle on the room's dice and chips.
 public class SettingTests
 {
 	const string OpenSetting = "wait 8\nclick UGUIRootCanvas/popLayer/PanelHall/bFrame/bottom/btnMore\nwait 1\n" +
@@ -57,6 +60,79 @@ public class SettingTests
 			Assert.True(player.Until(s => s.Contains("Bean\n            icon\n            Text \"3万\"")));
 			Assert.Equal(30000, p.Beans);
 		}
+	}
+
+	// 勋章 adds medals (the hall's medal count shows them); 胜点 adds win points, and the hall shows the stage they reach.
+	[Fact]
+	public void GmPanelAddsMedalsAndWinPoints()
+	{
+		Player p = Play.NewRole("gm-medal-acc", "勋章君");
+		Play.StartServer();
+		using (SwitchedPlayer player = new SwitchedPlayer(Play.NewDataDir("gm-medal-acc")))
+		{
+			Assert.True(player.Until(s => s.Contains("  button \"GM\"\n") && s.Contains("Stage \"青铜1\"")));
+			Assert.True((bool)player.Do("GuiClick", "GM"));
+			Assert.True(player.Until(s => s.Contains("  field 0 \"\"\n")));
+			Assert.True((bool)player.Do("GuiType", 0, "5"));
+			Assert.True(player.Until(s => s.Contains("  field 0 \"5\"\n")));
+			Assert.True((bool)player.Do("GuiClick", "勋章\\ne.g.: 99"));
+			Assert.True(player.Until(s => s.Contains("Coin\n            icon\n            Text \"5\"")));
+			Assert.True((bool)player.Do("GuiType", 0, "300"));
+			Assert.True(player.Until(s => s.Contains("  field 0 \"300\"\n")));
+			Assert.True((bool)player.Do("GuiClick", "胜点\\ne.g.: 0"));
+			Assert.True(player.Until(s => s.Contains("Stage \"白银1\"")));     //1000 + 300 胜点（Configtb_rank）
+			Assert.Equal(5, p.Medal);
+			Assert.Equal(1300, p.StagePoint);
+		}
+	}
+
+	// In a battle, 比赛GM: 透视 shows the opponents' dice as the server rolled them; 偷天换骰 sets the player's own dice;
+	// 增加筹码 with a seat changes that seat's chips (",2": two seats on from the player, a stand-in).
+	[Fact]
+	public void GmPanelInABattleShowsAndChangesTheTable()
+	{
+		Player p = Play.NewRole("gm-battle-acc", "透视君");
+		Play.StartServer();
+		string dir = Play.NewDataDir();
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"gm-battle-acc\",\"newHandSign" + p.PlayerID + "\":\"1\"}");   //the new-player guide is done
+		using (SwitchedPlayer player = new SwitchedPlayer(dir))
+		{
+			Assert.True(player.Until(s => s.Contains("  button \"GM\"\n") && s.Contains("BtnFree")));
+			Assert.True((bool)player.Do("Click", "UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnFree"));
+			Assert.True(player.Until(s => s.Contains("quick_btn")));
+			Assert.True((bool)player.Do("Click", "UGUIRootCanvas/popLayer/PanelSelectAreaMini/quick_btn"));
+			Assert.True(player.Until(s => s.Contains("PlayerAdd")));
+			Assert.True((bool)player.Do("GuiClick", "GM"));
+			Assert.True(player.Until(s => s.Contains("  toggle off \"比赛GM\"\n")));
+			Assert.True((bool)player.Do("GuiClick", "比赛GM"));
+			Assert.True(player.Until(s => s.Contains("  button \"透视\"\n")));
+			Assert.DoesNotContain("              Point1 [", (string)player.Do("Screen"));
+
+			Assert.True((bool)player.Do("GuiClick", "透视"));
+			List<BattleSeat> robots;
+			lock (Play.State) robots = p.Room.Seats.FindAll(s => !s.IsHuman);
+			Assert.True(player.Until(s => robots.TrueForAll(r => s.Contains(DiceInfo(r.Dice, "              ")))));
+
+			Assert.True((bool)player.Do("GuiType", 2, "66666"));
+			Assert.True(player.Until(s => s.Contains("  field 2 \"66666\"\n")));
+			Assert.True((bool)player.Do("GuiClick", "偷天换骰\\ne.g.: 66666[,1]"));
+			Assert.True(player.Until(s => s.Contains("MainPlayer\n        Dice\n          DiceIcon [dice_cup_1]\n" + DiceInfo(new List<uint> { 6, 6, 6, 6, 6 }, "            "))));
+			Assert.Equal(new uint[] { 6, 6, 6, 6, 6 }, p.Room.Human.Dice);
+
+			BattleSeat robot = p.Room.Seats.Find(s => s.Index == 3);
+			long chips = robot.Chips;
+			Assert.True((bool)player.Do("GuiType", 1, "-500,2"));
+			Assert.True(player.Until(s => s.Contains("  field 1 \"-500,2\"\n")));
+			Assert.True((bool)player.Do("GuiClick", "增加筹码\\ne.g.: [-]999[,0]"));
+			Assert.True(player.Until(s => s.Contains("NumGrid\n" + string.Concat((chips - 500).ToString().Select(c => "                Item\n                  Num [A_gold_s_" + c + "]\n")) +
+				"            TxtName \"" + robot.Name + "\"")));
+			Assert.Equal(chips - 500, robot.Chips);
+		}
+	}
+
+	static string DiceInfo(List<uint> dice, string indent)
+	{
+		return indent.Substring(2) + "DiceInfo\n" + string.Concat(dice.Select((d, i) => indent + "Point" + (i + 1) + " [point_" + d + "]\n"));
 	}
 }
 

@@ -76,7 +76,8 @@ public class BattleRoom
 	public int Charge;              //单局服务费（Configtb_game charge）：金豆不够底注加服务费的人出局
 	public int GuessTime;           //竞猜时限（0:本场不竞猜）
 	public int TurnSerial;          //第几次轮到人叫点（超时托管用）
-	public int Round;               //第几局（限时的阶段只结束本局的）
+	public int Round;               //第几局（GM 可改）
+	public int Serial;              //第几次开局（限时的阶段只结束本局的）
 	public Dictionary<ulong, ulong> Guesses = new Dictionary<ulong, ulong>();  //竞猜：竞猜人 → 支持的人
 	public HashSet<ulong> Doubled = new HashSet<ulong>();  //本局加倍的人
 	public HashSet<ulong> Decided = new HashSet<ulong>();  //本局已选过加倍/不加倍的人
@@ -249,6 +250,7 @@ public class BattleHandlers : Handlers
 	{
 		room.Sta = 1;
 		room.Round++;
+		room.Serial++;
 		room.CurNum = 0;
 		room.CurPoint = 0;
 		room.CalledID = 0;
@@ -318,10 +320,10 @@ public class BattleHandlers : Handlers
 				Double(room, seat, best >= 3);
 			});
 		}
-		int round = room.Round;
+		int serial = room.Serial;
 		Later(room, AddAntesTime, () =>
 		{
-			if (room.Round == round)
+			if (room.Serial == serial)
 				StartCalling(room);
 		});
 	}
@@ -660,10 +662,10 @@ public class BattleHandlers : Handlers
 				});
 			}
 		}
-		int round = room.Round;
+		int serial = room.Serial;
 		Later(room, guessers.Exists(s => s.IsHuman) ? room.GuessTime : 2.5, () =>
 		{
-			if (room.Sta == 4 && room.Round == round)
+			if (room.Sta == 4 && room.Serial == serial)
 				Settle(room);
 		});
 	}

@@ -58,6 +58,7 @@ public class PlayerHandlers : Handlers
 			nBeans = p.Beans,
 			nCurDiamond = p.Diamond,
 			nFlower = p.Flower,
+			nMedal = p.Medal,
 			nEnergy = p.Energy,
 			nEnergyLimit = p.EnergyLimit,
 			nNext = energyNext,
