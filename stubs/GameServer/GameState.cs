@@ -19,11 +19,10 @@ public class Player
 	public long Beans = 10000;      //金豆
 	public int Diamond;             //钻石
 	public uint Flower;             //玫瑰
-	public int Medal;               //勋章（兑换勋章宝箱）
+	public int Medal;               //勋章（兑换勋章宝箱、商城）
 	public uint Energy = 20;        //精力
 	public uint EnergyLimit = 20;
 	public uint Cup;                //奖杯
-	public int Medal;               //勋章
 	public ulong Icon;              //头像（0:按性别的默认头像）
 
 	public ulong GangID;            //宗族（0:没有）

@@ -119,7 +119,10 @@ public class MallHandlers : Handlers
 				session.Send(Update(EnumResType.diamond, p.Diamond));
 				return 0;
 			case EnumMallMoneyType.medal:
-				return CodeNoMedal;     //勋章：这里的玩家没有存量
+				if (p.Medal < cost) return CodeNoMedal;
+				p.Medal -= cost;
+				session.Send(Update(EnumResType.medal, p.Medal));
+				return 0;
 			default:
 				return CodeNoGoods;
 		}
