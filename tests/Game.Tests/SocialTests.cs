@@ -19,7 +19,9 @@ public class SocialTests
 			"type " + Search + "/search_txt " + PlayerSystem.EncodeID(other.PlayerID) + "\nwait 2\n" +
 			"click " + Search + "/list/content/Render/Button\nwait 1\nscreen\n" +
 			"click " + Search + "/close_btn\nwait 1\nclick " + Social + "/tab/2\nwait 1.5\nclick " + Social + "/tab/1\nwait 2\n" +
-			"click " + Social + "/follow_list/content/Render\nwait 2\nscreen\nquit\n");
+			"click " + Social + "/follow_list/content/Render\nwait 2\nscreen\n" +
+			"click UGUIRootCanvas/popLayer/PanelPersonalHomePage/frame/BtnChat\nwait 1\n" +
+			"type UGUIRootCanvas/popLayer/PanelPrivateChat/private_frame/chat_canvas/op_canvas/InputField 约一局\nwait 1\nscreen\nquit\n");
 
 		Assert.Contains("Text \"输入ID格式错误！\"", output);
 		Assert.Contains("TxtPlayer \"骰友乙\"", output);
@@ -28,6 +30,8 @@ public class SocialTests
 		Assert.Contains("TxtName \"骰友乙 [离线]\"", output);
 		Assert.Contains("BtnAttention [button]\n          Text \"已关注\"", output);
 		Assert.Equal(new[] { "social-other" }, me.Follows);
+		//a private chat opened from the home page, the hall chat hidden with the hall, shows the line said in it
+		Assert.Contains("chat_txt \"约一局\"", output.Substring(output.LastIndexOf("> screen")));
 	}
 
 	// A player found by ID is blocked from their home page and then shows on the black list's tab.

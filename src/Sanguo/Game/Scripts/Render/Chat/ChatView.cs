@@ -227,9 +227,9 @@ public class ChatView : MonoBehaviour
 		ExtendFuncHelper.TrySetActive(go, true);
 	
 		RectTransform rect_trans = go.GetComponent<RectTransform>();
-		rect_trans.SetParent(m_rectContent, false);
 		
 		ChatViewRender itemRender = go.AddComponent(_render_type) as ChatViewRender;
+		rect_trans.SetParent(m_rectContent, false);
 		itemRender.SetData(item);
 		
 		ExtendFuncHelper.TrySetActive(go, goActive);
