@@ -58,4 +58,20 @@ public class MailTests
 		Assert.DoesNotContain("领取成功", second);
 		Assert.Equal(beans + 5000, p.Beans);
 	}
+
+	// The gift-pack mail's two attachments: each tap on the tips shows the next one, and after the last the tips close.
+	[Fact]
+	public void TheTipsOfTwoAttachmentsCloseAfterTheLast()
+	{
+		Player p = NewRole("mail-pack");
+		MailHandlers.SendNewRoleMails(p);
+		const string Tips = "UGUIRootCanvas/tipLayer/PanelGetItemTips";
+		string[] screens = Play.Run(Play.NewDataDir("mail-pack"), "wait 8\nclick " + Hall + "\nwait 2\n" +
+			"click " + Mail + "/mail_list/content/Render[1]\nwait 1\nclick " + Mail + "/mail_content/content/get_btn\nwait 1.5\nscreen\n" +
+			"click " + Tips + "\nwait 2\nscreen\nclick " + Tips + "\nwait 2\nscreen\nquit\n").Split("> screen");
+
+		Assert.Contains("name \"青铜骰盅 (7天)\"", screens[1]);
+		Assert.Contains("ItemIcon0 [icon_flower]", screens[2]);
+		Assert.DoesNotContain("PanelGetItemTips", screens[3]);
+	}
 }

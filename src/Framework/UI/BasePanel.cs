@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// 首次加载后依次调用 Init(查找子节点) -> InitEvent(注册事件) -> OnShow(显示，参数在m_params中)；
 /// HidePanel调用OnHide，DestroyPanel调用OnDestroy并销毁界面对象。
 /// Update由UIManager.Update在界面已初始化且打开时每帧调用一次。
-/// 子类中以Rec_开头的协议处理函数在界面加载后注册到NetLayer，销毁时注销。
+/// 子类中以Rec_开头的协议处理函数在界面显示时注册到NetLayer，隐藏或销毁时注销(隐藏的界面不处理协议)。
 /// </summary>
 public class BasePanel
 {
@@ -261,7 +261,6 @@ public class BasePanel
 		m_tran.SetParent(m_layer, false);
 		Init();
 		InitEvent();
-		NetLayer.AddHandler(this);
 		m_isInited = true;
 		if (!m_enableMouseEvent)
 		{
@@ -300,6 +299,7 @@ public class BasePanel
 			m_tran.localScale = Vector3.one;
 		}
 		m_isOpen = true;
+		NetLayer.AddHandler(this);
 		OnShow();
 		if (m_isOpen && m_showCallBack != null)
 		{
@@ -349,6 +349,7 @@ public class BasePanel
 			return;
 		}
 		m_isOpen = false;
+		NetLayer.RemoveHandler(this);
 		BasePanel[] children = m_childPanels.ToArray();
 		m_childPanels.Clear();
 		foreach (BasePanel child in children)

@@ -88,7 +88,7 @@ public class PanelGetGiftItemTips : BasePanel
 			if(voList.Count != 0)
 			{
 				TimerManager.SetTimeOut(0.5f,()=>{
-					UIManager.ShowGetItemPanel();
+					UIManager.ShowGetGiftItemPanel(new VoGetItem[0]);
 				});
 			}
 		});

@@ -117,7 +117,7 @@ public class PanelGetItemTips : BasePanel
 				TimerManager.SetTimeOut(0.5f,()=>{
 					m_gift.TrySetActive(false);
 					m_money.TrySetActive(false);
-					UIManager.ShowGetItemPanel();
+					UIManager.ShowGetItemPanel(new VoGetItem[0]);
 				});
 			}
 		});
