@@ -30,6 +30,9 @@ public class Player
 	public int GangActive;          //在宗族中的活跃度
 	public int GangRewardSta;       //活跃度奖励（0未结算 1可领取 2已领取）
 	public int GangReward;          //结算的奖励金豆
+	public int GangChatAct;         //本周活跃度中来自俱乐部聊天的部分（其余来自组队比赛）
+	public DateTime GangDay;        //下面三项所属的日期
+	public int GangPlayCnt, GangChatCnt, GangTeamRounds;    //今天组队比赛、俱乐部聊天得活跃度的次数，打完的团队模式局数
 	public Session Session;         //登录网关后的连接（给在线的本人推送消息）
 	public uint GameSta;            //牌局状态（0:不在牌局中）
 	public uint GameMode;
@@ -137,6 +140,7 @@ public class GameState
 	public Dictionary<string, Player> Players = new Dictionary<string, Player>();
 	public List<CActivityInf> Activities = new List<CActivityInf>();   //开放中的活动
 	public List<Club> Clubs = new List<Club>();                         //宗族（俱乐部）
+	public DateTime ClubWeek;           //俱乐部活跃度所属的周（周一；换周时结算活跃度奖励）
 	public List<string> WorldMsgs = new List<string>();                 //世界聊天记录（旧的在前）
 	public ulong StageBeansPool;        //排位赛奖金池（参赛服务费按比例投入）
 	public Dictionary<ulong, Team> Teams = new Dictionary<ulong, Team>();   //组队中的队伍（按队伍号）

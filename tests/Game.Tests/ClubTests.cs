@@ -135,4 +135,53 @@ public class ClubTests
 		Assert.Equal(beans + 900, leader.Beans);
 		Assert.Equal(2, leader.GangRewardSta);
 	}
+
+	/// A club of one with the leader, as the tests above make it.
+	static Player Leader(string account, string name, Club club)
+	{
+		Player p = Play.NewRole(account, name);
+		Play.State.Clubs.Add(club);
+		p.GangID = club.ID;
+		p.GangName = club.Name;
+		p.GangDuty = 1;
+		club.Members.Add(p.PlayerID);
+		return p;
+	}
+
+	// Club chat: each line adds one activity (ClubChatActiveAdd) up to the day's count (60), as the reward tab says.
+	[Fact]
+	public void ClubChatAddsActivityUpToTheDailyCount()
+	{
+		Player p = Leader("club-talker", "话多", new Club { ID = 2301, Name = "茶话会", Notice = "边聊边摇骰子" });
+		p.GangDay = DateTime.Now.Date;
+		p.GangChatCnt = p.GangActive = p.GangChatAct = 58;
+		const string Chat = "UGUIRootCanvas/contentPopLayer/PanelHallChat";
+		string output = Play.Run(Play.NewDataDir("club-talker"), "wait 8\nclick " + Chat + "/multiple_frame/club_list\nwait 1\n" +
+			"type " + Chat + "/world_frame/input_field 一\nwait 1\ntype " + Chat + "/world_frame/input_field 二\nwait 1\n" +
+			"type " + Chat + "/world_frame/input_field 三\nwait 1\nclick " + Chat + "/world_frame/back_btn\nwait 1\n" +
+			"click " + Hall + "\nwait 2\nclick " + Tab + "/3\nwait 1\nscreen\nquit\n");
+
+		Assert.Contains("TxtActiveChat \"60\"", output);
+		Assert.Contains("每天可获得<color=#ee5c63>60/60</color>次。", output);
+		Assert.Equal(60, p.GangActive);
+	}
+
+	// The week's settling (PanelClubRewardRules): when a new week begins, a member's reward is his club's rank's bean
+	// (the first, 100) times his activity; the reward tab shows it and 领取 takes it into the beans.
+	[Fact]
+	public void ANewWeekSettlesTheRewardByActivity()
+	{
+		Player p = Leader("club-weekly", "周周", new Club { ID = 2401, Name = "周末局", Notice = "周末一起摇骰子" });
+		p.GangActive = 1000;        //排第一
+		Play.State.ClubWeek = DateTime.Now.Date.AddDays(-7 - ((int)DateTime.Now.DayOfWeek + 6) % 7);
+		long beans = p.Beans;
+		const string Pop2 = "UGUIRootCanvas/contentPopLayer";
+		string output = Play.Run(Play.NewDataDir("club-weekly"), "wait 8\nclick " + Hall + "\nwait 2\nclick " + Tab + "/3\nwait 1\nscreen\n" +
+			"click " + Pop2 + "/PanelClubReward/frame/ClubInfo/BtnDraw\nwait 1\nquit\n");
+
+		Assert.Contains("TxtBean \"10万\"", output);
+		Assert.Contains("TxtActiveSelf \"0\"", output);
+		Assert.Equal(beans + 100000, p.Beans);
+		Assert.Equal(2, p.GangRewardSta);
+	}
 }

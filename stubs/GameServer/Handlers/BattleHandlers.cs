@@ -749,6 +749,8 @@ public class BattleHandlers : Handlers
 		}
 		if (!beans)
 			StageHandlers.SettleRound(State, room, winner, loser, paid, rec);
+		if (room.Mode == (uint)EnumGameMode.team)
+			ClubHandlers.TeamRound(State, room.Seats, winner.Team);     //俱乐部的活跃度和基金
 		Send(room, rec);
 		foreach (BattleSeat s in room.Seats.FindAll(s => s.IsHuman))
 		{

@@ -4,8 +4,9 @@
 // world channel). A private message (nType 4) goes to its target (nTargetUID, the target's account) and back to the
 // sender, who files it under the target; a target who is not online finds it at the next login
 // (rec_push_personal_msg, then req_read_personal_msg takes them). The club channel (nType 5) goes to the online members
-// of the sender's club. Team talk (nType 2) from a member of a team goes to the online members of the team, the sender
-// too; room talk (nType 1), and team talk from no team, belong to a battle room (BattleSideHandlers).
+// of the sender's club, and adds to his activity in the club (ClubHandlers.ChatActive). Team talk (nType 2) from a
+// member of a team goes to the online members of the team, the sender too; room talk (nType 1), and team talk from no
+// team, belong to a battle room (BattleSideHandlers).
 using System;
 using System.Collections.Generic;
 using protobuf;
@@ -76,6 +77,7 @@ public class ChatHandlers : Handlers
 					Push(p, msg);
 			}
 			session.Send(msg);
+			ClubHandlers.ChatActive(State, session.Player);     //俱乐部聊天得活跃度
 		}
 		else if (req.nType == (int)EChatChannel.TEAM && State.Teams.TryGetValue(session.Player.TeamID, out Team team))
 			team.Members.ForEach(p => Push(p, msg));       //队伍的聊天（队伍房间 PanelTeamRoom、牌局中）：发给每个队员，自己也在内

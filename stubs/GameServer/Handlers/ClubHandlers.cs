@@ -3,9 +3,14 @@
 // that a leader or vice-leader agrees to or refuses, or the answer to their invitation. Creating costs ClubCreateCost,
 // renaming ClubChangeNameCost (the rows of Configtb_system_param); a department's level-up costs fund and takes time as
 // Configtb_club_department says. Players online get the changes pushed (rec_notify_*).
+// Activity and fund (PanelClubReward, PanelClubFundRules): a club chat line adds activity, up to a daily count; a team
+// round adds activity to each member whose team holds two or more of his club (Configtb_activity by that number), and
+// in his first rounds of the day a win adds the row's fund. Each Monday the past week settles (PanelClubRewardRules):
+// a club's rank by total activity picks the Configtb_activity_reward row, and each member may take bean × his activity.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using protobuf;
 
 public class ClubHandlers : Handlers
@@ -27,6 +32,12 @@ public class ClubHandlers : Handlers
 	const int RenameCost = 1000;        //改名消耗金豆（Configtb_system_param 127 ClubChangeNameCost [2,1000]）
 	const int DivideDay = 7;            //Configtb_system_param 133 ClubDivideDay
 	const int PageSize = 6;             //俱乐部列表每页个数
+	const int FightActiveTime = 60;     //Configtb_system_param 120 ClubFightActiveTime：每天组队比赛得活跃度的次数
+	const int ChatActiveTime = 60;      //每天俱乐部聊天得活跃度的次数（客户端的 ClubChatActiveTime 读 121 WorldChatActiveTime）
+	const int ChatActiveAdd = 1;        //Configtb_system_param 137 ClubChatActiveAdd
+	const int FundRounds = 5;           //Configtb_system_param 100 TeamRoundLimitGetPoint：每天前几局团队比赛可得基金
+	static readonly Lazy<Configtb_activity> s_activity = new Lazy<Configtb_activity>(Table<Configtb_activity>);
+	static readonly Lazy<Configtb_activity_reward> s_reward = new Lazy<Configtb_activity_reward>(Table<Configtb_activity_reward>);
 
 	const int LeaderDuty = 1, SecLeaderDuty = 2, MemberDuty = 10;
 
@@ -137,7 +148,7 @@ public class ClubHandlers : Handlers
 		p.GangID = c.ID;
 		p.GangName = c.Name;
 		p.GangDuty = duty;
-		p.GangActive = 0;
+		p.GangActive = p.GangChatAct = 0;
 		c.Members.Add(p.PlayerID);
 	}
 
@@ -147,7 +158,7 @@ public class ClubHandlers : Handlers
 		p.GangID = 0;
 		p.GangName = "";
 		p.GangDuty = 0;
-		p.GangActive = 0;
+		p.GangActive = p.GangChatAct = 0;
 	}
 
 	static bool ValidName(string name)
@@ -508,10 +519,90 @@ public class ClubHandlers : Handlers
 		return new rec_gang_lvl_up { nLvlType = req.nLvlType, nTime = LvlupTime(level) };
 	}
 
+	static void NewDay(Player p)
+	{
+		if (p.GangDay == DateTime.Now.Date)
+			return;
+		p.GangDay = DateTime.Now.Date;
+		p.GangPlayCnt = p.GangChatCnt = p.GangTeamRounds = 0;
+	}
+
+	/// <summary>换周（周一）时结算上周：俱乐部按总活跃度排名，名次那行（Configtb_activity_reward，rank 0 为其余名次）的
+	/// bean × 总活跃度由成员按活跃度占比分得，即 bean × 自己的活跃度；然后活跃度从零算起</summary>
+	public static void NewWeek(GameState state)
+	{
+		DateTime week = DateTime.Now.Date.AddDays(-(((int)DateTime.Now.DayOfWeek + 6) % 7));
+		if (state.ClubWeek == week)
+			return;
+		bool settle = state.ClubWeek != default(DateTime);
+		state.ClubWeek = week;
+		if (!settle)
+			return;
+		List<List<Player>> clubs = state.Clubs.Select(c => state.Players.Values.Where(m => m.GangID == c.ID).ToList()).OrderByDescending(ms => ms.Sum(m => m.GangActive)).ToList();
+		for (int rank = 1; rank <= clubs.Count; rank++)
+		{
+			Configtb_activity_rewardLine line = s_reward.Value.m_dataArr.First(l => l.rank[0] == 0 || l.rank[0] <= rank && rank <= l.rank[l.rank.Length - 1]);
+			foreach (Player m in clubs[rank - 1])
+			{
+				m.GangReward = line.bean * m.GangActive;
+				m.GangRewardSta = m.GangActive > 0 ? 1 : 0;
+				m.GangActive = m.GangChatAct = 0;
+			}
+		}
+	}
+
+	static void AddActive(GameState state, Player p, int n)
+	{
+		NewWeek(state);
+		p.GangActive += n;
+		rec_update_player update = new rec_update_player();
+		update.nUpdateInf.Add(new CUpdateInf { nType = (uint)EnumResType.clubActive, nValue = p.GangActive });
+		Notify(p, update);
+	}
+
+	/// <summary>俱乐部聊天一条得 ClubChatActiveAdd 活跃度，每天 ChatActiveTime 次</summary>
+	public static void ChatActive(GameState state, Player p)
+	{
+		NewDay(p);
+		if (p.GangID == 0 || p.GangChatCnt >= ChatActiveTime)
+			return;
+		p.GangChatCnt++;
+		AddActive(state, p, ChatActiveAdd);
+		p.GangChatAct += ChatActiveAdd;
+	}
+
+	/// <summary>团队模式一局结算：队伍中同俱乐部的玩家 n 人（至少 2 人，敌方没有同俱乐部的人）按 Configtb_activity 中 number 为 n
+	/// 的那行，每人胜利得 activity[0]、失败得 activity[1] 活跃度（每天 FightActiveTime 次）；在自己当天前 FundRounds 局中
+	/// 胜利的，每人给俱乐部加 fund 基金</summary>
+	public static void TeamRound(GameState state, List<BattleSeat> seats, int winTeam)
+	{
+		foreach (BattleSeat s in seats.FindAll(o => o.IsHuman))
+		{
+			Player p = s.Player;
+			NewDay(p);
+			p.GangTeamRounds++;
+			Club c = state.Clubs.Find(o => o.ID == p.GangID);
+			int n = seats.Count(o => o.IsHuman && o.Team == s.Team && o.Player.GangID == p.GangID);
+			Configtb_activityLine line = s_activity.Value.m_dataArr.Where(l => l.number <= n).OrderByDescending(l => l.number).FirstOrDefault();
+			if (c == null || line == null || seats.Exists(o => o.IsHuman && o.Team != s.Team && o.Player.GangID == p.GangID))
+				continue;
+			bool win = s.Team == winTeam;
+			if (p.GangPlayCnt < FightActiveTime)
+			{
+				p.GangPlayCnt++;
+				AddActive(state, p, line.activity[win ? 0 : 1]);
+			}
+			if (win && p.GangTeamRounds <= FundRounds)
+				c.Fund += line.fund;
+		}
+	}
+
 	public rec_get_activity_inf Req_get_activity_inf(Session session, req_get_activity_inf req)
 	{
 		Player p = session.Player;
 		Club c = FindClub(p.GangID);
+		NewWeek(State);
+		NewDay(p);
 		if (c == null)
 			return new rec_get_activity_inf { nCode = CodeNoClub };
 		int total = 0;
@@ -525,7 +616,10 @@ public class ClubHandlers : Handlers
 		{
 			nTotal = total,
 			nMyAct = p.GangActive,
-			nPlayAct = p.GangActive,
+			nPlayAct = p.GangActive - p.GangChatAct,
+			nPlayerActCnt = p.GangPlayCnt,
+			nGangChatAct = p.GangChatAct,
+			nGangChatActCnt = p.GangChatCnt,
 			nMyReward = p.GangReward,
 			nRewardSta = p.GangRewardSta,
 		};
@@ -534,6 +628,7 @@ public class ClubHandlers : Handlers
 	public rec_get_activity_reward Req_get_activity_reward(Session session, req_get_activity_reward req)
 	{
 		Player p = session.Player;
+		NewWeek(State);
 		if (p.GangID == 0 || p.GangRewardSta != 1)
 			return new rec_get_activity_reward { nCode = CodeNoReward };
 		p.GangRewardSta = 2;
