@@ -54,9 +54,7 @@ public class SettingTests
 			Assert.True(player.Until(s => s.Contains("  button \"GM\"\n") && s.Contains("Bean\n            icon\n            Text \"1万\"")));
 			Assert.True((bool)player.Do("GuiClick", "GM"));
 			Assert.True(player.Until(s => s.Contains("  field 0 \"\"\n")));
-			Assert.True((bool)player.Do("GuiType", 0, "20000"));
-			Assert.True(player.Until(s => s.Contains("  field 0 \"20000\"\n")));
-			Assert.True((bool)player.Do("GuiClick", "金豆\\ne.g.: 99"));
+			Assert.True(player.GmCommand(0, "20000", "金豆\\ne.g.: 99"));
 			Assert.True(player.Until(s => s.Contains("Bean\n            icon\n            Text \"3万\"")));
 			Assert.Equal(30000, p.Beans);
 		}
@@ -73,13 +71,9 @@ public class SettingTests
 			Assert.True(player.Until(s => s.Contains("  button \"GM\"\n") && s.Contains("Stage \"青铜1\"")));
 			Assert.True((bool)player.Do("GuiClick", "GM"));
 			Assert.True(player.Until(s => s.Contains("  field 0 \"\"\n")));
-			Assert.True((bool)player.Do("GuiType", 0, "5"));
-			Assert.True(player.Until(s => s.Contains("  field 0 \"5\"\n")));
-			Assert.True((bool)player.Do("GuiClick", "勋章\\ne.g.: 99"));
+			Assert.True(player.GmCommand(0, "5", "勋章\\ne.g.: 99"));
 			Assert.True(player.Until(s => s.Contains("Coin\n            icon\n            Text \"5\"")));
-			Assert.True((bool)player.Do("GuiType", 0, "300"));
-			Assert.True(player.Until(s => s.Contains("  field 0 \"300\"\n")));
-			Assert.True((bool)player.Do("GuiClick", "胜点\\ne.g.: 0"));
+			Assert.True(player.GmCommand(0, "300", "胜点\\ne.g.: 0"));
 			Assert.True(player.Until(s => s.Contains("Stage \"白银1\"")));     //1000 + 300 胜点（Configtb_rank）
 			Assert.Equal(5, p.Medal);
 			Assert.Equal(1300, p.StagePoint);
@@ -113,17 +107,13 @@ public class SettingTests
 			lock (Play.State) robots = p.Room.Seats.FindAll(s => !s.IsHuman);
 			Assert.True(player.Until(s => robots.TrueForAll(r => s.Contains(DiceInfo(r.Dice, "              ")))));
 
-			Assert.True((bool)player.Do("GuiType", 2, "66666"));
-			Assert.True(player.Until(s => s.Contains("  field 2 \"66666\"\n")));
-			Assert.True((bool)player.Do("GuiClick", "偷天换骰\\ne.g.: 66666[,1]"));
+			Assert.True(player.GmCommand(2, "66666", "偷天换骰\\ne.g.: 66666[,1]"));
 			Assert.True(player.Until(s => s.Contains("MainPlayer\n        Dice\n          DiceIcon [dice_cup_1]\n" + DiceInfo(new List<uint> { 6, 6, 6, 6, 6 }, "            "))));
 			Assert.Equal(new uint[] { 6, 6, 6, 6, 6 }, p.Room.Human.Dice);
 
 			BattleSeat robot = p.Room.Seats.Find(s => s.Index == 3);
 			long chips = robot.Chips;
-			Assert.True((bool)player.Do("GuiType", 1, "-500,2"));
-			Assert.True(player.Until(s => s.Contains("  field 1 \"-500,2\"\n")));
-			Assert.True((bool)player.Do("GuiClick", "增加筹码\\ne.g.: [-]999[,0]"));
+			Assert.True(player.GmCommand(1, "-500,2", "增加筹码\\ne.g.: [-]999[,0]"));
 			Assert.True(player.Until(s => s.Contains("NumGrid\n" + string.Concat((chips - 500).ToString().Select(c => "                Item\n                  Num [A_gold_s_" + c + "]\n")) +
 				"            TxtName \"" + robot.Name + "\"")));
 			Assert.Equal(chips - 500, robot.Chips);
@@ -158,6 +148,12 @@ sealed class SwitchedPlayer : AssemblyLoadContext, IDisposable
 	}
 
 	public object Do(string method, params object[] args) { return m_player.GetMethod(method).Invoke(null, args); }
+
+	/// The GM panel: TEXT typed into its field N, which then shows it, and the command's button clicked.
+	public bool GmCommand(int field, string text, string caption)
+	{
+		return (bool)Do("GuiType", field, text) && Until(s => s.Contains("  field " + field + " \"" + text + "\"\n")) && (bool)Do("GuiClick", caption);
+	}
 
 	/// Runs frames until the screen shows what is looked for (at most 20 seconds).
 	public bool Until(Func<string, bool> seen)
