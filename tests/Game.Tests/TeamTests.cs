@@ -13,6 +13,14 @@ public class TeamTests
 	const string Root = "UGUIRootCanvas";
 	const string Room = Root + "/contentLayer/PanelTeamRoom";
 
+	/// Ticks the invite list's first five rows: other tests' players are online too, and the list puts them in any order.
+	static string SelectInvitees()
+	{
+		string select = "";
+		for (int i = 0; i < 5; i++) select += "click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[" + i + "]\n";
+		return select;
+	}
+
 	/// A player's data folder after the new-player guide is done.
 	static string DataDir(Player p)
 	{
@@ -34,8 +42,6 @@ public class TeamTests
 		for (int i = 0; i < 20; i++) accept += "click " + Root + "/contentPopLayer/PanelCornerBox/frame/btn_ok\nwait 1\n";
 		Task<string> joined = Task.Run(() => Play.Run(mateDir, "wait 52\n" + accept + "wait 4\nscreen\nquit\n"));
 		Thread.Sleep(4000);
-		string select = "";
-		for (int i = 0; i < 5; i++) select += "click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[" + i + "]\n";
 		string guide = Root + "/guideLayer/";
 		string output = Play.Run(leaderDir, "wait 8\nclick " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
 			//团队教程：摇出的骰子 → 重摇 → 对手喊了12个6，点队友蓝队C的骰子提醒他开 → 赢了 → 回大厅
@@ -44,7 +50,7 @@ public class TeamTests
 			"click " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
 			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\n" +
 			"click " + Room + "/room_frame/player_1\nwait 2\n" +
-			select + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
+			SelectInvitees() + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
 			"wait 5\nscreen\nclick " + Room + "/room_frame/start_btn\nwait 8\nscreen\nquit\n");
 		string mateOutput = joined.Result;
 
@@ -76,7 +82,7 @@ public class TeamTests
 		Thread.Sleep(2000);
 		string output = Play.Run(leaderDir, "wait 8\nclick " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
 			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\nclick " + Room + "/room_frame/player_1\nwait 2\n" +
-			"click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[0]\nclick " + Root + "/popLayer/PanelInvite/frame/confirm_btn\nwait 5\n" +
+			SelectInvitees() + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\nwait 5\n" +
 			"click " + Room + "/room_frame/start_btn\nwait 6\nclick " + Root + "/contentLayer/PanelBattle/OtherPlayerList/ItemPlayer2/RoleInfo\nwait 1\n" +
 			"click " + Root + "/popLayer/PanelRingList/frame/content/ItemBtn(Clone)[3]\nwait 1\nclick " + Root + "/tipLayer/PanelTip/frame/btnOk\nwait 1\nscreen\nquit\n");
 		joined.Wait();
