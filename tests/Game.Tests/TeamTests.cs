@@ -13,12 +13,23 @@ public class TeamTests
 	const string Root = "UGUIRootCanvas";
 	const string Room = Root + "/contentLayer/PanelTeamRoom";
 
-	/// Ticks the invite list's first five rows: other tests' players are online too, and the list puts them in any order.
-	static string SelectInvitees()
+	/// Puts the two in one club: the invite list puts club members first (PanelInvite), so the mate is its first row
+	/// whoever else is online (other tests' players are online too).
+	static string OneClub(ulong id, Player leader, Player mate)
 	{
-		string select = "";
-		for (int i = 0; i < 5; i++) select += "click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[" + i + "]\n";
-		return select;
+		Club club = new Club { ID = id, Name = "队" + id };
+		lock (Play.State)
+		{
+			Play.State.Clubs.Add(club);
+			foreach (Player m in new[] { leader, mate })
+			{
+				m.GangID = club.ID;
+				m.GangName = club.Name;
+				m.GangDuty = m == leader ? 1 : 10;
+				club.Members.Add(m.PlayerID);
+			}
+		}
+		return "click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[0]\n";
 	}
 
 	/// A player's data folder after the new-player guide is done.
@@ -35,7 +46,7 @@ public class TeamTests
 	{
 		Player leader = Play.NewRole("team-lead2", "队长丙");
 		Player mate = Play.NewRole("team-mate2", "队员丁");
-		string leaderDir = DataDir(leader), mateDir = DataDir(mate);
+		string leaderDir = DataDir(leader), mateDir = DataDir(mate), select = OneClub(2501, leader, mate);
 		Play.StartServer();
 
 		string accept = "";
@@ -50,7 +61,7 @@ public class TeamTests
 			"click " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
 			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\n" +
 			"click " + Room + "/room_frame/player_1\nwait 2\n" +
-			SelectInvitees() + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
+			select + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
 			"wait 5\nscreen\nclick " + Room + "/room_frame/start_btn\nwait 8\nscreen\nquit\n");
 		string mateOutput = joined.Result;
 
@@ -74,6 +85,7 @@ public class TeamTests
 		string leaderDir = Play.NewDataDir(), mateDir = DataDir(mate);
 		File.WriteAllText(Path.Combine(leaderDir, "PlayerPrefs.json"), "{\"login_account\":\"" + leader.Account + "\",\"newHandSign" + leader.PlayerID +
 			"\":\"1\",\"teamGuide" + leader.PlayerID + "\":\"1\"}");     //the team guide is done too
+		string select = OneClub(2601, leader, mate);
 		Play.StartServer();
 
 		string accept = "";
@@ -82,7 +94,7 @@ public class TeamTests
 		Thread.Sleep(2000);
 		string output = Play.Run(leaderDir, "wait 8\nclick " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
 			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\nclick " + Room + "/room_frame/player_1\nwait 2\n" +
-			SelectInvitees() + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\nwait 5\n" +
+			select + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\nwait 5\n" +
 			"click " + Room + "/room_frame/start_btn\nwait 6\nclick " + Root + "/contentLayer/PanelBattle/OtherPlayerList/ItemPlayer2/RoleInfo\nwait 1\n" +
 			"click " + Root + "/popLayer/PanelRingList/frame/content/ItemBtn(Clone)[3]\nwait 1\nclick " + Root + "/tipLayer/PanelTip/frame/btnOk\nwait 1\nscreen\nquit\n");
 		joined.Wait();
