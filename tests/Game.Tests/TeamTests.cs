@@ -15,7 +15,7 @@ public class TeamTests
 
 	/// Puts the two in one club: the invite list puts club members first (PanelInvite), so the mate is its first row
 	/// whoever else is online (other tests' players are online too).
-	static string OneClub(ulong id, Player leader, Player mate)
+	static void OneClub(ulong id, Player leader, Player mate)
 	{
 		Club club = new Club { ID = id, Name = "队" + id };
 		lock (Play.State)
@@ -29,7 +29,6 @@ public class TeamTests
 				club.Members.Add(m.PlayerID);
 			}
 		}
-		return "click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[0]\n";
 	}
 
 	/// A player's data folder after the new-player guide is done.
@@ -46,7 +45,8 @@ public class TeamTests
 	{
 		Player leader = Play.NewRole("team-lead2", "队长丙");
 		Player mate = Play.NewRole("team-mate2", "队员丁");
-		string leaderDir = DataDir(leader), mateDir = DataDir(mate), select = OneClub(2501, leader, mate);
+		string leaderDir = DataDir(leader), mateDir = DataDir(mate);
+		OneClub(2501, leader, mate);
 		Play.StartServer();
 
 		string accept = "";
@@ -61,7 +61,7 @@ public class TeamTests
 			"click " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
 			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\n" +
 			"click " + Room + "/room_frame/player_1\nwait 2\n" +
-			select + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
+			"click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[0]\nclick " + Root + "/popLayer/PanelInvite/frame/confirm_btn\n" +
 			"wait 5\nscreen\nclick " + Room + "/room_frame/start_btn\nwait 8\nscreen\nquit\n");
 		string mateOutput = joined.Result;
 
@@ -85,7 +85,7 @@ public class TeamTests
 		string leaderDir = Play.NewDataDir(), mateDir = DataDir(mate);
 		File.WriteAllText(Path.Combine(leaderDir, "PlayerPrefs.json"), "{\"login_account\":\"" + leader.Account + "\",\"newHandSign" + leader.PlayerID +
 			"\":\"1\",\"teamGuide" + leader.PlayerID + "\":\"1\"}");     //the team guide is done too
-		string select = OneClub(2601, leader, mate);
+		OneClub(2601, leader, mate);
 		Play.StartServer();
 
 		string accept = "";
@@ -94,7 +94,7 @@ public class TeamTests
 		Thread.Sleep(2000);
 		string output = Play.Run(leaderDir, "wait 8\nclick " + Root + "/contentLayer/PanelHallBattle/MatchFrame/BtnTeam\nwait 2\n" +
 			"click " + Root + "/popLayer/PanelSelectAreaMini/ScrollDataGrid/content/Render[0]\nwait 3\nclick " + Room + "/room_frame/player_1\nwait 2\n" +
-			select + "click " + Root + "/popLayer/PanelInvite/frame/confirm_btn\nwait 5\n" +
+			"click " + Root + "/popLayer/PanelInvite/frame/list/content/Render[0]\nclick " + Root + "/popLayer/PanelInvite/frame/confirm_btn\nwait 5\n" +
 			"click " + Room + "/room_frame/start_btn\nwait 6\nclick " + Root + "/contentLayer/PanelBattle/OtherPlayerList/ItemPlayer2/RoleInfo\nwait 1\n" +
 			"click " + Root + "/popLayer/PanelRingList/frame/content/ItemBtn(Clone)[3]\nwait 1\nclick " + Root + "/tipLayer/PanelTip/frame/btnOk\nwait 1\nscreen\nquit\n");
 		joined.Wait();
