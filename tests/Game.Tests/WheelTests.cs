@@ -78,10 +78,13 @@ public class WheelTests
 		Assert.True(SpinWait.SpinUntil(() => p.WheelTargets.Count >= 2, 30000));
 		Thread.Sleep(300);
 		Player first = p.WheelTargets[0], listedRich = p.WheelTargets.Find(o => o.Beans == p.WheelTargets.Max(t => t.Beans));
+		Player passer = listedRich == first ? p.WheelTargets[1] : first;
+		long passerBeans = passer.Beans, firstBeans = first.Beans;
 		first.Protector = 0;
-		p.WheelTargets.ForEach(o => o.Beans += 100000);
-		(listedRich == first ? p.WheelTargets[1] : first).Beans = listedRich.Beans + 1000;
+		passer.Beans = listedRich.Beans + 1000;
 		string output = run.Result;
+		passer.Beans = passerBeans;     //the targets may be other tests' players: their beans stay as those tests left them
+		first.Beans = firstBeans;
 
 		Assert.Contains("Text \"请选择要偷取的目标\"", output);
 		Assert.Contains("        Result\n          BtnSure", output);
