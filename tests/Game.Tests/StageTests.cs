@@ -7,13 +7,15 @@ using Xunit;
 // Stages, as a player opens them from the hall's "排位赛" button: below the level limit the game's own refusal; a
 // level-5 player who has played the day's free game sees the points and free games, the stage table, takes the free
 // reward, resets the points that fell below the first stage for diamonds, reads the rules and the hero rank. After a
-// season's end the stage screen shows the season result; its start enters a stage game, whose round moves the points.
+// season's end the stage screen shows the season result; its start opens the stage's team room, whose start enters a
+// stage game, whose round moves the points.
 public class StageTests
 {
 	const string Battle = "UGUIRootCanvas/contentLayer/PanelHallBattle/MatchFrame/BtnStage";
 	const string Stage = "UGUIRootCanvas/contentLayer/PanelStage/frame/";
 	const string Pop = "UGUIRootCanvas/popLayer/";
 	const string Tip = "UGUIRootCanvas/tipLayer/PanelTip/frame/";
+	const string Room = "UGUIRootCanvas/contentLayer/PanelTeamRoom/room_frame/";
 	const string Ok = Tip + "btnOk";
 	const string BattleUI = "UGUIRootCanvas/contentLayer/PanelBattle";
 	const string Dice = BattleUI + "/MainPlayer/Dice";
@@ -82,7 +84,7 @@ public class StageTests
 	}
 
 	//上赛季王者3的玩家打开排位赛：先看到赛季结算（胜点、巅峰榜名次、奖金池的一份、星），再看到新旧赛季的段位；
-	//胜点退回一半后是铂金1，开始排位进入一局：开牌后按桌上的骰子输赢胜点，升到新段位时看到段位达成和它的星
+	//胜点退回一半后是铂金1，开始排位打开排位赛的队伍房间，房间的开始进入一局：开牌后按桌上的骰子输赢胜点，升到新段位时看到段位达成和它的星
 	[Fact]
 	public void SeasonResultThenALevelPlayedToItsStars()
 	{
@@ -103,7 +105,7 @@ public class StageTests
 		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"login_account\":\"" + p.Account + "\",\"teamGuide" + p.PlayerID + "\":\"1\",\"newHandSign" + p.PlayerID + "\":\"1\"}");
 		Task<string> run = Task.Run(() => Play.Run(dir, "wait 8\nclick " + Battle + "\nwait 2\nscreen\n" +
 			"click " + Pop + "PanelStageResult/frame/BtnClose\nwait 1.5\nscreen\nclick " + Pop + "PanelStageResultChange/frame/BtnClose\nwait 1\n" +
-			"click " + Stage + "FrameRight/BtnStart\nwait 8\n" +
+			"click " + Stage + "FrameRight/BtnStart\nwait 6\nscreen\nclick " + Room + "start_btn\nwait 8\n" +
 			"click " + BattleUI + "/MainPlayer/PlayerAdd/BtnNo\nwait 1.5\n" +
 			"click " + Dice + "\nclick " + Dice + "\nwait 0.5\nclick " + BattleUI + "/MainPlayer/PlayerControl/BtnCall\n" + Looks(4) +
 			"click " + Dice + "\nclick " + Dice + "\nwait 1\nclick " + Tip + "btnCancel\n" + Looks(6) + "quit\n"));
@@ -114,6 +116,10 @@ public class StageTests
 		Assert.Contains("TxtSeason \"第" + (season - 1) + "赛季\"\n          " + Stars(3, 6, 5), output);
 		Assert.Contains("TxtSeason \"第" + season + "赛季\"\n          " + Stars(1, 4, 5), output);
 		Assert.Contains("TxtPoint \"1900\"\n          TxtFreeTime \"0/1\"", output);
+		//开始排位只建排位赛的队伍，还没有入座；队伍房间的开始才进入排位赛
+		string room = output.Split("> screen")[3].Split("\n> ")[0];
+		Assert.Contains("info_txt \"排位赛\"", room);
+		Assert.DoesNotContain("PanelBattle", room);
 
 		Assert.NotNull(settled);
 		int total = settled.Dice.Values.Sum(d => BattleHandlers.CountDice(d, settled.CurPoint, settled.OnesCalled));

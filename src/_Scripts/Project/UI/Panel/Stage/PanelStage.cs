@@ -132,7 +132,7 @@ public class PanelStage : BasePanel
     private void onClickBtnStartHandler(GameObject target, PointerEventData eventData)
     {
         if (!GuideManager.CheckTeamGuided()) { return; }
-        if (WorldManager.CheckEnterGameMode(EnumGameMode.stage))
+        if (WorldManager.CheckEnterGameMode(EnumGameMode.stage, null, false, "", "", true))
         {
             RoomModel.Instance.ReqCreateTeam(0, EnumGameMode.stage);
         }
