@@ -638,6 +638,7 @@ public class PanelHallChat : BasePanel
 		if (UIManager.IsOpen<PanelBattle>() || UIManager.IsOpen<PanelTeamRoom>() || UIManager.IsOpen<PanelMatching>())
 		{
 			TipsManager.Instance.showTips("组队房间内或者比赛中不能使用私聊，请先返回到主界面！");
+			return;
 		}
 		if (EChatChannel.PRIVATE == value)
 		{
