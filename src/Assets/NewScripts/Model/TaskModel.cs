@@ -162,7 +162,10 @@ public class TaskModel : Singleton<TaskModel>
             Singleton<ShareCacheData>.Instance.SetObjStr("sign_got_reward", "true", TimeUtil.GetNextResetStamp());
         }
 
-        UIManager.ShowGetItemPanel(((EnumMallMoneyType)inf.info.reward[0]).ToEnumMoney(), inf.info.reward[1]);
+        if (inf != null)
+        {
+            UIManager.ShowGetItemPanel(((EnumMallMoneyType)inf.info.reward[0]).ToEnumMoney(), inf.info.reward[1]);
+        }
     }
 
     private static void Rec_get_login_reward_inf(rec_get_login_reward_inf rmo)
