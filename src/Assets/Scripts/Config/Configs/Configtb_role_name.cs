@@ -46,34 +46,34 @@ public class Configtb_role_name : ConfigBase<Configtb_role_nameLine>
         string last = "";
         if (sex == 1)
         {
-            while (string.IsNullOrEmpty(first))
+            while (string.IsNullOrEmpty(first) && _male_first_num > 0)
             {
                 first = m_dataArr[UnityEngine.Random.Range(0, _male_first_num)].firstname_male;
             }
 
-            while (string.IsNullOrEmpty(middle))
+            while (string.IsNullOrEmpty(middle) && _male_middle_num > 0)
             {
                 middle = m_dataArr[UnityEngine.Random.Range(0, _male_middle_num)].middlename_male;
             }
 
-            while (string.IsNullOrEmpty(last))
+            while (string.IsNullOrEmpty(last) && _male_last_num > 0)
             {
                 last = m_dataArr[UnityEngine.Random.Range(0, _male_last_num)].lastname_male;
             }
         }
         else
         {
-            while (string.IsNullOrEmpty(first))
+            while (string.IsNullOrEmpty(first) && _female_first_num > 0)
             {
                 first = m_dataArr[UnityEngine.Random.Range(0, _female_first_num)].firstname_female;
             }
 
-            while (string.IsNullOrEmpty(middle))
+            while (string.IsNullOrEmpty(middle) && _female_middle_num > 0)
             {
                 middle = m_dataArr[UnityEngine.Random.Range(0, _female_middle_num)].middlename_female;
             }
 
-            while (string.IsNullOrEmpty(last))
+            while (string.IsNullOrEmpty(last) && _female_last_num > 0)
             {
                 last = m_dataArr[UnityEngine.Random.Range(0, _female_last_num)].lastname_female;
             }
