@@ -26,7 +26,7 @@ public class Configtb_tips : ConfigBase<Configtb_tipsLine>
 
         foreach (var tip in Tips)
         {
-            if (curPlayerLevel >= tip.Level[0] && curPlayerLevel <= tip.Level[1])
+            if (curPlayerLevel >= tip.Level[0] && (tip.Level[1] == -1 || curPlayerLevel <= tip.Level[1]))
             {
                 if ((ExtendFuncHelper.IsNullOrEmpty(sceneType) && tip.Type == "0"))
                 {
