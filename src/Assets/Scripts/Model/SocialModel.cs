@@ -565,7 +565,7 @@ public class SocialModel : Singleton<SocialModel>
 				var api = "http://api.photo-check.example/service/upload/check";
 				//内网调试
 				if (Singleton<LoginModel>.Instance.is_inner) api = "http://inner.photo-check.example/";
-				api = string.Format("{0}?url={1}&client_id={2}", api, url, "YOUR_CLIENT_ID");
+				api = string.Format("{0}?url={1}&client_id={2}", api, Uri.EscapeDataString(url), "YOUR_CLIENT_ID");
 				Logger.Log("[SocialModel]: ReqCheckPhoto,api={0}", api);
 
 				//HTTP 请求
