@@ -40,6 +40,7 @@ public class PanelRevenge : BasePanel {
         protected override void OnSetData(object data) {
             var itemData = data as protobuf.CRevengeObjInf;
             this.m_uid = itemData.nUID;
+            ExtendFuncHelper.SetSprite(m_imgRoleIcon, ResourceManager.LoadRoleIcon((ulong)itemData.nIcon, itemData.nSex), "");
             m_txtName.text = itemData.nName;
 
             if (itemData.nLastAct == "-1") {
