@@ -55,7 +55,7 @@ public class BaseMsgProxy
 
         if (m_msgHandlerList.ContainsKey(key))
         {
-            List<MsgHandler> hanlderList = m_msgHandlerList[key];
+            List<MsgHandler> hanlderList = new List<MsgHandler>(m_msgHandlerList[key]);
 
             for (int i = 0; i < hanlderList.Count; i++ )
             {
