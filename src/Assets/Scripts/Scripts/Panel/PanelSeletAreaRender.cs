@@ -66,6 +66,7 @@ public class AreaItem : ItemRender
             _face_img.SetNativeSize();
             ExtendFuncHelper.TrySetActive(_desc_txt.gameObject, true);
             ExtendFuncHelper.TrySetActive(_desc_txt2.gameObject, true);
+            ExtendFuncHelper.TrySetActive(_charge_txt.gameObject, true);
             _desc_txt.text = area_data.ante.ToString();
             _desc_txt2.text = string.Format("{{@@@,icon_bean}}{0}以上", MyUtil.FomatStringNum(area_data.condition));
             _charge_txt.text = area_data.charge + "";
