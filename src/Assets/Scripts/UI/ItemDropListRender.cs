@@ -42,6 +42,6 @@ public class ItemDropListRender : ItemRender
     {
         if (m_data == null) return;
         UIManager.HideDropList();
-        GameDispatcher.Dispatch<ItemDropInfo, int>("droplist_opt_fire", m_data, target == m_btn_2.gameObject ? 2 : 1);
+        GameDispatcher.Dispatch<ItemDropInfo, int>("droplist_opt_fire", m_data, m_btn_2 != null && target == m_btn_2.gameObject ? 2 : 1);
     }
 }
