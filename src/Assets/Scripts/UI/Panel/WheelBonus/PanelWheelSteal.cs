@@ -602,7 +602,7 @@ public class AnimationHelper
     public static void Update()
     {
         //按播放顺序每帧刷新
-        foreach (AnimationHelper hp in AnimationHelperList)
+        foreach (AnimationHelper hp in AnimationHelperList.ToArray())
         {
             if (hp.m_image != null)
             {
