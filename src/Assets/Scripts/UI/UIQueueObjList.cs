@@ -58,6 +58,7 @@ public class UIQueueObj : MonoBehaviour
 	public int maxqueuesize
 	{
 		set{
+			EnsureInit();
 			int old = m_maxQueueSize;
 			m_maxQueueSize = value;
 			//重建间距
@@ -78,6 +79,7 @@ public class UIQueueObj : MonoBehaviour
 	public GameObject framegameobject
 	{
 		set{
+			EnsureInit();
 			m_goTopFrame = value;
 			QueueSpaceBuild();
 			if(m_queueObjList.Count > m_maxQueueSize){
@@ -95,11 +97,21 @@ public class UIQueueObj : MonoBehaviour
 	//在场景中放置一个 Canvas . 长宽定制.包含此脚本, 这样串联的控制就这里.
 	public void Start()
 	{
+		if (null != m_queueObjList) {
+			return;
+		}
 		m_itemsPosInfo = new List<ItemPosInfo> ();
 		m_queueObjList = new List<QueueItem>();
 		m_goTopFrame = gameObject;
 
 		QueueSpaceBuild();
+	}
+
+	private void EnsureInit()
+	{
+		if (null == m_queueObjList) {
+			Start();
+		}
 	}
 
 	private void QueueSpaceBuild()
@@ -162,6 +174,7 @@ public class UIQueueObj : MonoBehaviour
 
 	public void PushObj(GameObject go)
 	{
+		EnsureInit();
 		//如果已达到最大个数, 先弹出超限的
 		if(m_queueObjList.Count >= m_maxQueueSize)
 		{
