@@ -16,20 +16,20 @@ class UIScrollRect : ScrollRect
 		rectContent.position = content.rect.position + (Vector2)content.transform.localPosition;
 		Vector2 pos = rectContent.position - viewRect.rect.position;
 		if (horizontal) {
-			if (pos.x >= padding) {
+			if (pos.x > padding) {
 				pos.x = padding;
 				bNeedMove = true;
-			} else if (pos.x <= viewRect.rect.width - rectContent.width - padding) {
+			} else if (pos.x < viewRect.rect.width - rectContent.width - padding) {
 				Rect viewRectClone = viewRect.rect;
 				pos.x = viewRectClone.width - rectContent.width - padding;
 				bNeedMove = true;
 			}
 		}
 		if (vertical) {
-			if (pos.y >= padding) {
+			if (pos.y > padding) {
 				pos.y = padding;
 				bNeedMove = true;
-			} else if (pos.y <= viewRect.rect.height - rectContent.height - padding) {
+			} else if (pos.y < viewRect.rect.height - rectContent.height - padding) {
 				Rect viewRectClone = viewRect.rect;
 				pos.y = viewRectClone.height - rectContent.height - padding;
 				bNeedMove = true;
