@@ -26,6 +26,8 @@ public class UITween : MonoBehaviour {
 
 	public void TweenTo(Vector3 targetPos, float fTime)
 	{
+		m_posSource = gameObject.transform.localPosition;
+		m_fEslapeTime = 0f;
 		m_posTarget = targetPos;
 		m_fTweenTime = fTime;
 	}
