@@ -126,11 +126,11 @@ public class PanelRingList : BasePanel
     {
         UGUIClickHandler.Get(m_mask, "back").onPointerClick += delegate(GameObject go, UnityEngine.EventSystems.PointerEventData data)
         {
-            m_ringlist.HideRingList();
+            m_ringlist.HideRingList(m_onComplete);
         };
         UGUIClickHandler.Get(m_ringlist.gameObject, "back").onPointerClick += delegate(GameObject go, UnityEngine.EventSystems.PointerEventData data)
         {
-            m_ringlist.HideRingList();
+            m_ringlist.HideRingList(m_onComplete);
         };
     }
 
