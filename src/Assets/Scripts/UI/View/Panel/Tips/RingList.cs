@@ -239,6 +239,12 @@ public class RingList : MonoBehaviour
         int itemLen = ringListItemInfo.Count;
         if (itemLen > m_childrenList.Count)
         {
+            for (int i = 0; i < m_childrenList.Count; i++)
+            {
+                m_childrenList[i].Find("Text").GetComponent<Text>().text = ringListItemInfo[i].Label;
+                MyUtil.SetGoGrayShader(m_childrenList[i].gameObject, !ringListItemInfo[i].Interactable);
+                m_childrenList[i].GetComponent<Button>().interactable = ringListItemInfo[i].Interactable;
+            }
             for (int i = m_childrenList.Count; i < itemLen; ++i)
             {
                 GameObject childrenBtn = Instantiate(itemBtn, Vector3.zero, Quaternion.identity) as GameObject;
