@@ -103,9 +103,9 @@ public class PanelWheelDestroy : BasePanel
 	{
 		if (IsOpen())
 		{
-			if (!(uid == m_targetData.nUID))
+			if (!(uid == m_targetData?.nUID))
 			{
-				if (uid == m_randomTargetData.nUID)
+				if (uid == m_randomTargetData?.nUID)
 				{
 					showViewInfo(m_randomTargetData);
 				}
