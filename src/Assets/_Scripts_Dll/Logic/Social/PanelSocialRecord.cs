@@ -80,6 +80,7 @@ public class PanelSocialRecord : BasePanel
                 return;
             }
 
+            ExtendFuncHelper.SetSprite(m_imgRoleIcon, ResourceManager.LoadRoleIcon(dataItem.icon, (int)dataItem.sex));
             ExtendFuncHelper.SetSprite(m_imgSex, ResourceManager.LoadSexIcon((int)dataItem.sex));
             m_imgSex.SetNativeSize();
             m_txtName.text = dataItem.name;
