@@ -52,6 +52,7 @@ public class SocialTests
 		Assert.Contains("BtnBlack [button]\n          Text \"取消\\n屏蔽\"", output);
 		Assert.Contains("info_txt \"拉黑乙\"", output);
 		Assert.Contains("track_txt \"屏蔽于" + System.DateTime.Now.Year + "/", output);
+		Assert.Contains("Stage \"青铜1\"", output.Substring(output.LastIndexOf("> screen")));     //the blocked player's own stage
 		Assert.Equal(new[] { "social-blacked" }, me.Blacks);
 		Assert.Empty(me.Follows);
 	}

@@ -241,6 +241,7 @@ public class SocialHandlers : Handlers
 			nLevel = (int)x.Level,
 			nSex = (int)x.Sex,
 			nIcon = x.Icon,
+			nStage = StageHandlers.Stage(x),
 			nMarks = session.Player.Marks.TryGetValue(x.Account, out string mark) ? mark : "",
 			nTime = (uint)(session.Player.BlackTicks.TryGetValue(x.Account, out long tick) ? tick : 0),
 		}));

@@ -62,7 +62,7 @@ public class BlackItem : ItemRender
 		_info_txt.text += string.IsNullOrEmpty(_data.nMarks) ? "" : "\n<color=#EC95FF>(" + _data.nMarks + ")</color>";
 
 		_level_txt.text = "LV." + _data.nLevel;
-		_stage_txt.text = ConfigManager.GetConfig<Configtb_rank>().GetStageName(601);
+		_stage_txt.text = ConfigManager.GetConfig<Configtb_rank>().GetStageName(_data.nStage);
 		_track_txt.text = string.Format("屏蔽于{0}", TimeUtil.GetTime(_data.nTime).ToString("yyyy/M/d"));
 		if (_data.nVip > 0)
 		{
