@@ -53,10 +53,12 @@ public class BattleSideTests
 			"click " + Chat + "/quick_btn\nwait 1\nclick " + Quick + "/fun_btn\nwait 1\n" +
 			"type " + Custom + "/EditFrame/InputField\nwait 0.3\nscreen\n" +
 			"type " + Custom + "/EditFrame/InputField 一路顺风\nclick " + Custom + "/ConfirmFrame/btnOk\nwait 0.5\n" +
-			"click " + Chat + "/quick_btn\nwait 1\nclick " + Quick + "/ItemList/content/Render[3]\nwait 0.5\nscreen\n");
+			"click " + Chat + "/quick_btn\nwait 1\nclick " + Quick + "/ItemList/content/Render[3]\nwait 0.5\nscreen\n" +
+			"type " + Chat + "/input_field 今天手气真好大家一起来玩吧不要走\nwait 0.5\nscreen\n");
 
 		Assert.Contains("Text \"输入不能为空\"", output);
 		Assert.Contains("Text \"未有输入任何内容\"", output);
 		Assert.Contains("chat_txt \"一路顺风\"", output);
+		Assert.Contains("chat_txt \"今天手气真好大家一起来…\"", output);     //a long line is cut to the bubble's 25 half-width places
 	}
 }

@@ -420,7 +420,7 @@ public static class MyUtil
         if (!string.IsNullOrEmpty(suffix) && count > max)
         {
             int num;
-            result = countStringNum(result, out num, 8);
+            result = countStringNum(result, out num, max - 2);
             if (num == 0)
             {
                 result = result.Substring(0, result.Length - 1) + suffix;
@@ -492,10 +492,10 @@ public static class MyUtil
                             result = result + (buffer * 1000);
                             break;
                         case "万":
-                            result = buffer == 0 ? (result * 10000) : (buffer * 10000);
+                            result = (result + buffer) * 10000;
                             break;
                         case "亿":
-                            result = buffer == 0 ? (result * 100000000) : (buffer * 100000000);
+                            result = (result + buffer) * 100000000;
                             break;
                     }
                     buffer = 0;
