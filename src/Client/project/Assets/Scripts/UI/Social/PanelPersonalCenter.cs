@@ -162,7 +162,7 @@ public class PanelPersonalCenter : BasePanel
 		UGUIClickHandler.Get(this._voice_trans.gameObject, 1f).onPointerClick += new UGUIClickHandler.PointerEvetCallBackFunc(this.OnVoiceItemClick);
 		UGUIClickHandler.Get(this._voice_btn.gameObject).onPointerClick += delegate(GameObject target, PointerEventData evt)
 		{
-			if (this._data == null || this._data.nPlayerID != PlayerSystem.PlayerID)
+			if (this._data == null || this._social_data == null || this._data.nPlayerID != PlayerSystem.PlayerID)
 			{
 				return;
 			}
@@ -211,6 +211,10 @@ public class PanelPersonalCenter : BasePanel
 				TipsManager.Instance.showTips("比赛中不能进行此操作！", default(Vector4), default(Vector2));
 				return;
 			}
+			if (this._photo_data == null)
+			{
+				return;
+			}
 			if (this._photo_data.nPictures.Count >= 10)
 			{
 				TipsManager.Instance.showTips("上传图片已达到上限！", default(Vector4), default(Vector2));
@@ -247,7 +251,7 @@ public class PanelPersonalCenter : BasePanel
 	{
 		ExtendFuncHelper.TrySetActive(this._dataGo, false);
 		ExtendFuncHelper.TrySetActive(this._gameGo, true);
-		if (this._game_data.nStageData.Count > 0)
+		if (this._game_data != null && this._game_data.nStageData.Count > 0)
 		{
 			this._game_dg.Data = this._game_data.nStageData.ToArray();
 			ExtendFuncHelper.TrySetActive(this._game_desc.gameObject, false);
@@ -662,7 +666,7 @@ public class PanelPersonalCenter : BasePanel
 		{
 			return;
 		}
-		if (this._info == null || string.IsNullOrEmpty(this._data.nUID) || PlayerSystem.IsAI(this._data.nPlayerID))
+		if (this._data == null || string.IsNullOrEmpty(this._data.nUID) || PlayerSystem.IsAI(this._data.nPlayerID))
 		{
 			TipsManager.Instance.showTips("玩家关注人数已达上限", default(Vector4), default(Vector2));
 			return;
@@ -675,7 +679,7 @@ public class PanelPersonalCenter : BasePanel
 
 	private void OnVIPClick(GameObject target, PointerEventData evt)
 	{
-		if (this._data.nPlayerID == PlayerSystem.PlayerID)
+		if (this._data != null && this._data.nPlayerID == PlayerSystem.PlayerID)
 		{
 			UIManager.PopPanel<PanelVIP>(null, true, null, LayerType.POP, 0.75f);
 		}
@@ -1038,7 +1042,10 @@ public class PanelPersonalCenter : BasePanel
 			TipsManager.Instance.showTips("取消点赞！", default(Vector4), default(Vector2));
 			this._selected_photo.nMyLike = false;
 			this._selected_photo.nLikes -= 1;
-			this._social_data.nCharm -= Configtb_system_param.PhotoAddCharm;
+			if (this._social_data != null)
+			{
+				this._social_data.nCharm -= Configtb_system_param.PhotoAddCharm;
+			}
 			if (this._pf_like_btn.gameObject.activeSelf)
 			{
 				ExtendFuncHelper.SetSprite(this._pf_like_btn.GetComponent<Image>(), ResourceManager.LoadSprite("Common", "icon_like_"), "");
@@ -1050,7 +1057,10 @@ public class PanelPersonalCenter : BasePanel
 			TipsManager.Instance.showTips("点赞成功！", default(Vector4), default(Vector2));
 			this._selected_photo.nMyLike = true;
 			this._selected_photo.nLikes += 1;
-			this._social_data.nCharm += Configtb_system_param.PhotoAddCharm;
+			if (this._social_data != null)
+			{
+				this._social_data.nCharm += Configtb_system_param.PhotoAddCharm;
+			}
 			if (this._pf_like_btn.gameObject.activeSelf)
 			{
 				ExtendFuncHelper.SetSprite(this._pf_like_btn.GetComponent<Image>(), ResourceManager.LoadSprite("Common", "icon_like_1"), "");
