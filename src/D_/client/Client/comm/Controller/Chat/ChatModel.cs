@@ -1003,7 +1003,6 @@ public class ChatModel : Singleton<ChatModel>
 			{
 				if (list[i].id != id)
 				{
-					list[i].id = 100 + m_custom_data.Count;
 					m_custom_data.Enqueue(list[i]);
 				}
 			}
@@ -1032,7 +1031,7 @@ public class ChatModel : Singleton<ChatModel>
 				}
 				else
 				{
-					item.id = 100 + m_custom_data.Count;
+					item.id = NextCustomChatId();
 				}
 
 				m_custom_data.Enqueue(item);
@@ -1049,6 +1048,26 @@ public class ChatModel : Singleton<ChatModel>
 
 		var datalist = new TDChatList{ data = m_custom_data.ToArray() };
 		Singleton<ShareCacheData>.Instance.SetObjStr("chat_custom_data", datalist.ToJsonStr());
+	}
+
+	private int NextCustomChatId()
+	{
+		int next = 100;
+		bool used = true;
+		while (used)
+		{
+			used = false;
+			foreach (var current in m_custom_data)
+			{
+				if (current.id == next)
+				{
+					used = true;
+					++next;
+					break;
+				}
+			}
+		}
+		return next;
 	}
 
 	private static void SetupPersonalMsg(rec_read_personal_msg rmo, bool unread = false)
