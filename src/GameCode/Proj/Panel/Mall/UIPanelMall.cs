@@ -337,7 +337,7 @@ public class PanelMall : BasePanel
 		}
 		CDShopItem cDShopItem = null;
 		CDShopItem[] array = this._data;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; array != null && i < array.Length; i++)
 		{
 			CDShopItem cDShopItem2 = array[i];
 			if (cDShopItem2.item_code == cDPackItem.code)
