@@ -89,6 +89,7 @@ public class PanelCustomChat : BasePanel
     {
         PanelSpeechSpeaker.closeSpeaker();
         _data = new TDChat();
+        _old_data = null;
         
         if (HasParams())
         {
