@@ -61,6 +61,8 @@ abstract class BaseGuide
             for (int i = 0; i < m_guideList.Count; i++)
             {
                 m_guideList[i].EndGuide();
+                TimerManager.RemoveTimeOut(m_guideList[i].CompleteGuide);
+                m_guideList[i].m_config = null;
             }
         }
         m_guideList = null;
