@@ -193,6 +193,14 @@ class GuideArrow : BaseGuide
             {
                 UGUIUpDownHandler.Get(m_tranTarget).onPointerDown -= OnTargetClick;
             }
+            else if (m_config.CompleteType == GuideCompleteType.MaskDoubleClick)
+            {
+                UGUIClickHandler.Get(m_tranTarget).onDoublePointerClick -= OnTargetClick;
+            }
+            else if (m_config.CompleteType == GuideCompleteType.MaskDragEnd)
+            {
+                UGUIDragHandler.Get(m_tranTarget).onEndDrag -= OnTargetClick;
+            }
         }
 
         if (m_goRoot != null)
