@@ -360,7 +360,7 @@ public class PanelSocial : BasePanel
         }
 
         rec_get_follow relations = _list_map[_current_type] as rec_get_follow;
-        Singleton<SocialModel>.Instance.Req_get_follow((int)_current_type, (int)sort_op.key, (int)relations.nCode, _search_txt.text, _filter_chk.isOn);
+        Singleton<SocialModel>.Instance.Req_get_follow((int)_current_type, (int)sort_op.key, (int)relations.nCurPage, _search_txt.text, _filter_chk.isOn);
     }
 
     private void OnSearchKeyChanged(string value)
