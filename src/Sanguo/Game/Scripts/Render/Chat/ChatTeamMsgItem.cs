@@ -121,6 +121,7 @@ public class ChatTeamMsgItem : ChatViewRender
         {
             _avatar.data = new CDRoleHead(0, -1, 0);
             _sex.gameObject.TrySetActive(false);
+            _name_txt.gameObject.TrySetActive(true);
             _name_txt.text = string.Format("<color=#eec563>{0}</color>", cdm.nick);
             _chat_bg.color = new Color(0, 0, 0, 0.1254902f);
         }
