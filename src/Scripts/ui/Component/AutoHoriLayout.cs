@@ -40,7 +40,7 @@ public class AutoHoriLayout : MonoBehaviour
 
         RectTransform sizeDelta     = gameObject.GetComponent<RectTransform>();
         Vector2 size                = sizeDelta.sizeDelta;
-        size.x                      = totalWidth + 2;
+        size.x                      = totalWidth + Mathf.Max(0, transform.childCount - 1) * m_fObjInterval + 2;
         sizeDelta.sizeDelta         = size;
     }
 
