@@ -128,7 +128,7 @@ public class PanelGirlAuthentication : BasePanel
 
         //播放音频
         KeyValue<string, int> _cache_data = Singleton<SocialModel>.Instance.DecodeVoiceSign(_data.nVoice);
-        if (!string.IsNullOrEmpty(_cache_data.key))
+        if (string.IsNullOrEmpty(_chatdata.content) && !string.IsNullOrEmpty(_cache_data.key))
         {
             Singleton<ChatModel>.Instance.PlayVoiceSign(_cache_data.key, _cache_data.value);
             return; 
