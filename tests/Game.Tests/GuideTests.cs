@@ -49,6 +49,7 @@ public class GuideTests
 		Assert.Contains("Guide_mask\n      Dice\n", screens[6]);
 		Assert.Contains("          Point1 [point_6]\n          Point2 [point_6]\n          Point3 [point_1]\n          Point4 [point_6]\n          Point5 [point_6]", screens[6]);
 		Assert.Contains("txtContent \"这是你摇出的骰子，只有你自己看得到。\\n1点是万能点，可以当任意点数。\"", screens[6]);
+		Assert.DoesNotMatch(new System.Text.RegularExpressions.Regex("ChipInfo\n +BtnAdd"), screens[6]);     //no way to buy chips while guided
 		Assert.Contains("BtnCall\n            Text \"叫点\"\n            imgGuide_10\n              imgArrow [guideArrow]\n              txtTip \"套路王喊了4个2，轮到你：喊6个6！\"", screens[7]);
 		Assert.Contains("CallPointInfo\n          DiceIcon [point_s_4]\n          TxtNum \"7\"", screens[8]);
 		Assert.Contains("txtTip \"妹纸喊7个4？桌上没那么多4，双击骰子开她！\"", screens[8]);

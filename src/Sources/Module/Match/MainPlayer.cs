@@ -1710,7 +1710,7 @@ public class MainPlayer : BasePlayer
             showAskHelping(false);
         }
 
-        ExtendFuncHelper.TrySetActive(m_btnChipAdd, !WorldManager.CheckGameMode(EnumGameMode.stage));
+        ExtendFuncHelper.TrySetActive(m_btnChipAdd, !WorldManager.CheckGameMode(EnumGameMode.stage) && !GuideManager.IsGuiding());
 
         ExtendFuncHelper.TrySetActive(m_imgRankIcon.gameObject, false);
         m_numChipRTran.anchoredPosition = new Vector2(-10, -1);
