@@ -52,6 +52,7 @@ namespace fps.game
             {
                 _colorMaterial.a -= fadeSpeed * Time.deltaTime;
                 _colorMaterial.a = _colorMaterial.a < 0f ? 0f : _colorMaterial.a;
+                _material.SetColor(colorPropertyName, _colorMaterial);
             }
             else if (autoDeactive && m_go.activeSelf)
             {
