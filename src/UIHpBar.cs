@@ -195,7 +195,7 @@ public class UIHpBar : MonoBehaviour
             return true;
         }
 
-        Vector3 screenPos = Vector3.zero; 
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(pos);
         int height = Screen.height;
         int width = Screen.width;
         if (screenPos.x >= 0 && screenPos.x <= width && screenPos.y >= 0 && screenPos.y <= height && screenPos.z >= 0)
