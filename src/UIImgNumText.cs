@@ -130,7 +130,7 @@ public class UIImgNumText
             }
 
             ExtendFuncHelper.TrySetActive(image.gameObject, true);
-            int bit = i >= str.Length ? 0 : int.Parse(str[i].ToString());
+            int bit = i < bit_count - str.Length ? 0 : int.Parse(str[i - (bit_count - str.Length)].ToString());
             image.SetSprite(_sprite_list[bit]);
             image.SetNativeSize();
         }
