@@ -156,6 +156,8 @@ public class MainPlayerController : BasePlayerController
                 {
                     _deadline = Time.time + 3;
                     msg = "<color=#ff000086>等等，现在还不是叫点的时候呢！</color>";
+                    _voice_call_txt.text = msg;
+                    return;
                 }
                 int curDiceNum = WorldManager.singleton.RoomCurDiceNum > 0 ? WorldManager.singleton.RoomCurDiceNum : MainPlayer.singleton.PlayerDiceNum;
                 int curDicePoint = WorldManager.singleton.RoomCurDicePoint > 0 ? WorldManager.singleton.RoomCurDicePoint : MainPlayer.singleton.PlayerDicePoint;
