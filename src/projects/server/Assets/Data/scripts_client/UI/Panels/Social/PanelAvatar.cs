@@ -208,7 +208,7 @@ public class PanelAvatar : BasePanel
         mallAry.Sort((CDPlayerAvatar a, CDPlayerAvatar b) => {
             int sa = a.status == 0 ? int.MaxValue : a.status;
             int sb = b.status == 0 ? int.MaxValue : b.status;
-            return sb - sa;
+            return sb.CompareTo(sa);
         });
         _mall_dg.Data = mallAry.ToArray();
 
