@@ -19,6 +19,8 @@ public class LogItem
     {
         LogItem item = new LogItem { content = str, statck = stack, type = type };
         logQueue.Enqueue (item);
+        while (logQueue.Count > logMaxCount)
+            logQueue.Dequeue ();
     }
     public string content;
     public string statck;
