@@ -6,7 +6,7 @@ using System.Threading;
 using protobuf;
 using Xunit;
 
-// The login job's wire format through NetLayer: a request goes out as version 1, its ProtoBufUtil id, the check
+// The login's wire format through NetLayer: a request goes out as version 1, its ProtoBufUtil id, the check
 // code and the protobuf body; a framed answer comes back to the Rec_ handler registered for it.
 public class NetLayerTests
 {
