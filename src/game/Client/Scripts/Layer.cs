@@ -637,7 +637,7 @@ static class NetLayer
                         if (SHOW_PROTO)
                             WriteLine("\tRecv[{0}]:\n>>>>>{1}\n", protoName, LitJson.JsonMapper.ToJson(proto));
                     }
-                    else if (id == 65535u)
+                    else if (id == ProtoBufUtil.HEART_SID)
                     {
                         msLastServerTime = Time.realtimeSinceStartup;
                     }
@@ -760,12 +760,12 @@ static class NetLayer
 
             if (isHeart)
             {
-                writer.Write(65535u);
+                writer.Write(ProtoBufUtil.HEART_SID);
             }
             else
             {
                 uint id = ProtoBufUtil.protoIdDic[name];
-                writer.Write((uint)id);// 写协议ID
+                writer.Write(id);// 写协议ID
             }
 
             writer.Write(ProtoBufUtil.CHECK_CODE);// 写验证码
