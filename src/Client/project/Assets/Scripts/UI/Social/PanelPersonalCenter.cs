@@ -215,7 +215,7 @@ public class PanelPersonalCenter : BasePanel
 			{
 				return;
 			}
-			if (this._photo_data.nPictures.Count >= 10)
+			if (this._photo_data.nPictures.Count >= PHOTO_UPPER)
 			{
 				TipsManager.Instance.showTips("上传图片已达到上限！", default(Vector4), default(Vector2));
 				return;
@@ -826,7 +826,7 @@ public class PanelPersonalCenter : BasePanel
 		{
 			ExtendFuncHelper.TrySetActive(this._pf_flowerGo, false);
 		}
-		this._pf_desc_txt.text = (flag ? string.Format("最多可上传<color=#00ff00>{0}/{1}</color>张照片", list.Count, 10) : "");
+		this._pf_desc_txt.text = (flag ? string.Format("最多可上传<color=#00ff00>{0}/{1}</color>张照片", list.Count, PHOTO_UPPER) : "");
 		this._pf_photo_dg.Select(cpictureInf);
 	}
 
