@@ -272,7 +272,7 @@ class PanelMail : BasePanel
                 vo = new VoGetItem();
                 vo.ItemId = (int)item.nID;
                 vo.time = item.nExpire;
-                vo.type = -2;
+                vo.type = VoGetItem.TYPE_IS_GIFT;
                 showList.Add(vo);
 
                 mall_line = ConfigManager.GetConfig<Configtb_mall>().GetLine(vo.ItemId);
@@ -294,7 +294,7 @@ class PanelMail : BasePanel
                 vo = new VoGetItem();
                 vo.ItemId = (int)item.nID;
                 vo.time = item.nExpire;
-                vo.type = -1;
+                vo.type = VoGetItem.TYPE_IS_ITEM;
                 showList.Add(vo);
 
                 item_line = ConfigManager.GetConfig<Configtb_item>().GetLine(vo.ItemId);
@@ -329,7 +329,7 @@ class PanelMail : BasePanel
                         vo.moneyType = EnumMoney.diamond;
                         break;
                     case -1:
-                        vo.type = -1;
+                        vo.type = VoGetItem.TYPE_IS_ITEM;
                         vo.ItemId = (int)item.nID;
                         break;
                 }
