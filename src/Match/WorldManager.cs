@@ -2748,13 +2748,13 @@ public class WorldManager
                 payPos.ratio = ratio;
                 if (endInfo.nChip > 0)
                 {
-                    payPos.fromPosId = -1;
+                    payPos.fromPosId = PayChipPos.PotPosId;
                     payPos.toPosId = (int)singleton.getGameIndexByPlayerID(endInfo.nPlayerID);
                 }
                 else if (isSelfWin || endInfo.nChip < 0)
                 {
                     payPos.fromPosId = (int)singleton.getGameIndexByPlayerID(endInfo.nPlayerID);
-                    payPos.toPosId = -1;
+                    payPos.toPosId = PayChipPos.PotPosId;
                 }
                 payList.Add(payPos);
             }
