@@ -251,7 +251,7 @@ public class PanelMall : BasePanel
 		}
 		UIManager.PopPanel<PanelResInfo>(new object[]
 		{
-			58u
+			PanelResInfo.MASK_FOR_MALL
 		}, false, null, LayerType.ContentPop, 0.75f);
 		int num = 6;
 		if (this.HasParams())
