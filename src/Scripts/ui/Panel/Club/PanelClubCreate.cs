@@ -69,8 +69,8 @@ public class PanelClubCreate : BasePanel
         cn = cn.Replace(" ", "");
         cn = cn.Replace(" ", "");
         int wordnum;
-        m_inputNotice.text = MyUtil.countStringNum(cn, out wordnum, 100);
-        m_inputNotice.characterLimit = 100 - wordnum;
+        m_inputNotice.text = MyUtil.countStringNum(cn, out wordnum, ClubModel.ClubNoticeLength);
+        m_inputNotice.characterLimit = ClubModel.ClubNoticeLength - wordnum;
     }
 
     private void OnNoticeValueChange(string text)
@@ -80,8 +80,8 @@ public class PanelClubCreate : BasePanel
         text = text.Replace(" ", "");
         text = text.Replace("　", "");
         text = text.Replace("\n", "");
-        m_inputNotice.text = MyUtil.countStringNum(text, out wordnum, 100);
-        m_inputNotice.characterLimit = 100 - wordnum;
+        m_inputNotice.text = MyUtil.countStringNum(text, out wordnum, ClubModel.ClubNoticeLength);
+        m_inputNotice.characterLimit = ClubModel.ClubNoticeLength - wordnum;
     }
 
     private void OnSubmit(string text)
@@ -97,8 +97,8 @@ public class PanelClubCreate : BasePanel
         cn = cn.Replace(" ", "");
         cn = cn.Replace(" ", "");
         int wordnum;
-        m_inputName.text = MyUtil.countStringNum(cn, out wordnum, 10);
-        m_inputName.characterLimit = 10 - wordnum;
+        m_inputName.text = MyUtil.countStringNum(cn, out wordnum, ClubModel.ClubNameLength);
+        m_inputName.characterLimit = ClubModel.ClubNameLength - wordnum;
     }
 
     private void OnValueChange(string text)
@@ -108,8 +108,8 @@ public class PanelClubCreate : BasePanel
         text = text.Replace(" ", "");
         text = text.Replace("　", "");
         text = text.Replace("\n", "");
-        m_inputName.text = MyUtil.countStringNum(text, out wordnum, 10);
-        m_inputName.characterLimit = 10 - wordnum;
+        m_inputName.text = MyUtil.countStringNum(text, out wordnum, ClubModel.ClubNameLength);
+        m_inputName.characterLimit = ClubModel.ClubNameLength - wordnum;
     }
 
     int[,] costAry = new int[0, 0];

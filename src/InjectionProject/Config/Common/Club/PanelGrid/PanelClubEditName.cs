@@ -52,8 +52,8 @@ public class PanelClubEditName : BasePanel
         change = change.Replace(" ", "");
 
         int passNum = 0;
-        m_inputName.text = MyUtil.countStringNum(change, out passNum, 10);
-        m_inputName.characterLimit = 10 - passNum;
+        m_inputName.text = MyUtil.countStringNum(change, out passNum, ClubModel.ClubNameLength);
+        m_inputName.characterLimit = ClubModel.ClubNameLength - passNum;
     }
     private void OnValueChange(string text)
     {
@@ -63,7 +63,7 @@ public class PanelClubEditName : BasePanel
         text = text.Replace("　", "");
         text = text.Replace("\n", "");
         m_inputName.text = MyUtil.countStringNum(text, out passnum, 16);
-        m_inputName.characterLimit = 10 - passnum;
+        m_inputName.characterLimit = ClubModel.ClubNameLength - passnum;
     }
     private void onClickBtnSubmitHandler(GameObject target, PointerEventData eventData)
     {

@@ -46,8 +46,8 @@ public class PanelClubEditNotice : BasePanel
         change = change.Replace(" ", "");
 
         int passNum = 0;
-        m_inputName.text = MyUtil.countStringNum(change, out passNum, 100);
-        m_inputName.characterLimit = 100 - passNum;
+        m_inputName.text = MyUtil.countStringNum(change, out passNum, ClubModel.ClubNoticeLength);
+        m_inputName.characterLimit = ClubModel.ClubNoticeLength - passNum;
     }
     private void OnValueChange(string text)
     {
@@ -56,8 +56,8 @@ public class PanelClubEditNotice : BasePanel
         text = text.Replace(" ", "");
         text = text.Replace("　", "");
         text = text.Replace("\n", "");
-        m_inputName.text = MyUtil.countStringNum(text, out passnum, 100);
-        m_inputName.characterLimit = 100 - passnum;
+        m_inputName.text = MyUtil.countStringNum(text, out passnum, ClubModel.ClubNoticeLength);
+        m_inputName.characterLimit = ClubModel.ClubNoticeLength - passnum;
     }
     private void onClickBtnSubmitHandler(GameObject target, PointerEventData eventData)
     {
