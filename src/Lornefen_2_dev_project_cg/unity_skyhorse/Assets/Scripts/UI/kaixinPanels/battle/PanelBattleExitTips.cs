@@ -15,9 +15,9 @@ public class PanelBattleExitTips : BasePanel
 
 	public override void Init()
 	{
-		this.m_goBg = ((UnityEngine.Transform)this.m_tran).Find("frame/Bg").gameObject;
-		this.m_btnExit = ((UnityEngine.Transform)this.m_tran).Find("frame/WindowBG/btnExit").gameObject;
-		this.m_btnExchange = ((UnityEngine.Transform)this.m_tran).Find("frame/WindowBG/btnExchange").gameObject;
+		this.m_goBg = this.m_tran.Find("frame/Bg").gameObject;
+		this.m_btnExit = this.m_tran.Find("frame/WindowBG/btnExit").gameObject;
+		this.m_btnExchange = this.m_tran.Find("frame/WindowBG/btnExchange").gameObject;
 	}
 
 	public override void InitEvent()

@@ -10,7 +10,7 @@ public class PanelBattleGuess : BasePanel
 
 		public override void Awake()
 		{
-			this.m_imgNum = ((UnityEngine.Component)base.transform.Find("Num")).GetComponent<UnityEngine.UI.Image>();
+			this.m_imgNum = base.transform.Find("Num").GetComponent<UnityEngine.UI.Image>();
 		}
 
 		protected override void OnSetData(object data)
@@ -19,7 +19,7 @@ public class PanelBattleGuess : BasePanel
 			{
 				string str = data.ToString();
 				ExtendFuncHelper.SetSprite(this.m_imgNum, ResourceManager.LoadSprite("Common", "goldNO_" + str), "");
-				((UnityEngine.UI.Graphic)this.m_imgNum).SetNativeSize();
+				this.m_imgNum.SetNativeSize();
 			}
 		}
 	}
@@ -98,33 +98,33 @@ public class PanelBattleGuess : BasePanel
 	}
 	public override void Init()
 	{
-		this.m_imgPlayer1 = GameObjectHelper.GetComponent<RoleHeadItem>(((UnityEngine.Transform)this.m_tran).Find("frame/Content/Player1").gameObject);
-		this.m_imgPlayer2 = GameObjectHelper.GetComponent<RoleHeadItem>(((UnityEngine.Transform)this.m_tran).Find("frame/Content/Player2").gameObject);
-		this.m_txtPlayerName1 = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/TxtName1").GetComponent<UnityEngine.UI.Text>();
-		this.m_txtPlayerName2 = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/TxtName2").GetComponent<UnityEngine.UI.Text>();
-		this.m_txtDiceNum = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/TxtNum").GetComponent<UnityEngine.UI.Text>();
-		this.m_imgDicePoint = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/ImgPoint").GetComponent<UnityEngine.UI.Image>();
-		this.m_agree1 = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/AgreeInfo1").gameObject;
-		this.m_agree2 = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/AgreeInfo2").gameObject;
-		this.m_txtAgree1 = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/AgreeInfo1/Text").GetComponent<UnityEngine.UI.Text>();
-		this.m_txtAgree2 = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/AgreeInfo2/Text").GetComponent<UnityEngine.UI.Text>();
-		this.m_txtAlertTip = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/TxtAlertTip").GetComponent<UnityEngine.UI.Text>();
-		this.m_txtAntesTip = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/TxtAntesTip").GetComponent<UnityEngine.UI.Text>();
-		this.m_txtTimeTip = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/TxtTimeTip").GetComponent<UnityEngine.UI.Text>();
-		this.m_btnClose = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/BtnClose").gameObject;
-		this.m_btnNo = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/BtnNo").gameObject;
-		this.m_btnYes = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/BtnYes").gameObject;
-		this.m_imgBtnNo = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/BtnNo/Img").GetComponent<UnityEngine.UI.Image>();
-		this.m_imgBtnYes = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/BtnYes/Img").GetComponent<UnityEngine.UI.Image>();
-		this.m_goTipsZhai = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/ImgZhai").gameObject;
-		this.m_guessTypeChip = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/Title/ChipType").gameObject;
-		this.m_guessTypeTime = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/Title/TimeType").gameObject;
-		this.m_txtAntes = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/Title/ChipType/Img").GetComponent<UnityEngine.UI.Image>();
-		this.m_timeType = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/Title/TimeType/Img").GetComponent<UnityEngine.UI.Image>();
-		this.m_imgGuess = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/Title/Img").GetComponent<UnityEngine.UI.Image>();
-		this.m_itemNum = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/Title/ChipType/NumGrid/Item").gameObject;
+		this.m_imgPlayer1 = GameObjectHelper.GetComponent<RoleHeadItem>(this.m_tran.Find("frame/Content/Player1").gameObject);
+		this.m_imgPlayer2 = GameObjectHelper.GetComponent<RoleHeadItem>(this.m_tran.Find("frame/Content/Player2").gameObject);
+		this.m_txtPlayerName1 = this.m_tran.Find("frame/Content/TxtName1").GetComponent<UnityEngine.UI.Text>();
+		this.m_txtPlayerName2 = this.m_tran.Find("frame/Content/TxtName2").GetComponent<UnityEngine.UI.Text>();
+		this.m_txtDiceNum = this.m_tran.Find("frame/Content/TxtNum").GetComponent<UnityEngine.UI.Text>();
+		this.m_imgDicePoint = this.m_tran.Find("frame/Content/ImgPoint").GetComponent<UnityEngine.UI.Image>();
+		this.m_agree1 = this.m_tran.Find("frame/Content/AgreeInfo1").gameObject;
+		this.m_agree2 = this.m_tran.Find("frame/Content/AgreeInfo2").gameObject;
+		this.m_txtAgree1 = this.m_tran.Find("frame/Content/AgreeInfo1/Text").GetComponent<UnityEngine.UI.Text>();
+		this.m_txtAgree2 = this.m_tran.Find("frame/Content/AgreeInfo2/Text").GetComponent<UnityEngine.UI.Text>();
+		this.m_txtAlertTip = this.m_tran.Find("frame/Content/TxtAlertTip").GetComponent<UnityEngine.UI.Text>();
+		this.m_txtAntesTip = this.m_tran.Find("frame/Content/TxtAntesTip").GetComponent<UnityEngine.UI.Text>();
+		this.m_txtTimeTip = this.m_tran.Find("frame/Content/TxtTimeTip").GetComponent<UnityEngine.UI.Text>();
+		this.m_btnClose = this.m_tran.Find("frame/Content/BtnClose").gameObject;
+		this.m_btnNo = this.m_tran.Find("frame/Content/BtnNo").gameObject;
+		this.m_btnYes = this.m_tran.Find("frame/Content/BtnYes").gameObject;
+		this.m_imgBtnNo = this.m_tran.Find("frame/Content/BtnNo/Img").GetComponent<UnityEngine.UI.Image>();
+		this.m_imgBtnYes = this.m_tran.Find("frame/Content/BtnYes/Img").GetComponent<UnityEngine.UI.Image>();
+		this.m_goTipsZhai = this.m_tran.Find("frame/Content/ImgZhai").gameObject;
+		this.m_guessTypeChip = this.m_tran.Find("frame/Content/Title/ChipType").gameObject;
+		this.m_guessTypeTime = this.m_tran.Find("frame/Content/Title/TimeType").gameObject;
+		this.m_txtAntes = this.m_tran.Find("frame/Content/Title/ChipType/Img").GetComponent<UnityEngine.UI.Image>();
+		this.m_timeType = this.m_tran.Find("frame/Content/Title/TimeType/Img").GetComponent<UnityEngine.UI.Image>();
+		this.m_imgGuess = this.m_tran.Find("frame/Content/Title/Img").GetComponent<UnityEngine.UI.Image>();
+		this.m_itemNum = this.m_tran.Find("frame/Content/Title/ChipType/NumGrid/Item").gameObject;
 		ExtendFuncHelper.TrySetActive(this.m_itemNum, false);
-		this.m_numContent = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/Title/ChipType/NumGrid").gameObject;
+		this.m_numContent = this.m_tran.Find("frame/Content/Title/ChipType/NumGrid").gameObject;
 		this.m_numDataGrid = GameObjectHelper.GetComponent<DataGrid>(this.m_numContent);
 		this.m_numDataGrid.SetItemRender(this.m_itemNum, typeof(PanelBattleGuess.ItemGuessNum));
 	}
@@ -220,14 +220,14 @@ public class PanelBattleGuess : BasePanel
 		{
 			ExtendFuncHelper.TrySetActive(this.m_guessTypeTime, true);
 			ExtendFuncHelper.TrySetActive(this.m_guessTypeChip, false);
-			((UnityEngine.UI.Graphic)this.m_imgGuess).rectTransform.anchoredPosition = new UnityEngine.Vector2(49f, 0f);
+			this.m_imgGuess.rectTransform.anchoredPosition = new UnityEngine.Vector2(49f, 0f);
 			ExtendFuncHelper.SetSprite(this.m_timeType, ResourceManager.LoadSprite("Battle", "Title_guess_x" + times), "");
 		}
 		else
 		{
 			ExtendFuncHelper.TrySetActive(this.m_guessTypeTime, false);
 			ExtendFuncHelper.TrySetActive(this.m_guessTypeChip, true);
-			((UnityEngine.UI.Graphic)this.m_imgGuess).rectTransform.anchoredPosition = new UnityEngine.Vector2(94f, 0f);
+			this.m_imgGuess.rectTransform.anchoredPosition = new UnityEngine.Vector2(94f, 0f);
 			this.m_numDataGrid.Data = MyUtil.SplitStringToObjectArray(chipNum.ToString());
 		}
 	}

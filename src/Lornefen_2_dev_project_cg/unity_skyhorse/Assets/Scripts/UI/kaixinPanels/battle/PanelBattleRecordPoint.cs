@@ -104,13 +104,13 @@ public class PanelBattleRecordPoint : BasePanel
 
 	public override void Init()
 	{
-		this.m_close = ((UnityEngine.Transform)this.m_tran).Find("frame/btnClose").gameObject;
-		this.m_item = ((UnityEngine.Transform)this.m_tran).Find("frame/Content/DataGrid/Item").gameObject;
-		this.m_grid = GameObjectHelper.GetComponent<DataGrid>(((UnityEngine.Transform)this.m_tran).Find("frame/Content/DataGrid").gameObject);
+		this.m_close = this.m_tran.Find("frame/btnClose").gameObject;
+		this.m_item = this.m_tran.Find("frame/Content/DataGrid/Item").gameObject;
+		this.m_grid = GameObjectHelper.GetComponent<DataGrid>(this.m_tran.Find("frame/Content/DataGrid").gameObject);
 		this.m_grid.SetItemRender(this.m_item, typeof(PanelBattleRecordPoint.ItemRecordPoint));
 		ExtendFuncHelper.TrySetActive(this.m_item, false);
-		this.m_goTipsNo = ((UnityEngine.Transform)this.m_tran).Find("frame/TxtTipsNo").gameObject;
-		this.m_goBg = ((UnityEngine.Transform)this.m_tran).Find("frame/bg").gameObject;
+		this.m_goTipsNo = this.m_tran.Find("frame/TxtTipsNo").gameObject;
+		this.m_goBg = this.m_tran.Find("frame/bg").gameObject;
 	}
 
 	public override void InitEvent()
