@@ -211,7 +211,7 @@ public class UIHpBar : MonoBehaviour
             }
             else
             {
-                s = Math.Max(1 - ((float)distance) / 50, 0.35f);
+                s = Math.Max(1 - distance / 50, 0.35f);
             }
             m_cacheTransform.localScale = new Vector3(s, s, 1);
 

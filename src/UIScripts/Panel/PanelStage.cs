@@ -34,8 +34,8 @@ public class PanelStageReach : BasePanel
     int timeId; 
     public override void Init()
     {
-        m_itemNum = (GameObject)m_tran.Find("frame/NumGrid/Item").gameObject;
-        m_itemNum.gameObject.TrySetActive(false);
+        m_itemNum = m_tran.Find("frame/NumGrid/Item").gameObject;
+        m_itemNum.TrySetActive(false);
         m_numGrid = GameObjectHelper.GetComponent<DataGrid>(m_tran.Find("frame/NumGrid").gameObject);
         m_numGrid.SetItemRender(m_itemNum, typeof(ItemNumVip));
 

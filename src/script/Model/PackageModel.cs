@@ -163,7 +163,7 @@ public class PackageModel : Singleton<PackageModel>
     //检查背包中的订阅信息
     public void ReqData(uint mask)
     {
-		_check_mask = (uint)mask;
+		_check_mask = mask;
         ReqData();
     }
 

@@ -152,7 +152,7 @@ public class SocialModel : Singleton<SocialModel>
 	public static string GetOfflineDesc(int stamp)
 	{
 		var desc = "离线";
-		var dis = (int)TimeUtil.GetNowTimeStamp() - stamp;
+		var dis = TimeUtil.GetNowTimeStamp() - stamp;
 		if (dis > 0)
 		{
 			if (dis < 3600) desc = string.Format("离线{0}分钟", (dis / 60 > 0 ? dis / 60 : 1));
@@ -707,7 +707,7 @@ public class SocialModel : Singleton<SocialModel>
 	{
 		PlayerSystem.playerData.nDirty = rmo.nDirty;
 		PlayerSystem.playerData.nDirtyStay = rmo.nDirtyStay;
-		PlayerSystem.dirty_cd_stamp = rmo.nDirtyStay > 0 ? (int)TimeUtil.GetNowTimeStamp() + rmo.nDirtyStay : 0;
+		PlayerSystem.dirty_cd_stamp = rmo.nDirtyStay > 0 ? TimeUtil.GetNowTimeStamp() + rmo.nDirtyStay : 0;
 	}
 
 	static void Rec_invitation_msg(rec_invitation_msg data)

@@ -116,11 +116,11 @@ public class ImageDownWatch : MonoBehaviour
             {
                 int min = (int)(m_fTime / 60);
                 int sec = (int)(m_fTime % 60);
-                int m1 = (int)(min / 10);
-                int m2 = (int)(min % 10);
+                int m1 = min / 10;
+                int m2 = min % 10;
 
-                int s1 = (int)(sec / 10);
-                int s2 = (int)(sec % 10);
+                int s1 = sec / 10;
+                int s2 = sec % 10;
 
                 if (m_type == 0)
                 {

@@ -109,12 +109,12 @@ public class UISlideText:MonoBehaviour
 			info.m_goText.TrySetActive (true);
 			Transform trans = info.m_goText.AddMissingComponent<Transform>();
 			if (info.m_direction == SLIDE_DIRC.TOP || info.m_direction == SLIDE_DIRC.BOTTOM) {
-				float y = (float)info.m_fMoveSpeed * Time.deltaTime;
+				float y = info.m_fMoveSpeed * Time.deltaTime;
 				Vector3 pos = trans.localPosition;
 				pos.y = pos.y + y;
 				trans.localPosition = pos;
 			} else if(info.m_direction == SLIDE_DIRC.LEFT || info.m_direction == SLIDE_DIRC.RIGHT) {
-				float x = (float)info.m_fMoveSpeed * Time.deltaTime;
+				float x = info.m_fMoveSpeed * Time.deltaTime;
 				Vector3 pos = trans.localPosition;
 				pos.x = pos.x + x;
 				trans.localPosition = pos;

@@ -1806,7 +1806,7 @@ public class MainPlayer : BasePlayer
                 ActionWatchGame(true);
                 break;
             default:
-                if (m_lastStatus == EnumPlayerStatus.watching && (int)status == (int)EnumPlayerStatus.free)
+                if (m_lastStatus == EnumPlayerStatus.watching && status == EnumPlayerStatus.free)
                 {
                     ActionWatchGame(false);
                 }

@@ -719,7 +719,7 @@ public static class MyUtil
         for (int i = 0; i < blurIterations; i++)
         {
             // Distance
-            float iterationOffs = ((float)i) * 1.0f;
+            float iterationOffs = i;
             _blur_mat.SetFloat("_DownSampleValue", blurSpreadSize * widthMod + iterationOffs);
             RenderTexture buffer1 = RenderTexture.GetTemporary(width, height, 0);
             Graphics.Blit(buffer, buffer1, _blur_mat, 1);

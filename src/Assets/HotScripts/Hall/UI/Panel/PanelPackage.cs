@@ -274,10 +274,10 @@ public class PanelPackage : BasePanel
 			Singleton<PackageModel>.Instance.GetItemsByShowType(_current_show_type) );
 
 		items.Sort( delegate (CDPackItem a, CDPackItem b) {
-			int ret = (int)(b.data.nSta == 2 ? 1 : 0) - (int)(a.data.nSta == 2 ? 1 : 0);
+			int ret = (b.data.nSta == 2 ? 1 : 0) - (a.data.nSta == 2 ? 1 : 0);
 			if(ret == 0)
 			{
-				ret = (int)(a.code - b.code);
+				ret = a.code - b.code;
 			}
 
 			return ret;

@@ -71,7 +71,7 @@ public class PanelClubFundRules : BasePanel
         string maxStr = maxLoop + MyUtil.FomatStringColor("(贵族可额外增加局数)", "#ee5c63");
 
         sb.Append(string.Format("  团队模式每天前{0}局可获得：\n",maxStr));
-        var config = ConfigManager.GetConfig<Configtb_activity>().GetLine((int)4);
+        var config = ConfigManager.GetConfig<Configtb_activity>().GetLine(4);
         sb.Append(string.Format("        队伍中同俱乐部玩家{0}人---{1}基金：\n", config.number, config.fund));
         for (int i = 1; i <= 3; i++)
         {

@@ -350,7 +350,7 @@ static class PlayerSystem
 
         if (enter_game)
         {
-            SdkManager.LogSelectServer(((uint)playerData.nLevel).ToString(), playerData.nAccount);
+            SdkManager.LogSelectServer(playerData.nLevel.ToString(), playerData.nAccount);
             SdkManager.LogEnterGame(playerData.nPlayerID, playerData.nNick, playerData.nLevel.ToString());
         }
     }
