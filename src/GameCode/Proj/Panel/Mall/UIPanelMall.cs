@@ -117,8 +117,7 @@ public class PanelMall : BasePanel
 
 	private void OnBubbleChanged()
 	{
-		bool flag = BubbleManager.HasBubble("ToolsBouns");
-		((Component)this.m_btnMineItem.transform.Find("Bubble").GetComponent<Image>()).gameObject.TrySetActive(flag);
+		this.m_btnMineItem.transform.Find("Bubble").GetComponent<Image>().gameObject.TrySetActive(BubbleManager.HasBubble("ToolsBouns"));
 	}
 
 	private void OnExchangeTagClick(GameObject target, PointerEventData eventData)
