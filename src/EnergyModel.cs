@@ -17,10 +17,9 @@ public class EnergyModel : Singleton<EnergyModel>
 		}
 		set
 		{
-			int energy_cd_stamp = this._energy_cd_stamp;
+			int oldStamp = this._energy_cd_stamp;
 			this._energy_cd_stamp = value;
-			bool flag = this._energy_cd_stamp != energy_cd_stamp;
-			if (flag)
+			if (this._energy_cd_stamp != oldStamp)
 			{
 				this.WakeupTimer(false);
 			}
@@ -37,14 +36,12 @@ public class EnergyModel : Singleton<EnergyModel>
 
 	private void WakeupTimer(object timeout)
 	{
-		bool flag = (bool)timeout;
+		bool timedOut = (bool)timeout;
 		int nowTimeStamp = TimeUtil.GetNowTimeStamp();
-		bool flag2 = !flag;
-		if (flag2)
+		if (!timedOut)
 		{
 			TimerManager.RemoveTimeOut(new Action<object>(this.WakeupTimer));
-			bool flag3 = this._energy_cd_stamp > nowTimeStamp;
-			if (flag3)
+			if (this._energy_cd_stamp > nowTimeStamp)
 			{
 				Logger.Log("[EnergyModel]: 设置计时器: cd={0}", new object[]
 				{
@@ -59,8 +56,7 @@ public class EnergyModel : Singleton<EnergyModel>
 		}
 		else
 		{
-			bool flag4 = this._energy_cd_stamp == 0;
-			if (!flag4)
+			if (this._energy_cd_stamp != 0)
 			{
 				this._energy_cd_stamp = 0;
 				this.check_mask |= 4;
@@ -92,8 +88,7 @@ public class EnergyModel : Singleton<EnergyModel>
 	public void Req_get(string uid = null)
 	{
 		this._cache_opt.Clear();
-		bool flag = !string.IsNullOrEmpty(uid);
-		if (flag)
+		if (!string.IsNullOrEmpty(uid))
 		{
 			this._cache_opt.Add(uid);
 		}
@@ -106,8 +101,7 @@ public class EnergyModel : Singleton<EnergyModel>
 
 	public void Req_ask(string[] uids)
 	{
-		bool flag = uids == null || uids.Length == 0;
-		if (!flag)
+		if (uids != null && uids.Length != 0)
 		{
 			this._cache_opt.Clear();
 			this._cache_opt.AddRange(uids);
@@ -121,8 +115,7 @@ public class EnergyModel : Singleton<EnergyModel>
 	{
 		Driver.SendLogServer(3103, "赠送能量", new object[0]);
 		this._cache_opt.Clear();
-		bool flag = !string.IsNullOrEmpty(uid);
-		if (flag)
+		if (!string.IsNullOrEmpty(uid))
 		{
 			this._cache_opt.Add(uid);
 		}
@@ -135,8 +128,7 @@ public class EnergyModel : Singleton<EnergyModel>
 
 	private static void Rec_energy_fetch_list(protobuf.rec_energy_fetch_list rmo)
 	{
-		bool flag = (Singleton<EnergyModel>.Instance.check_mask & 1) > 0;
-		if (flag)
+		if ((Singleton<EnergyModel>.Instance.check_mask & 1) > 0)
 		{
 			Singleton<EnergyModel>.Instance.check_mask |= 1;
 			Singleton<EnergyModel>.Instance.check_mask ^= 1;
@@ -146,8 +138,7 @@ public class EnergyModel : Singleton<EnergyModel>
 
 	private static void Rec_energy_friend_wanted_list(protobuf.rec_energy_friend_wanted_list rmo)
 	{
-		bool flag = (Singleton<EnergyModel>.Instance.check_mask & 2) > 0;
-		if (flag)
+		if ((Singleton<EnergyModel>.Instance.check_mask & 2) > 0)
 		{
 			Singleton<EnergyModel>.Instance.check_mask |= 2;
 			Singleton<EnergyModel>.Instance.check_mask ^= 2;
@@ -157,20 +148,17 @@ public class EnergyModel : Singleton<EnergyModel>
 
 	private static void Rec_energy_recover(protobuf.rec_energy_recover rmo)
 	{
-		bool flag = PlayerSystem.playerData == null;
-		if (!flag)
+		if (PlayerSystem.playerData != null)
 		{
 			PlayerSystem.playerData.nEnergy = rmo.nEnergy;
 			PlayerSystem.playerData.nEnergyLimit = rmo.nEnergyLimit;
 			PlayerSystem.playerData.nNext = rmo.nNext;
 			Singleton<EnergyModel>.Instance.energy_cd_stamp = ((rmo.nEnergy < rmo.nEnergyLimit && rmo.nNext > 0u) ? (TimeUtil.GetNowTimeStamp() + (int)rmo.nNext) : 0);
-			bool flag2 = (Singleton<EnergyModel>.Instance.check_mask & 4) > 0;
-			if (flag2)
+			if ((Singleton<EnergyModel>.Instance.check_mask & 4) > 0)
 			{
 				Singleton<EnergyModel>.Instance.check_mask |= 4;
 				Singleton<EnergyModel>.Instance.check_mask ^= 4;
-				bool flag3 = PlayerSystem.playerData.nEnergy >= PlayerSystem.playerData.nEnergyLimit;
-				if (flag3)
+				if (PlayerSystem.playerData.nEnergy >= PlayerSystem.playerData.nEnergyLimit)
 				{
 					BubbleManager.SetBubble("EnergyFull", true, true);
 				}
@@ -180,18 +168,13 @@ public class EnergyModel : Singleton<EnergyModel>
 
 	private static void Rec_energy_tips(protobuf.rec_energy_tips rmo)
 	{
-		bool flag = rmo.nType == 1;
-		if (flag)
+		if (rmo.nType == 1)
 		{
 			BubbleManager.SetBubble("EnergyGet", true, true);
 		}
-		else
+		else if (rmo.nType == 2)
 		{
-			bool flag2 = rmo.nType == 2;
-			if (flag2)
-			{
-				BubbleManager.SetBubble("EnergySend", true, true);
-			}
+			BubbleManager.SetBubble("EnergySend", true, true);
 		}
 	}
 }
