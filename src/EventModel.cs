@@ -13,11 +13,9 @@ public class EventModel : Singleton<EventModel>
 	public CActivityInf GetOpenActivity(EEventName value)
 	{
 		CActivityInf result = null;
-		bool flag = value != EEventName.None && this._data.ContainsKey((int)value);
-		if (flag)
+		if (value != EEventName.None && this._data.ContainsKey((int)value))
 		{
-			bool flag2 = this._data[(int)value].Count > 0;
-			if (flag2)
+			if (this._data[(int)value].Count > 0)
 			{
 				result = this._data[(int)value][0];
 			}
@@ -37,15 +35,13 @@ public class EventModel : Singleton<EventModel>
 			List<CActivityInf> value = current.Value;
 			for (int i = 0; i < value.Count; i++)
 			{
-				bool flag = (long)(ulong)value[i].nID == (long)code;
-				if (flag)
+				if (value[i].nID == code)
 				{
 					result = value[i];
 					break;
 				}
 			}
-			bool flag2 = result != null;
-			if (flag2)
+			if (result != null)
 			{
 				break;
 			}
@@ -61,8 +57,7 @@ public class EventModel : Singleton<EventModel>
 	public bool CanJoin(int code)
 	{
 		bool result = false;
-		bool flag = code > 0;
-		if (flag)
+		if (code > 0)
 		{
 			result = this.CheckJoin(this.GetOpenActivity(code));
 		}
@@ -96,11 +91,9 @@ public class EventModel : Singleton<EventModel>
 		for (int i = 0; i < rmo.nActivities.Count; i++)
 		{
 			TDActivitiesLine line = config.GetLine((int)rmo.nActivities[i].nID);
-			bool flag = line != null;
-			if (flag)
+			if (line != null)
 			{
-				bool flag2 = !Singleton<EventModel>.Instance._data.ContainsKey(line.number);
-				if (flag2)
+				if (!Singleton<EventModel>.Instance._data.ContainsKey(line.number))
 				{
 					Singleton<EventModel>.Instance._data[line.number] = new List<CActivityInf>();
 				}
@@ -112,11 +105,9 @@ public class EventModel : Singleton<EventModel>
 	private static void Rec_activity_open(rec_activity_open rmo)
 	{
 		TDActivitiesLine line = ConfigManager.GetConfig<Configtb_activities>().GetLine((int)rmo.nID);
-		bool flag = line == null;
-		if (!flag)
+		if (line != null)
 		{
-			bool flag2 = !Singleton<EventModel>.Instance._data.ContainsKey(line.number);
-			if (flag2)
+			if (!Singleton<EventModel>.Instance._data.ContainsKey(line.number))
 			{
 				Singleton<EventModel>.Instance._data[line.number] = new List<CActivityInf>();
 			}
@@ -124,14 +115,12 @@ public class EventModel : Singleton<EventModel>
 			int num = -1;
 			for (int i = 0; i < list.Count; i++)
 			{
-				bool flag3 = (long)((ulong)list[i].nID) == (long)line.id;
-				if (flag3)
+				if (list[i].nID == line.id)
 				{
 					num = i;
 				}
 			}
-			bool flag4 = num != -1;
-			if (flag4)
+			if (num != -1)
 			{
 				CActivityInf cActivityInf = list[num];
 				cActivityInf.nStartTime = rmo.nStartTime;
@@ -158,14 +147,12 @@ public class EventModel : Singleton<EventModel>
 			List<CActivityInf> value = current.Value;
 			for (int i = 0; i < value.Count; i++)
 			{
-				bool flag = value[i].nID == rmo.nID;
-				if (flag)
+				if (value[i].nID == rmo.nID)
 				{
 					num = i;
 				}
 			}
-			bool flag2 = num != -1;
-			if (flag2)
+			if (num != -1)
 			{
 				value.RemoveAt(num);
 				break;
