@@ -291,8 +291,7 @@ public class ClubModel : Singleton<ClubModel>
 	private static void Rec_notify_gang_apply_msg(rec_notify_gang_apply_msg data)
 	{
 		bool flag = true;
-		bool flag2 = flag != BubbleManager.HasBubble("ClubApplyNew");
-		if (flag2)
+		if (flag != BubbleManager.HasBubble("ClubApplyNew"))
 		{
 			BubbleManager.SetBubble("ClubApplyNew", flag, true);
 		}
@@ -303,8 +302,7 @@ public class ClubModel : Singleton<ClubModel>
 		if (ProtoBufUtil.CheckNcode(data.nCode, false))
 		{
 			bool flag = data.nHaveMsg != 0;
-			bool flag2 = flag != BubbleManager.HasBubble("ClubApplyNew");
-			if (flag2)
+			if (flag != BubbleManager.HasBubble("ClubApplyNew"))
 			{
 				BubbleManager.SetBubble("ClubApplyNew", flag, true);
 			}
@@ -347,8 +345,7 @@ public class ClubModel : Singleton<ClubModel>
 			Singleton<ClubModel>.Instance.ClubInfo.nGangInf.nGangName = data.nGangName;
 			ClubModel.ClubName = data.nGangName;
 			List<int> clubChangeNameCost = Configtb_system_param.ClubChangeNameCost;
-			bool flag = clubChangeNameCost[0] == 9;
-			if (flag)
+			if (clubChangeNameCost[0] == 9)
 			{
 				Singleton<ClubModel>.Instance.ClubInfo.nGangInf.nFund -= clubChangeNameCost[1];
 			}
@@ -372,32 +369,27 @@ public class ClubModel : Singleton<ClubModel>
 
 	private static void Rec_notify_change_ganginfo(rec_notify_change_ganginfo data)
 	{
-		bool flag = ClubModel.ClubId != 0uL && data.nGangID == 0uL && !ClubModel.SelfQuit;
-		if (flag)
+		if (ClubModel.ClubId != 0uL && data.nGangID == 0uL && !ClubModel.SelfQuit)
 		{
 			TipsManager.Instance.showTips("您被踢出俱乐部", default(Vector4), default(Vector2));
 			BasePanel panel = UIManager.GetPanel<PanelClub>();
-			bool flag2 = panel != null;
-			if (flag2)
+			if (panel != null)
 			{
 				panel.HidePanel(false);
 			}
 		}
 		else
 		{
-			bool flag3 = ClubModel.ClubId == 0uL && data.nGangID != 0uL;
-			if (flag3)
+			if (ClubModel.ClubId == 0uL && data.nGangID != 0uL)
 			{
 				TipsManager.Instance.showTips(string.Format("成功加入【{0}】俱乐部！", MyUtil.FomatStringColor(data.nGangName, "#ee5c63")), default(Vector4), default(Vector2));
 				bool flag4 = true;
-				bool flag5 = flag4 != BubbleManager.HasBubble("ClubApplyAgree");
-				if (flag5)
+				if (flag4 != BubbleManager.HasBubble("ClubApplyAgree"))
 				{
 					BubbleManager.SetBubble("ClubApplyAgree", flag4, true);
 				}
 				BasePanel panel2 = UIManager.GetPanel<PanelClubJoin>();
-				bool flag6 = panel2 != null;
-				if (flag6)
+				if (panel2 != null)
 				{
 					panel2.HidePanel(false);
 					UIManager.ShowPanel<PanelClub>(new object[]
@@ -405,14 +397,12 @@ public class ClubModel : Singleton<ClubModel>
 						1
 					});
 					panel2 = UIManager.GetPanel<PanelClubCreate>();
-					bool flag7 = panel2 != null;
-					if (flag7)
+					if (panel2 != null)
 					{
 						panel2.HidePanel(false);
 					}
 				}
-				bool flag8 = PlayerSystem.playerData != null;
-				if (flag8)
+				if (PlayerSystem.playerData != null)
 				{
 					Singleton<ChatModel>.Instance.Req_send_chat(new CDChatMsg
 					{
@@ -423,25 +413,21 @@ public class ClubModel : Singleton<ClubModel>
 			}
 			else
 			{
-				bool flag9 = ClubModel.ClubId == data.nGangID && ClubModel.ClubName == data.nGangName;
-				if (flag9)
+				if (ClubModel.ClubId == data.nGangID && ClubModel.ClubName == data.nGangName)
 				{
-					bool flag10 = data.nDuty == 1 && ClubModel.ClubDuty != EnumClubDuty.leader;
-					if (flag10)
+					if (data.nDuty == 1 && ClubModel.ClubDuty != EnumClubDuty.leader)
 					{
 						TipsManager.Instance.showTips("您被任命为会长", default(Vector4), default(Vector2));
 					}
 					else
 					{
-						bool flag11 = data.nDuty == 2;
-						if (flag11)
+						if (data.nDuty == 2)
 						{
 							TipsManager.Instance.showTips("您被任命为副会长", default(Vector4), default(Vector2));
 						}
 						else
 						{
-							bool flag12 = data.nDuty == 10;
-							if (flag12)
+							if (data.nDuty == 10)
 							{
 								TipsManager.Instance.showTips("您被降为普通成员", default(Vector4), default(Vector2));
 							}
@@ -454,18 +440,15 @@ public class ClubModel : Singleton<ClubModel>
 		ClubModel.ClubId = data.nGangID;
 		ClubModel.ClubName = data.nGangName;
 		GameDispatcher.Dispatch("club_change_deal");
-		bool flag13 = ClubModel.ClubId == 0uL && data.nGangID != 0uL;
-		if (flag13)
+		if (ClubModel.ClubId == 0uL && data.nGangID != 0uL)
 		{
 			PanelHallChat panel3 = UIManager.GetPanel<PanelHallChat>();
-			bool flag14 = panel3 != null && panel3.IsOpen();
-			if (flag14)
+			if (panel3 != null && panel3.IsOpen())
 			{
 				panel3.ChangeChatPanel();
 			}
 		}
-		bool flag15 = ClubModel.ClubId == 0uL;
-		if (flag15)
+		if (ClubModel.ClubId == 0uL)
 		{
 			PlayerSystem.playerData.nActivity = 0;
 		}
@@ -507,8 +490,7 @@ public class ClubModel : Singleton<ClubModel>
 		else
 		{
 			int nState = Configtb_system_param.ClubOpenLevelLimit;
-			bool flag = (long)(ulong)PlayerSystem.playerData.nLevel < (long)nState;
-			if (flag)
+			if (PlayerSystem.playerData.nLevel < nState)
 			{
 				TipsManager.Instance.showTips(string.Format("{0}级开启俱乐部", nState), default(Vector4), default(Vector2));
 				result = false;

@@ -11,8 +11,7 @@ public class FactoryModel : Singleton<FactoryModel>
 	public int getServerCost()
 	{
 		int num = Configtb_system_param.FactoryServerBase + Configtb_system_param.FactoryServerAdd * this.factoryData.nPollute;
-		bool flag = num > 100;
-		if (flag)
+		if (num > 100)
 		{
 			num = 100;
 		}
@@ -32,8 +31,7 @@ public class FactoryModel : Singleton<FactoryModel>
 		{
 			Configtb_casting_workshop config = ConfigManager.GetConfig<Configtb_casting_workshop>();
 			int num = config.m_dataArr.Length;
-			bool flag2 = this.factoryData.nLevel == num;
-			if (flag2)
+			if (this.factoryData.nLevel == num)
 			{
 				result2 = result;
 			}
@@ -55,13 +53,11 @@ public class FactoryModel : Singleton<FactoryModel>
 
 	private static void Rec_get_factroy_inf(rec_get_factroy_inf data)
 	{
-		bool flag = ProtoBufUtil.CheckNcode((uint)data.nCode, false);
-		if (flag)
+		if (ProtoBufUtil.CheckNcode((uint)data.nCode, false))
 		{
 			Singleton<FactoryModel>.Instance.factoryData = data;
 			GameDispatcher.Dispatch("factory_get_info_update");
-			bool flag2 = (Singleton<FactoryModel>.Instance.check_mask & 2u) > 0u;
-			if (flag2)
+			if ((Singleton<FactoryModel>.Instance.check_mask & 2u) > 0u)
 			{
 				Singleton<FactoryModel>.Instance.check_mask |= 2u;
 				Singleton<FactoryModel>.Instance.check_mask ^= 2u;
@@ -80,8 +76,7 @@ public class FactoryModel : Singleton<FactoryModel>
 
 	private static void Rec_begin_mint(rec_begin_mint data)
 	{
-		bool flag = ProtoBufUtil.CheckNcode(data.nCode, true);
-		if (flag)
+		if (ProtoBufUtil.CheckNcode(data.nCode, true))
 		{
 			Driver.SendLogServer(3201, "铸币次数", new object[0]);
 			int count = data.nMintingList.Count;
@@ -101,8 +96,7 @@ public class FactoryModel : Singleton<FactoryModel>
 
 	private static void Rec_mint_finish(rec_mint_finish data)
 	{
-		bool flag = UIManager.IsOpen<PanelFactory>();
-		if (flag)
+		if (UIManager.IsOpen<PanelFactory>())
 		{
 			Singleton<FactoryModel>.Instance.getFactoryInfo();
 		}
@@ -119,8 +113,7 @@ public class FactoryModel : Singleton<FactoryModel>
 
 	private static void Rec_begin_pot(rec_begin_pot data)
 	{
-		bool flag = ProtoBufUtil.CheckNcode(data.nCode, true);
-		if (flag)
+		if (ProtoBufUtil.CheckNcode(data.nCode, true))
 		{
 			Singleton<FactoryModel>.Instance.factoryData.nCacheBeans = data.nCacheBeans;
 			UISystem.UpdateResViewByHand(false, EnumMoney.bean, 0, default(Vector3));
@@ -137,23 +130,19 @@ public class FactoryModel : Singleton<FactoryModel>
 
 	private static void Rec_factory_collecte(rec_factory_collecte data)
 	{
-		bool flag = ProtoBufUtil.CheckNcode(data.nCode, true);
-		if (flag)
+		if (ProtoBufUtil.CheckNcode(data.nCode, true))
 		{
-			bool flag2 = data.nType == 1;
-			if (flag2)
+			if (data.nType == 1)
 			{
 				Singleton<FactoryModel>.Instance.factoryData.nCacheGold = 0;
-				bool flag3 = BubbleManager.HasBubble("FactoryCollect");
-				if (flag3)
+				if (BubbleManager.HasBubble("FactoryCollect"))
 				{
 					BubbleManager.SetBubble("FactoryCollect", false, true);
 				}
 			}
 			else
 			{
-				bool flag4 = data.nType == 2;
-				if (flag4)
+				if (data.nType == 2)
 				{
 					Singleton<FactoryModel>.Instance.factoryData.nCacheBeans = 0;
 				}
@@ -168,8 +157,7 @@ public class FactoryModel : Singleton<FactoryModel>
 
 	private static void Rec_buy_mint(rec_buy_mint data)
 	{
-		bool flag = ProtoBufUtil.CheckNcode(data.nCode, true);
-		if (flag)
+		if (ProtoBufUtil.CheckNcode(data.nCode, true))
 		{
 			Singleton<FactoryModel>.Instance.factoryData.nMintInf.Add(new CFactoryMintInf
 			{
@@ -188,8 +176,7 @@ public class FactoryModel : Singleton<FactoryModel>
 
 	private static void Rec_factory_fix(rec_factory_fix data)
 	{
-		bool flag = ProtoBufUtil.CheckNcode(data.nCode, false);
-		if (flag)
+		if (ProtoBufUtil.CheckNcode(data.nCode, false))
 		{
 			Singleton<FactoryModel>.Instance.factoryData.nDamage = 0;
 			Singleton<FactoryModel>.Instance.factoryData.nFixCost = 0;
@@ -204,8 +191,7 @@ public class FactoryModel : Singleton<FactoryModel>
 
 	private static void Rec_get_help_list(rec_get_help_list data)
 	{
-		bool flag = ProtoBufUtil.CheckNcode(data.nCode, true);
-		if (flag)
+		if (ProtoBufUtil.CheckNcode(data.nCode, true))
 		{
 			UIManager.PopPanel<PanelRequest>(new object[]
 			{
@@ -224,8 +210,7 @@ public class FactoryModel : Singleton<FactoryModel>
 
 	private static void Rec_ask_for_help(rec_ask_for_help data)
 	{
-		bool flag = ProtoBufUtil.CheckNcode(data.nCode, true);
-		if (flag)
+		if (ProtoBufUtil.CheckNcode(data.nCode, true))
 		{
 			TipsManager.Instance.showTips("您成功发送请求", default(Vector4), default(Vector2));
 		}
@@ -243,8 +228,7 @@ public class FactoryModel : Singleton<FactoryModel>
 
 	private static void Rec_get_clean_list(rec_get_clean_list rmo)
 	{
-		bool flag = (Singleton<FactoryModel>.Instance.check_mask & 1u) > 0u;
-		if (flag)
+		if ((Singleton<FactoryModel>.Instance.check_mask & 1u) > 0u)
 		{
 			Singleton<FactoryModel>.Instance.check_mask |= 1u;
 			Singleton<FactoryModel>.Instance.check_mask ^= 1u;
