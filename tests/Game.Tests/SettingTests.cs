@@ -61,6 +61,7 @@ public class SettingTests
 	}
 
 	// 勋章 adds medals (the hall's medal count shows them); 胜点 adds win points, and the hall shows the stage they reach.
+	// 妹子审核 counts the verifications passed in all (this player's, two days ago) apart from today's.
 	[Fact]
 	public void GmPanelAddsMedalsAndWinPoints()
 	{
@@ -77,6 +78,10 @@ public class SettingTests
 			Assert.True(player.Until(s => s.Contains("Stage \"白银1\"")));     //1000 + 300 胜点（Configtb_rank）
 			Assert.Equal(5, p.Medal);
 			Assert.Equal(1300, p.StagePoint);
+
+			lock (Play.State) { p.GirlSubmitTick = p.GirlVerifyTick = DateTimeOffset.UtcNow.AddDays(-2).ToUnixTimeSeconds(); p.GirlPrivil = 1; }
+			Assert.True((bool)player.Do("GuiClick", "妹子审核"));
+			Assert.True(player.Until(s => s.Contains("todaynum \"当日通过数:0\"") && s.Contains("allnum \"总通过数:1\"")));
 		}
 	}
 

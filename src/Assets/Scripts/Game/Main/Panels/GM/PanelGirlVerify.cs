@@ -293,7 +293,7 @@ public class PanelGirlVerify : BasePanel{
 
         _page_txt.text = _data.nCurPage + "/" + _data.nTotalPage;
         _todaynum.text = "当日通过数:" + _data.nTodayPassCnt;
-        _allnum.text = "总通过数:" + _data.nTodayPassCnt;
+        _allnum.text = "总通过数:" + _data.nTotalPassCnt;
         _todaysend.text = "当日申请数:" + _data.nTodaySubmitCnt;
         _allsend.text = "总申请数:" + _data.nTotalSubmitCnt;
         _needsend.text = "当日未处理:" + _data.nTotalCnt;
