@@ -141,9 +141,9 @@ public class FPSTween : MonoBehaviour
             if (value >= targetValue && value + speed <= targetValue)
             {
                 speed = targetValue - value;
+                if (speed > -0.05f)
+                    speed = -0.05f;
             }
-            if (speed > -0.05f)
-                speed = -0.05f;
         }
 
         return speed;
