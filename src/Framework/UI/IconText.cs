@@ -38,9 +38,12 @@ public class IconText : Text
     /// <param name="holders">各图标占位字符在显示文本中的位置</param>
     private void ShowIcons(List<string> names, List<int> holders)
     {
+        IList<UICharInfo> chars = null;
         if (names.Count > 0)
+        {
             cachedTextGenerator.Populate(base.text, GetGenerationSettings(rectTransform.rect.size));
-        IList<UICharInfo> chars = names.Count > 0 ? cachedTextGenerator.characters : null;
+            chars = cachedTextGenerator.characters;
+        }
         Rect rect = rectTransform.rect;
         for (int i = 0; i < names.Count; i++)
         {
